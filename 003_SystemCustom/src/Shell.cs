@@ -86,6 +86,44 @@ namespace System.Custom {
 		}
 
 		/// <summary>
+		/// SHFileOperation where shell32 is there; elsewhere the same operation on one path is done
+		/// with System.IO, the Recycle Bin being the user's freedesktop.org trash folder.
+		/// </summary>
+		private static int FileOperation(ref SHFILEOPSTRUCT shf) {
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return SHFileOperation(ref shf);
+			string from = shf.pFrom.TrimEnd('\0'), to = shf.pTo == null ? null : shf.pTo.TrimEnd('\0');
+			if (!File.Exists(from) && !Directory.Exists(from))
+				return 0x7C;
+			int func = shf.wFunc;
+			if (func == FO_DELETE && (shf.fFlags & FOF_ALLOWUNDO) != 0) {
+				string trash = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Trash");
+				string name = Path.GetFileName(from);
+				for (int i = 1; File.Exists(Path.Combine(trash, "info", name + ".trashinfo")); i++)
+					name = Path.GetFileName(from) + "." + i;
+				Directory.CreateDirectory(Path.Combine(trash, "files"));
+				Directory.CreateDirectory(Path.Combine(trash, "info"));
+				File.WriteAllText(Path.Combine(trash, "info", name + ".trashinfo"), "[Trash Info]\nPath=" + Path.GetFullPath(from)
+					+ "\nDeletionDate=" + DateTime.Now.ToString("s") + "\n");
+				to = Path.Combine(trash, "files", name);
+				func = FO_MOVE;
+			}
+			if (to != null && Directory.Exists(to))
+				to = Path.Combine(to, Path.GetFileName(from));
+			if (func == FO_DELETE && Directory.Exists(from))
+				Directory.Delete(from, true);
+			else if (func == FO_DELETE)
+				File.Delete(from);
+			else if (func == FO_MOVE && Directory.Exists(from))
+				Directory.Move(from, to);
+			else if (func == FO_MOVE)
+				File.Move(from, to);
+			else
+				File.Copy(from, to, true);
+			return 0;
+		}
+
+		/// <summary>
 		/// Returns whatever the buffer holds after the call, so an empty string when the call
 		/// fails.
 		/// </summary>
@@ -107,7 +145,7 @@ namespace System.Custom {
 			// marshaller's own terminator makes that double null.
 			shf.pFrom = path + '\0';
 
-			int error = SHFileOperation(ref shf);
+			int error = FileOperation(ref shf);
 
 			if (error != 0)
 				throw new IOException(GetSHFileOperationException(error));
@@ -122,7 +160,7 @@ namespace System.Custom {
 			shf.fFlags = FOF_NOCONFIRMATION;
 			shf.pFrom = path + '\0';
 
-			int error = SHFileOperation(ref shf);
+			int error = FileOperation(ref shf);
 
 			if (error != 0)
 				throw new IOException(GetSHFileOperationException(error));
@@ -138,7 +176,7 @@ namespace System.Custom {
 			shf.pFrom = from.Trim(new char[] { '\\' }) + '\0';
 			shf.pTo = to + '\0';
 
-			int error = SHFileOperation(ref shf);
+			int error = FileOperation(ref shf);
 
 			if (error != 0)
 				throw new IOException(GetSHFileOperationException(error));
@@ -152,7 +190,7 @@ namespace System.Custom {
 			shf.pFrom = from + '\0';
 			shf.pTo = to + '\0';
 
-			int error = SHFileOperation(ref shf);
+			int error = FileOperation(ref shf);
 
 			if (error != 0)
 				throw new IOException(GetSHFileOperationException(error));

@@ -18,7 +18,7 @@ namespace System.Custom
         /// <summary>
         /// ("a","b") with "," gives "a,b". Empty items keep their separators, so ("","") gives ",".
         /// </summary>
-        public static string Join(Collections.Generic.IEnumerable<string> array, string separator)
+        public static string Join(this Collections.Generic.IEnumerable<string> array, string separator)
         {
             var s = "";
             foreach (var e in array)

@@ -126,7 +126,7 @@ namespace System.Custom
         public static readonly string NoneUrlSimbols = @"\s\t\r\n><";
         /// <summary> Regular expression url pattern </summary>
         public static readonly string UrlPattern = @"((https?|ftp)://|www\.)[^\s\t\r\n><]+" +
-            @"|(mailto://\w+)@(\w+)";
+            @"|(mailto:\w+)@(\w+)";
         /// <summary> Regular expression phone pattern </summary>
         public static readonly string PhonePattern = @"\b\d{1,4}-\d{1,4}(-)*\d{1,4}\b";
     }

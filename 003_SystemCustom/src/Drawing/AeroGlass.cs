@@ -62,8 +62,9 @@ namespace System.Custom.Drawing
         {
             get
             {
-                // 6.0?
-                return Environment.OSVersion.Version.Major >= 6 && DwmIsCompositionEnabled();
+                // DWM exists on Windows NT 6.0 and later only
+                return Environment.OSVersion.Platform == PlatformID.Win32NT
+                    && Environment.OSVersion.Version.Major >= 6 && DwmIsCompositionEnabled();
             }
         }
 

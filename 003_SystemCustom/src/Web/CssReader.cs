@@ -34,7 +34,7 @@ namespace System.Custom.Web {
 						// Splitting at most once keeps colons inside the value, so
 						// "background:url(a:b)" keeps "url(a:b)".
 						string[] v = s2.Split(FAttrValueSplitter, 2, StringSplitOptions.RemoveEmptyEntries);
-						attrs[v[0]] = (v.Length == 2 ? v[1] : "");
+						attrs[v[0].Trim()] = (v.Length == 2 ? v[1] : "");
 					}
 				}
 				FCss = value;

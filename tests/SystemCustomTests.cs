@@ -1,0 +1,92 @@
+using System;
+using System.Custom;
+using System.Custom.Dns;
+using System.Custom.Web;
+using System.Custom.Window;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace Tests
+{
+    public class SystemCustomTests
+    {
+        [Fact]
+        public void TextSvcFindsLinksMailAndNumbers()
+        {
+            Assert.True(TextSvc.Contains("see www.example.org now", TextDataTypes.Url));
+            Assert.Single(Utils.ExtractLinks("write to mailto:bob@example.org"));
+            // digits inside a link are not a number
+            Assert.False(TextSvc.Contains("http://host/123456", TextDataTypes.Number));
+            Assert.True(TextSvc.Contains("call 12-34-56", TextDataTypes.Phone | TextDataTypes.Email));
+        }
+
+        [Fact]
+        public void CssReaderTrimsNamesAndKeepsColonsInValues()
+        {
+            var css = new CssReader("a.link { color : red; background:url(a:b) }");
+            Assert.Equal("red", css["a.link", "color"]);
+            Assert.Equal("url(a:b)", css["a.link", "background"]);
+            Assert.Null(css["a.link", "margin"]);
+        }
+
+        [Fact]
+        public void BuiltInThemesLoadFromXml()
+        {
+            var lime = ColorTheme.Lime;
+            Assert.Equal(ColorFillStyle.Glass, lime.FillStyle);
+            Assert.Equal(StatusGripStyle.Empty, lime.StatusGripStyle);
+            Assert.Equal(Color.FromArgb(205, 206, 177), lime[ColorThemeColors.Control]);
+            // unset colors derive from the Control colors
+            Assert.Equal(lime[ColorThemeColors.ControlDark], lime[ColorThemeColors.BackgroundDark]);
+            Assert.Equal(ColorFillStyle.Plastic, ColorTheme.OliveXP.FillStyle);
+        }
+
+        [Fact]
+        public void WindowSnapsToNearEdgesOnly()
+        {
+            var area = new Rectangle(0, 0, 1000, 800);
+            Assert.Equal(new Point(0, 500), Window.Snap(new Rectangle(8, 490, 200, 300), area));
+            Assert.Equal(new Point(1000 - 200, 100), Window.Snap(new Rectangle(795, 100, 200, 300), area));
+            Assert.Equal(new Point(50, 100), Window.Snap(new Rectangle(50, 100, 200, 300), area));
+        }
+
+        [Fact]
+        public void MoveToTrashMovesTheFileIntoTheUsersTrash()
+        {
+            var data = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlog");
+            File.WriteAllText(file, "log");
+            Shell.MoveToTrash(file);
+            Assert.False(File.Exists(file));
+            Assert.Equal("log", File.ReadAllText(Path.Combine(data, "Trash", "files", Path.GetFileName(file))));
+            Assert.Contains("Path=" + file, File.ReadAllText(Path.Combine(data, "Trash", "info", Path.GetFileName(file) + ".trashinfo")));
+        }
+
+        [Fact]
+        public void DnsRequestReadsSrvRecordsFromTheConfiguredServer()
+        {
+            var dnsmasq = Process.Start(new ProcessStartInfo("dnsmasq", "--no-daemon --conf-file=/dev/null --port=5354 " +
+                "--listen-address=127.0.0.1 --bind-interfaces --no-resolv --no-hosts --pid-file= " +
+                "--srv-host=_xmpp-client._tcp.example.test,backup.example.test,5269,20 " +
+                "--srv-host=_xmpp-client._tcp.example.test,xmpp.example.test,5222,10") { UseShellExecute = false });
+            try
+            {
+                Thread.Sleep(500);
+                Environment.SetEnvironmentVariable("DNS_SERVER", "127.0.0.1:5354");
+                var records = new DnsRequest("_xmpp-client._tcp.example.test").GetResponse(DnsRecordType.SRV).SRVRecords;
+                Assert.Equal(2, records.Length);
+                Assert.Equal("xmpp.example.test", records[0].NameNext);
+                Assert.Equal(5222, records[0].Port);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DNS_SERVER", null);
+                dnsmasq.Kill();
+            }
+        }
+    }
+}
