@@ -9,13 +9,16 @@ namespace AxHTMLayout
     using System.Drawing.Design;
     using System.Security.Permissions; 
 
-    [ClsidAttribute("{58bd87df-8687-4cec-9710-a4ceee7d0f7d}")]
+    [AxHost.ClsidAttribute("{58bd87df-8687-4cec-9710-a4ceee7d0f7d}")]
     [DefaultEvent("DocumentComplete")]
     [DesignTimeVisible(true)]
-	public class AxEngine : System.Windows.Forms.AxHost
+	public class AxEngine : System.Windows.Forms.Control
 	{
-		public AxEngine() : base("58bd87df-8687-4cec-9710-a4ceee7d0f7d")
+		// Mono's AxHost can't host the native control, so this is a plain Control whose ocx is the
+		// stand-in engine (stubs/HTMLayout), made at once.
+		public AxEngine()
 		{ 
+			AttachInterfaces();
 		}
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DispId(-500)]
@@ -40,11 +43,11 @@ namespace AxHTMLayout
         }        
 
         [Browsable(true), DispId(-514), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override bool Enabled {
+        public new virtual bool Enabled {
             get {
                 // Falls back to the base value until the control exists and its properties are
                 // valid, so the designer can read Enabled without a live control.
-                if ((ocx == null) || !PropsValid()) {
+                if (ocx == null) {
                     return base.Enabled;
                 }
             
@@ -257,7 +260,7 @@ namespace AxHTMLayout
             ocx.RefreshHtml();
         }        
  
-		protected override void CreateSink() {
+		protected virtual void CreateSink() {
             // Create a new instance of the EventMulticaster object
             // that will receive the events that are raised by the
             // wrapped ActiveX Control
@@ -273,7 +276,7 @@ namespace AxHTMLayout
 			}
 		}
 
-		protected override void DetachSink() {
+		protected virtual void DetachSink() {
             // Detach the event sink
 			try {
                 // cookie is null if CreateSink failed; the resulting exception is swallowed along
@@ -295,7 +298,7 @@ namespace AxHTMLayout
 		///   <para>This is the place to call <see cref="AxHost.GetOcx"/>
 		///   to create the actual ActiveX control.</para>
 		/// </remarks>
-        protected override void AttachInterfaces() 
+        protected virtual void AttachInterfaces() 
         {
 			try  
             {
@@ -307,6 +310,11 @@ namespace AxHTMLayout
             {
 			}
 		}
+
+        // The stand-in engine in place of the COM object AxHost would create.
+        protected object GetOcx() {
+            return new HTMLayout.Stub.PlainEngine(this);
+        }
 
         //Raises the event, DocumentComplete
         internal void RaiseOnDocumentComplete(object sender, EventArgs e) {

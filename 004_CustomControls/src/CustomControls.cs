@@ -8,8 +8,6 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Messy;
-using CustomUtilities;
 using System.Threading;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
@@ -878,7 +876,7 @@ namespace CustomControls
         public void ShowBalloonTip()
         {
             this.Show();
-            notifyIcon.ShowBalloonTip(30);
+            notifyIcon.ShowBalloonTip(FBalloonTimeout * 1000);
         }
 
         /// <summary>

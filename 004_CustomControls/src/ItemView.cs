@@ -454,14 +454,14 @@ namespace CustomControls {
 				return FViewStyle;
 			}
 			set {
-				if (value == FViewStyle || value == ViewStyle.Unset)
+				if (value == FViewStyle || value == ViewStyle.None)
 					return;
 				// A new TreeView is built only when switching into Tree, and a new ListView only
 				// when leaving Tree or starting from Unset. Switching between the list styles
 				// keeps the same ListView and only changes its View.
-				if (value == ViewStyle.Tree && (FViewStyle != ViewStyle.Tree || FViewStyle == ViewStyle.Unset))
+				if (value == ViewStyle.Tree && (FViewStyle != ViewStyle.Tree || FViewStyle == ViewStyle.None))
 					CreateTreeView();
-				else if (value != ViewStyle.Tree && (FViewStyle == ViewStyle.Tree || FViewStyle == ViewStyle.Unset))
+				else if (value != ViewStyle.Tree && (FViewStyle == ViewStyle.Tree || FViewStyle == ViewStyle.None))
 					CreateListView();
 				switch (value) {
 					case ViewStyle.List:
@@ -598,7 +598,7 @@ namespace CustomControls {
 		public SortedList<string, Image> LargeImageList
 		{
 			get { return FLargeImageList; }
-			set { }
+			set { FLargeImageList = value; }
 		}
 		#endregion
 
@@ -842,19 +842,21 @@ namespace CustomControls {
 					else return String.Compare(x.Text, y.Text, StringComparison.InvariantCultureIgnoreCase); //* <> Compare two folders
 				} else if (y.Tag == null)
 					return 1; //* <> Add files after
-				return ((DataItem)x.Tag).Owner.FireItemsCompareEvent((DataItem)x.Tag, (DataItem)y.Tag);
+				return ((DataItem)x.Tag).View.FireItemsCompareEvent((DataItem)x.Tag, (DataItem)y.Tag);
 			}
 			#endregion
 		}
 
 		/// <summary>
-		/// This walks one subtree in visible order. It returns null as soon as the next visible
-		/// node is at maxLevel or shallower, so children of collapsed nodes are never visited. With
-		/// a base level of 1, a next node at level 2 is returned and a node at level 1 ends the
-		/// walk.
+		/// This walks one subtree in order, children of collapsed nodes and of nodes not yet in a
+		/// tree included. It returns null as soon as the next node is at maxLevel or shallower.
+		/// With a base level of 1, a next node at level 2 is returned and a node at level 1 ends
+		/// the walk.
 		/// </summary>
 		internal static TreeNode GetNextNode(TreeNode srcNode, int maxLevel) {
-			TreeNode curNode = srcNode.NextVisibleNode;
+			TreeNode curNode = srcNode.Nodes.Count > 0 ? srcNode.Nodes[0] : null;
+			for (TreeNode node = srcNode; curNode == null && node != null; node = node.Parent)
+				curNode = node.NextNode;
 			if (curNode == null) return null;
             if (maxLevel < 0) return null;
             if (curNode.Level <= maxLevel) return null;
@@ -897,7 +899,7 @@ namespace CustomControls {
 		#region View Events
 
 		/// <summary>
-		/// The item and every visible node below it are registered. A name already present makes
+		/// The item and every node below it are registered. A name already present makes
 		/// the new item a duplicate of the item first added under that name, and it is not added to
 		/// FItems again. ItemAdding can cancel, and then the node is not inserted.
 		/// </summary>
@@ -1048,6 +1050,7 @@ namespace CustomControls {
 					else parent = null;
 					e.Item = item;
 					e.XElement = null;
+					e.Name = e.Caption = null;
 					e.SkipItem = false;
 					e.Expanded = false;
 					e.XName = item.IsGroup ? "Group" : "";
@@ -1357,7 +1360,7 @@ namespace CustomControls {
 			FFlashItemTimer.Start();
 		}
 
-		public DataItem CopyItem(DataItem source, DataItem parent, DropResults dropResult) {
+		public DataItem CopyItem(DataItem source, DataItem parent = null, DropResults dropResult = DropResults.AppendChild) {
 			DataItem newItem = source.Duplicate((dropResult & DropResults.DeepCopy) == DropResults.DeepCopy);
 			return AddItem(newItem, parent, dropResult);
 		}
@@ -1402,13 +1405,13 @@ namespace CustomControls {
 				group = AddItem(name, parent, caption, text, image, data);
 				TreeNode node = (TreeNode)group.UiElement;
 				node.NodeFont = new Font("Tahoma", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+				group.IsGroup = true;
 			} else {
 				ListView lv = (ListView)FViewControl;
 				ListViewGroup grp = new ListViewGroup(name, caption);
 				grp.Tag = data;
 				lv.Groups.Add(grp);
 			}
-			group.IsGroup = true;
 			return group;
 		}
 
@@ -1446,7 +1449,7 @@ namespace CustomControls {
                     hotTracked && ((FItemsHotTrack && !item.IsGroup) || (FGroupsHotTrack && item.IsGroup)) ? FHotNodeBrush :
                     item.Hidden ? FHiddenNodeBrush : FNodeBrush;
                 Brush drawFileBrush = !selected ? (!hotTracked ? FTagBrush : FHotTagBrush) :
-                    FNodeSelectionType == NodeSelectionType.Tag ? FHotTagBrush : Brushes.White;
+                    FNodeSelectionType == NodeSelectionType.Caption ? FHotTagBrush : Brushes.White;
                 int itemTextWidth = 0, extraTextWidth = 0, extraTextX = 0, maxExtraTextWidth = 0;
                 int drawTextWidth = TextRenderer.MeasureText(item.Text, drawFont).Width;
                 Image extImg = FSmallImageList.ContainsKey(item.ExtImageName) ? FSmallImageList[item.ExtImageName] : null;
@@ -1543,7 +1546,7 @@ namespace CustomControls {
                         e.Graphics.DrawRectangle(FFocusPen, 1, textY - 2, viewWidth - 3, nodeHeight - 2);
                     } else if (FNodeSelectionType == NodeSelectionType.Content) {
                         e.Graphics.DrawRectangle(FFocusPen, textX - 2, textY - 2, availWidth - 1, nodeHeight - 2);
-                    } else if (FNodeSelectionType == NodeSelectionType.Tag) {
+                    } else if (FNodeSelectionType == NodeSelectionType.Caption) {
                         e.Graphics.DrawRectangle(FFocusPen, textX - 2, textY - 2, itemTextWidth - 1, nodeHeight - 2);
                     }
                 }

@@ -137,7 +137,7 @@ namespace CustomControls
 		void RemoveItem(DataItem item, bool withChildren, DataItem newParent);
 		void MoveItem(DataItem item, DataItem parent, DropResults dropResult);
 		void FlashItem(DataItem item, string image1, string image2, int period);
-		DataItem CopyItem(DataItem source, DataItem parent, DropResults dropResult);
+		DataItem CopyItem(DataItem source, DataItem parent = null, DropResults dropResult = DropResults.AppendChild);
 		DataItem AddItem(string name, string parent, string caption, string text, string image, object data);
 		DataItem AddGroup(string name, string parent, string caption, string text, string image, object data);
 		DataItem AddItem(string name, DataItem parent, string caption, string text, string image, object data);

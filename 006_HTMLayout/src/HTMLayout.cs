@@ -23,9 +23,10 @@ namespace HTMLayout
             this.m_onScrollDelegate = null;
         }
 
-        public void onMouse(Element sender, int isOut, int target, int gp, int gp2, int mouseButtons, ref bool handled)
+        public void onMouse(Element sender, int isOut, int target, int gp, int gp2, int mouseButtons, out bool handled)
         {
-            // With no handler attached, handled keeps the value the engine passed in.
+            // With no handler attached, handled is reported as false.
+            handled = false;
             if (this.m_onMouseDelegate != null)
             {
                 // The delegate's out parameter overwrites the engine's handled flag, so whatever
@@ -35,8 +36,9 @@ namespace HTMLayout
             }
         }
 
-        public void onKey(Element sender, int pressed, int key, int controlKeyState, ref bool handled)
+        public void onKey(Element sender, int pressed, int key, int controlKeyState, out bool handled)
         {
+            handled = false;
             if (this.m_onKeyDelegate != null)
             {
                 // The out parameter replaces the engine's flag, so the handler's value always
@@ -46,8 +48,9 @@ namespace HTMLayout
             }
         }
 
-        public void onFocus(Element sender, int hasFocus, ref bool handled)
+        public void onFocus(Element sender, int hasFocus, out bool handled)
         {
+            handled = false;
             if (this.m_onFocusDelegate != null)
             {
                 this.m_onFocusDelegate(sender, hasFocus, out handled);
@@ -55,8 +58,9 @@ namespace HTMLayout
             }
         }
 
-        public void onTimer(int timerId, ref bool handled)
+        public void onTimer(int timerId, out bool handled)
         {
+            handled = false;
             if (this.m_onTimerDelegate != null)
             {
                 this.m_onTimerDelegate(timerId, out handled);
@@ -73,8 +77,9 @@ namespace HTMLayout
             }
         }
 
-        public void onControlEvent(Element sender, int element, int action, ref bool handled)
+        public void onControlEvent(Element sender, int element, int action, out bool handled)
         {
+            handled = false;
             if (this.m_onControlEventDelegate != null)
             {
                 this.m_onControlEventDelegate(sender, element, action, out handled);
@@ -82,8 +87,9 @@ namespace HTMLayout
             }
         }
 
-        public void onScroll(Element sender, int target, int pos, bool vertical, ref bool handled)
+        public void onScroll(Element sender, int target, int pos, bool vertical, out bool handled)
         {
+            handled = false;
             if (this.m_onScrollDelegate != null)
             {
                 this.m_onScrollDelegate(sender, target, pos, vertical, out handled);

@@ -12,6 +12,12 @@ namespace HTMLayout {
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class EngineClass :  IEngine ,  Engine ,  _IEngineEvents_Event {
         
+        [DispId(-500)] public virtual extern bool AutoSize { get; set; }
+        [DispId(-514)] public virtual extern bool Enabled { get; set; }
+        [DispId(-515)] public virtual extern int Window { get; }
+        [DispId(-516)] public virtual extern bool TabStop { get; set; }
+        [DispId(-519)] public virtual extern bool BorderVisible { get; set; }
+
         /// <summary>Load HTML from an URL</summary>
 		/// <param name="url">URL to load HTML from</param>
         [DispId(1)] public virtual extern void Load([MarshalAs(UnmanagedType.BStr), In]string url);
@@ -21,6 +27,9 @@ namespace HTMLayout {
 		/// <param name="baseUrl">Base URL for images and external CSS</param>
         [DispId(2)]
         public virtual extern void LoadHtml([MarshalAs(UnmanagedType.BStr), In]string html, [MarshalAs(UnmanagedType.BStr), In]string baseUrl = "");
+
+        /// <summary>Root element of the loaded document</summary>
+        [DispId(3)] public virtual extern Element Root { get; }
         
         /// <summary>
         /// Optional arguments that are omitted are passed as empty strings, not null.
@@ -53,6 +62,10 @@ namespace HTMLayout {
         /// Takes no arguments and returns nothing.
         /// </summary>
         [DispId(9)] public virtual extern void RefreshHtml();
+
+        public virtual extern event _IEngineEvents_DocumentCompleteEventHandler DocumentComplete;
+        public virtual extern event _IEngineEvents_DocumentLoadedEventHandler DocumentLoaded;
+        public virtual extern event _IEngineEvents_DataDeliveredEventHandler DataDelivered;
     }
 
 	/// <summary>HTML element accessor and wrapper for an HTMLayout.EngineClass instance</summary>
@@ -63,6 +76,12 @@ namespace HTMLayout {
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class ElementClass : IElement, Element, _IElementEvents_Event {
         
+        /// <summary>Tag name of the element</summary>
+        [DispId(1)] public virtual extern string Tag { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        /// <summary>Value of the element: its text, or the value of an input</summary>
+        [DispId(2)] public virtual extern object Value { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct), In] set; }
+
         /// <summary>Find the first sub-element of the element using a CSS query</summary>
         /// <param name="cssSelector">CSS selector query</param>
         [DispId(3)] public virtual extern Element Select([MarshalAs(UnmanagedType.BStr), In]string cssSelector);
@@ -70,6 +89,10 @@ namespace HTMLayout {
         /// <summary>Find all sub-elements of the element using a CSS query</summary>
         /// <param name="cssSelector">CSS selector query</param>
         [DispId(4)] public virtual extern Elements SelectAll([MarshalAs(UnmanagedType.BStr), In]string cssSelector);
+
+        /// <summary>Get attribute value</summary>
+        /// <param name="name">Attribute name</param>
+        [DispId(5)] public virtual extern object get_attribute([MarshalAs(UnmanagedType.BStr)]string name);
         
         /// <summary>Get unprocessed style attribute value</summary>
         /// <param name="name">Style attribute name</param>
@@ -166,6 +189,14 @@ namespace HTMLayout {
         /// <param name="y">Coordinate of the scroll pane to set as the parent top</param>
         /// <param name="smooth">Smooth scrolling</param>
         [DispId(25)] public virtual extern void ScrollVertical([In]int y, [In]bool smooth);
+
+        public virtual extern event _IElementEvents_onMouseEventHandler onMouse;
+        public virtual extern event _IElementEvents_onKeyEventHandler onKey;
+        public virtual extern event _IElementEvents_onFocusEventHandler onFocus;
+        public virtual extern event _IElementEvents_onTimerEventHandler onTimer;
+        public virtual extern event _IElementEvents_onSizeEventHandler onSize;
+        public virtual extern event _IElementEvents_onControlEventEventHandler onControlEvent;
+        public virtual extern event _IElementEvents_onScrollEventHandler onScroll;
     }
 
 	/// <summary>A sequence of HTML elements</summary>
@@ -219,6 +250,21 @@ namespace HTMLayout {
     [Guid("F4032083-0553-4AC1-B08A-6A854DFD1153")]
     public interface IEngine {
         
+        [DispId(-500)]
+        bool AutoSize { get; set; }
+        
+        [DispId(-514)]
+        bool Enabled { get; set; }
+        
+        [DispId(-515)]
+        int Window { get; }
+        
+        [DispId(-516)]
+        bool TabStop { get; set; }
+        
+        [DispId(-519)]
+        bool BorderVisible { get; set; }
+        
         /// <summary>
         /// IEngine is a dual interface (4160 is FDispatchable 0x1000 plus FDual 0x40). Calls
         /// through it bind by vtable slot, so methods must stay in this order and match
@@ -229,6 +275,9 @@ namespace HTMLayout {
         
         [DispId(2)]
         void LoadHtml([MarshalAs(UnmanagedType.BStr), In] string html, [MarshalAs(UnmanagedType.BStr), In] string baseUrl = "");
+        
+        [DispId(3)]
+        Element Root { get; }
         
         [DispId(4)]
         void SetCSS([MarshalAs(UnmanagedType.BStr), In] string html, [MarshalAs(UnmanagedType.BStr), In] string baseUrl = "", [MarshalAs(UnmanagedType.BStr), In] string mediaType = "");
@@ -254,6 +303,12 @@ namespace HTMLayout {
     [Guid("F144258B-4129-42E1-9A07-9F04845C6290")]
     public interface IElement {
         
+        [DispId(1)]
+        string Tag { [return: MarshalAs(UnmanagedType.BStr)] get; }
+        
+        [DispId(2)]
+        object Value { [return: MarshalAs(UnmanagedType.Struct)] get; [param: In, MarshalAs(UnmanagedType.Struct)] set; }
+        
         /// <summary>
         /// IElement is dual, so member order here is the vtable order. Inserting, removing or
         /// reordering members shifts every later slot.
@@ -263,6 +318,10 @@ namespace HTMLayout {
         
         [DispId(4)]
         Elements SelectAll([MarshalAs(UnmanagedType.BStr), In] string cssSelector);
+        
+        [DispId(5)]
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object get_attribute([MarshalAs(UnmanagedType.BStr)] string name);
         
         /// <summary>
         /// The getter comes before the setter to keep the property's slots in vtable order.

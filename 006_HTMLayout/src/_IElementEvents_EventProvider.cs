@@ -337,6 +337,14 @@ namespace HTMLayout
                 }
             }
         }
+        // The interface's events, joined to the add_/remove_ methods above.
+        event _IElementEvents_onMouseEventHandler _IElementEvents_Event.onMouse { add { add_onMouse(value); } remove { remove_onMouse(value); } }
+        event _IElementEvents_onKeyEventHandler _IElementEvents_Event.onKey { add { add_onKey(value); } remove { remove_onKey(value); } }
+        event _IElementEvents_onFocusEventHandler _IElementEvents_Event.onFocus { add { add_onFocus(value); } remove { remove_onFocus(value); } }
+        event _IElementEvents_onTimerEventHandler _IElementEvents_Event.onTimer { add { add_onTimer(value); } remove { remove_onTimer(value); } }
+        event _IElementEvents_onSizeEventHandler _IElementEvents_Event.onSize { add { add_onSize(value); } remove { remove_onSize(value); } }
+        event _IElementEvents_onControlEventEventHandler _IElementEvents_Event.onControlEvent { add { add_onControlEvent(value); } remove { remove_onControlEvent(value); } }
+        event _IElementEvents_onScrollEventHandler _IElementEvents_Event.onScroll { add { add_onScroll(value); } remove { remove_onScroll(value); } }
         /// <summary>
         /// parent must implement IConnectionPointContainer, or the cast throws
         /// InvalidCastException. No connection point is looked up here; that waits for the first

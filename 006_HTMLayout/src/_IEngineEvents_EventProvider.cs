@@ -161,6 +161,10 @@ namespace HTMLayout
                 }
             }
         }
+        // The interface's events, joined to the add_/remove_ methods above.
+        event _IEngineEvents_DocumentCompleteEventHandler _IEngineEvents_Event.DocumentComplete { add { add_DocumentComplete(value); } remove { remove_DocumentComplete(value); } }
+        event _IEngineEvents_DocumentLoadedEventHandler _IEngineEvents_Event.DocumentLoaded { add { add_DocumentLoaded(value); } remove { remove_DocumentLoaded(value); } }
+        event _IEngineEvents_DataDeliveredEventHandler _IEngineEvents_Event.DataDelivered { add { add_DataDelivered(value); } remove { remove_DataDelivered(value); } }
         /// <summary>
         /// This throws InvalidCastException unless parent implements IConnectionPointContainer. The
         /// lookup is deferred to the first add.

@@ -8,6 +8,7 @@ using System.Custom;
 using System.Text.RegularExpressions;
 using System.ComponentModel;
 using System.Drawing;
+using System.Security;
 
 namespace HtmlViewControl {
 	public partial class HtmlView: UserControl {
@@ -158,7 +159,7 @@ namespace HtmlViewControl {
             }
             if (FSearchString != s) {
                 ResetSearch();
-                FSearchString = s.ToLower();
+                FSearchString = s;
                 if (string.IsNullOrEmpty(FSearchString)) return;
                 HighlightElements(FHtmlBody.SelectAll(cssSelector));
             }
@@ -202,7 +203,7 @@ namespace HtmlViewControl {
         private int ci = -1;
         private bool fwd = true;
         private void HighlightElements(Elements selectedElements) {
-            foreach(var element in selectedElements) {
+            foreach(Element element in selectedElements) {
                 var newHtml = GetHighlightedHtml(GetItemPlainText(element));
                 if (newHtml.Length == 0) continue;
                 int index = 0;
@@ -244,7 +245,7 @@ namespace HtmlViewControl {
             int x = 0, y =0;
             int base_y = FHtmlBody.GetVerticalScrollPos();
             int h = this.Height / 2;
-            FSearchElements[cI.ei].Position(ref x, ref y,ElementBoxType.Border, RelativeToType.DocumentContainer);// works for tables
+            FSearchElements[cI.ei].Position(out x, out y,ElementBoxType.BorderBox, RelativeToType.ViewRelative);// works for tables
             if (y - h > 0)
                 FHtmlBody.ScrollVertical(base_y + (y - h), true);
             pI = cI;
@@ -269,13 +270,15 @@ namespace HtmlViewControl {
             FSearchElementsHtml.Clear();
         }
         private void RestoreItemHtml(Element item, bool update) {
-            item.ReplaceContent(item.Value.ToString(), update);
+            item.ReplaceContent(SecurityElement.Escape(item.Value.ToString()), update);
         }
         private string GetItemPlainText(Element item) {
             return item.Value.ToString();
         }
         private string GetHighlightedHtml(string text) {
-            var newHtml = Regex.Replace(text, Regex.Escape(FSearchString),
+            text = SecurityElement.Escape(text);
+            // The text is put back as HTML, escaped; a match may not start inside an entity.
+            var newHtml = Regex.Replace(text, "(?<!&#?\\w*)" + Regex.Escape(SecurityElement.Escape(FSearchString)),
                 _findTextMatchEvaluator ?? (_findTextMatchEvaluator = m => "<span class=\"found-selection\">" + m.Value + "</span>"),
                 RegexOptions.IgnoreCase);
             return newHtml == text ? "" : newHtml;
@@ -288,10 +291,10 @@ namespace HtmlViewControl {
 			if(HtmlControlEvent != null) { HtmlControlEvent(this, htmlControlEventArgs); 
 				handled = htmlControlEventArgs.Handled;
 			}
-			if(!handled && FFollowUrls && eventType == (Int32)BehaviorEvents.HYPERLINK_CLICK) {
+			if(!handled && FFollowUrls && eventType == (Int32)BehaviorEvents.BE_HYPERLINK_CLICK) {
                 Shell.OpenUrl(target.Value.ToString());
 			}
-			if(!handled && eventType == (Int32)BehaviorEvents.BUTTON_CLICK) {
+			if(!handled && eventType == (Int32)BehaviorEvents.BE_BUTTON_CLICK) {
 				var str = target.Value.ToString();
 				var links = Utils.ExtractLinks(str);
 				if(links.Count == 1 && links[0] == str)
@@ -442,7 +445,7 @@ namespace HtmlViewControl {
 			set { HtmlElement.Value = value; }
 		}
 		public string this[string name] {
-			get { return HtmlElement.get_attribute(name) as string ?? HtmlElement.get_styleAttribute(name); }
+			get { return HtmlElement.get_attribute(name) as string ?? HtmlElement.get_styleAttribute(name) as string; }
 		}
 	}
 }
