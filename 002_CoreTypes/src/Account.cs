@@ -83,6 +83,7 @@ namespace CoreTypes
             {
                 XElement xAccount = new XElement("Account");
                 xAccount.SetAttributeValue("Login", Login);
+                xAccount.SetAttributeValue("Nickname", Nickname);
                 xAccount.SetAttributeValue("Transport", ServiceConfig.TransportString);
                 // CustomName is written only when it differs from Login, so an unchanged name is
                 // not stored twice.

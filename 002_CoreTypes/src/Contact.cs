@@ -180,8 +180,8 @@ namespace CoreTypes
 
 				//add chat settings
 				FXSettings.SetAttributeValue("NewWindow", FSettings.NewWindow);
-				FXSettings.SetAttributeValue("NameColor", FSettings.NameColor);
-				FXSettings.SetAttributeValue("TextColor", FSettings.TextColor);
+				FXSettings.SetAttributeValue("NameColor", FSettings.NameColor.HasValue ? ColorTranslator.ToHtml(FSettings.NameColor.Value) : null);
+				FXSettings.SetAttributeValue("TextColor", FSettings.TextColor.HasValue ? ColorTranslator.ToHtml(FSettings.TextColor.Value) : null);
 
 				// A rule left at None is not written, and a missing attribute leaves the rule as
 				// it was on load.
@@ -210,9 +210,9 @@ namespace CoreTypes
 						if(NewWindow != null)
 							FSettings.NewWindow = (bool?)NewWindow;
 						if(NameColor != null)
-							FSettings.NameColor = Color.FromName((string)NameColor);
+							FSettings.NameColor = ColorTranslator.FromHtml((string)NameColor);
 						if(TextColor != null)
-							FSettings.TextColor = Color.FromName((string)TextColor);
+							FSettings.TextColor = ColorTranslator.FromHtml((string)TextColor);
 						if(MessageRule != null)
 							FSettings.MessageRule = (PolicyRule)Enum.Parse(typeof(PolicyRule), (string)MessageRule, true);
 						if(InvitationRule != null)

@@ -62,7 +62,16 @@ namespace CoreTypes
         LoggedInAlready,
         InvalidArguments,
         NoMeaningfulResult,
-        ConnectionRequired
+        ConnectionRequired,
+        OperationInProgress,
+        BadTransport,
+        NoStandardFields,
+        ErrorConnectingToHost = Network,
+        CommunicationFailed = Network,
+        InvalidParams = InvalidArguments,
+        InvalidLogin = Credentials,
+        MissingData = EmptyArguments,
+        InternalError = DriverFault
     }
 
     /// <summary>
@@ -86,7 +95,8 @@ namespace CoreTypes
     {
         Initial,
         Updated,
-        StatusUpdated
+        StatusUpdated,
+        Enabled = Updated
     }
 
     public enum ContactsSortStyle
@@ -115,7 +125,14 @@ namespace CoreTypes
         ControlPanel,
         ToolStripButton,
         AppMenuWithToolStrip,
-        ToolStripWithAppMenu
+        ToolStripWithAppMenu,
+        CL_OWN,
+        TableHead,
+        SelectControlBackground,
+        MainWindowDialog,
+        MainWindowDialogBevelLine,
+        Toolbar = ToolStrip,
+        ApplicationBackground = Background
     }
 
     /***************************************************************************
@@ -160,7 +177,7 @@ namespace CoreTypes
     {
         public static void ClosePreviosOpenedXmlDocument()
         {
-            XElement.CloseCurrentDocument();
+            // An XElement keeps no document open, so there is nothing to close.
         }
     }
 
@@ -573,7 +590,7 @@ namespace CoreTypes
         {
             // The trailing separator matters because every path below is built by plain
             // concatenation, for example LogsDir + "Sys.xlog".
-            this.FLogsDir = dir + "\\";
+            this.FLogsDir = dir.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(FLogsDir);
         }
 
@@ -582,6 +599,7 @@ namespace CoreTypes
             get { return FLogsDir; }
             set 
             {
+                value = value.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 if (FLogsDir == value)
                     return;
 
@@ -703,7 +721,7 @@ namespace CoreTypes
             // selected.
             string token = User.GetUserFilenameToken(account) + ").[";
             foreach (string ss in files)
-                if (Path.GetFileName(ss).Contains(token.ToLower()))
+                if (Path.GetFileName(ss).ToLower().Contains(token.ToLower()))
                     result.Add(ss);
 
             return result;
@@ -806,7 +824,7 @@ namespace CoreTypes
             // is released before the shell moves it.
             DelayedAction.Do(delegate()
             {
-                Shell.MoveToTrash(LogsDir + "sys.xlog");
+                Shell.MoveToTrash(LogsDir + "Sys.xlog");
             }, 500);
         }
 
@@ -818,8 +836,8 @@ namespace CoreTypes
             // The file holds bare event elements with no root, so they are wrapped in <log> to
             // form one XML document. A missing file gives "<log></log>".
             return "<log>" 
-                + (File.Exists(LogsDir + "sys.xlog") 
-                ? File.ReadAllText(LogsDir + "sys.xlog") 
+                + (File.Exists(LogsDir + "Sys.xlog") 
+                ? File.ReadAllText(LogsDir + "Sys.xlog") 
                 : "")
                 + "</log>";
         }
@@ -855,11 +873,12 @@ namespace CoreTypes
             foreach (Contact contact in account.Contacts)
                 CloseWriter(contact);
 
-            // Unlike RemoveLog, this always moves files to the trash whatever the trash argument
-            // says.
             RetrieveLogFiles(account).ForEach(delegate(string path)
             {
-                Shell.MoveToTrash(path);
+                if (trash)
+                    Shell.MoveToTrash(path);
+                else
+                    File.Delete(path);
             });
         }
 
@@ -994,10 +1013,7 @@ namespace CoreTypes
         {
             CloseWriter(session);
 
-            string filename = 
-                (string.IsNullOrEmpty(session.Subject) 
-                ? session.Caption 
-                : session.Subject) + ".xlog";
+            string filename = session.Gsid + ".xlog";
 
             return "<log>" + File.ReadAllText(GetLogPath(filename)) + "</log>";
         }

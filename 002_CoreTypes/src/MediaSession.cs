@@ -175,10 +175,10 @@ namespace CoreTypes
 			FParticipants.Add(account);
 			FJoinTimeStamps[account] = DateTime.Now;
 
-			// Loading the XML must come before reading the owner, because the owner is taken from
-			// index 1, which only exists if the XML added at least one other participant.
+			// Loading the XML must come before reading the owner, who is the participant the XML
+			// names as Owner, or the account.
 			XObject = xData;
-			FSessionOwner = FParticipants[1];
+			FSessionOwner = FParticipants.FirstOrDefault(user => user.Identifier == (string)xData.Attribute("Owner")) ?? account;
 
 			if(users != null)
 				foreach(User user in users)
@@ -319,6 +319,7 @@ namespace CoreTypes
 
 				result.SetAttributeValue("Gsid", Gsid);
 				result.SetAttributeValue("Subject", Subject);
+				result.SetAttributeValue("Owner", SessionOwner.Identifier);
 				result.SetAttributeValue("Subtype", Subtype);
 				result.SetAttributeValue("Type", GetType().Name);
 				result.SetAttributeValue("Visibility", Visibility);
@@ -862,12 +863,12 @@ namespace CoreTypes
 
 		public override void OnInvitationReplyReceived(object sender, MessagingOperationEventArgs e)
 		{
-			if(e.ReplyMessage.Result == MessagingOperationResult.Accepted)
+			if((MessagingOperationResult)e.ReplyMessage.Result == MessagingOperationResult.Accepted)
 				AddParticipant(e.ReplyMessage.Sender, true);
 			// The cast assumes the request is a SessionInvitation. The session becomes Ready once
 			// the number of replies equals the number of recipients, whether they accepted or
 			// declined.
-			if((e.RequestMessage as SessionInvitation).ReplyCount == e.RequestMessage.Recipients.Count())
+			if(++(e.RequestMessage as SessionInvitation).ReplyCount == e.RequestMessage.Recipients.Count())
 				State = SessionState.Ready;
 			base.OnInvitationReplyReceived(this, e);
 		}

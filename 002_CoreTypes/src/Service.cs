@@ -437,8 +437,8 @@ namespace CoreTypes
         public void AddConfig(ServiceConfig config) { config.Service.AddConfig(config); }
         public void RemoveConfig(ServiceConfig config) { config.Service.RemoveConfig(config); }
         /// <summary>
-        /// Matches by the configuration's ToString text. When no match is found, returns the stored
-        /// default field, which may still be null if DefaultConfig has not been read yet.
+        /// Matches by the configuration's ToString text. When no match is found, returns
+        /// DefaultConfig.
         /// </summary>
         public ServiceConfig GetConfig(string configName)
         {
@@ -447,7 +447,7 @@ namespace CoreTypes
                 if ((config = info.Configurations.FirstOrDefault
                     (conf => conf.ToString() == configName)) != null) break;
             if (config != null) return config;
-            return FDefaultConfig;
+            return DefaultConfig;
         }
 
         public virtual ServiceConfig GetLocalNetworkConfig(bool getDefault) { return null; }

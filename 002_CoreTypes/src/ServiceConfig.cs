@@ -172,6 +172,7 @@ namespace CoreTypes
 
                 FService.RemoveConfig(this);
                 FService = value; 
+                FService.AddConfig(this);
             }
         }
 

@@ -318,7 +318,7 @@ namespace CoreTypes
             get { return FAckCount; }
             set
             {
-                if (FAckCount < 0) FAckCount = 0;
+                if (value < 0) value = 0;
                 FAckCount = value;
             }
         }
@@ -388,7 +388,7 @@ namespace CoreTypes
             get
             {
                 // Needs a non-null Sender. Recipients are joined with ", " and split back on ','
-                // or ';' without trimming, so "a, b" reads back as "a" and " b".
+                // or ';' and trimmed, so "a, b" reads back as "a" and "b".
                 XElement xMsg = new XElement("Message");
                 xMsg.SetAttributeValue("Gsid", Gsid);
                 xMsg.SetAttributeValue("Action", Action.ToString());
@@ -436,7 +436,7 @@ namespace CoreTypes
                     FAction = (ServiceActions)Enum.Parse(typeof(ServiceActions), (string)xAction);
                 if (xReciptn != null)
                 {
-                    FRecipients = xReciptn.Value.Split(new[] { ',', ';' }).ToList();
+                    FRecipients = xReciptn.Value.Split(new[] { ',', ';' }).Select(r => r.Trim()).ToList();
                     if (FRecipients.Count > 0)
                         FRecipient = new User(FRecipients[0]);
                 }

@@ -45,6 +45,14 @@ namespace CoreTypes
 		ChangePassword				= 0x400,
 		ModifyContact				= 0x800,
 		RenameContactsItem			= 0x1000,
+		Vendor						= 0x2000,
+		Privacy						= 0x4000,
+		Info						= SaveInfo,
+		Password					= ChangePassword,
+		Userpic						= UploadUserpic,
+		RemoveFromList				= RemoveContact,
+		AddToGroup					= MoveContact,
+		RenameItem					= RenameContactsItem,
 	}
 
 	public enum InfoStrings
@@ -91,6 +99,17 @@ namespace CoreTypes
 		HostLookup		= 6,
 		DataSending		= 7,
 		Initialization	= 8,
+		Looking			= HostLookup,
+		Succeeded		= Completed,
+		Aborted			= Cancelled,
+		Offline			= 9,
+		Connecting		= 10,
+		Connected		= 11,
+		Closed			= 12,
+		Resolving		= 13,
+		Closing			= 14,
+		Started			= 15,
+		Finished		= 16,
 	}
 
 	public enum ServerType
@@ -125,6 +144,7 @@ namespace CoreTypes
 		Sending			= 3,
 		Establishing	= 4,
 		Synchronizing	= 5,
+		Sent			= 6,
 	}
 
 	/// <summary>
@@ -140,6 +160,8 @@ namespace CoreTypes
 		Invisible		= 1,
 		SeemsAway		= 2,
 		NotAvailable	= 3,
+		NotSupported	= 11,
+		Unknown			= -1,
 	}
 
 	/// <summary>
@@ -153,6 +175,9 @@ namespace CoreTypes
 		BlockMessage	= 1,
 		BlockInvitation = 2,
 		BlockVisibility	= 4,
+		None			= All,
+		Message			= BlockMessage,
+		Invitation		= BlockInvitation,
 	}
 
 	public enum PrivacyLevel
@@ -186,6 +211,7 @@ namespace CoreTypes
 		Block			= 3,
 		Deny			= 4,
 		Ask				= 5,
+		MembersOnly		= 6,
 	}
 
 	public enum SessionAcceptResult
@@ -198,7 +224,7 @@ namespace CoreTypes
 	}
 
 	/// <summary>
-	/// Codes run from 1000 to 1035 without gaps. NONE is 1000, so default(ServiceActions), which is
+	/// Codes run from 1000 to 1039 without gaps. NONE is 1000, so default(ServiceActions), which is
 	/// 0, matches no member.
 	/// </summary>
 	public enum ServiceActions
@@ -239,6 +265,10 @@ namespace CoreTypes
 		DISCOVERSVC		= 1033,
 		PASSWORD		= 1034,
 		SETPERMISSIONS	= 1035,
+		SubscriptionRequest	= 1036,
+		TransferFailed	= 1037,
+		StatusChanged	= 1038,
+		Subscribe		= 1039,
 	}
 
 	public enum ServiceFeatures
@@ -253,6 +283,15 @@ namespace CoreTypes
 		PeopleSearch	= 7,
 		SearchByMask	= 8,
 		AuthCurrentUser	= 9,
+		Invitation		= 10,
+		Participants	= 11,
+		Subscription	= 12,
+		OptionsForm		= 13,
+		SessionParts	= 14,
+		CustomFormattedMessages	= 15,
+		PlusMessages	= 16,
+		OfflineMessages	= 17,
+		Conferencing	= 18,
 	}	
 
 	/// <summary>
@@ -338,6 +377,7 @@ namespace CoreTypes
 		Personal,
 		Conference,
 		Translation,
+		Multicast,
 	}
 
 	public enum SessionVisibility
@@ -350,6 +390,15 @@ namespace CoreTypes
 	/// <summary>
 	/// Implicit values start at 0, so an unset join filter is Ask.
 	/// </summary>
+	/// <summary>
+	/// The Result of a reply to an invitation.
+	/// </summary>
+	public enum MessagingOperationResult
+	{
+		Declined		= 0,
+		Accepted		= 1,
+	}
+
 	public enum SessionJoinFilter
 	{
 		Ask,
@@ -366,7 +415,7 @@ namespace CoreTypes
 	}
 
 	/// <summary>
-	/// Unknown is -1 and the named fields run from 1000 to 1041. Zero has no member, so
+	/// Unknown is -1 and the named fields run from 1000 to 1083. Zero has no member, so
 	/// default(ServiceFields) is neither Unknown nor a field.
 	/// </summary>
 	public enum ServiceFields
@@ -418,5 +467,48 @@ namespace CoreTypes
 		WorkZip				= 1040,
 		//status
 		NetworkStatus		= 1041,
+		//driver fields
+		CustomName			= 1042,
+		Login				= 1043,
+		OrgName				= 1044,
+		OrgUnit				= 1045,
+		search_User			= 1046,
+		search_Group		= 1047,
+		search_Email		= 1048,
+		search_FirstName	= 1049,
+		search_LastName		= 1050,
+		search_Country		= 1051,
+		search_Locality		= 1052,
+		search_OrgName		= 1053,
+		search_OrgUnit		= 1054,
+		search_User_Identifier	= 1055,
+		search_User_Status	= 1056,
+		search_User_Subscribed	= 1057,
+		search_User_Name	= 1058,
+		search_User_Nickname	= 1059,
+		search_User_Birthday	= 1060,
+		search_User_Language	= 1061,
+		search_User_Notes	= 1062,
+		search_User_LastSeen	= 1063,
+		search_User_Email	= 1064,
+		search_User_Address	= 1065,
+		search_User_Organization	= 1066,
+		search_User_Picture	= 1067,
+		search_Session_Identifier	= 1068,
+		search_Session_Status	= 1069,
+		search_Session_Category	= 1070,
+		search_Session_ParticipantType	= 1071,
+		search_Session_Tag	= 1072,
+		search_Session_Admin	= 1073,
+		search_Session_Owner	= 1074,
+		search_Session_Notes	= 1075,
+		fEmailAddress		= 1076,
+		fContactIdentity	= 1077,
+		fContactNickname	= 1078,
+		fStatus				= 1079,
+		fAutoReply			= 1080,
+		fContactMobileDevice	= 1081,
+		fGroupName			= 1082,
+		fIgnoredList		= 1083,
 	}
 }
