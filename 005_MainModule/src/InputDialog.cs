@@ -1,7 +1,7 @@
 namespace MainModule
 {
     using CoreTypes;
-    using LocalResources;
+    using CoreTypes.Internet;
     using System;
     using System.ComponentModel;
     using System.Data;

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Custom.AniForms;
+using CoreTypes.Internet;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -303,5 +303,18 @@ namespace MainModule
 					Translate(FCommunicator.Culture);
 				}
 		}
+	}
+
+	/// <summary>
+	/// The answer of the removing window: Hide or Remove, and with Remove also Block and Clear.
+	/// </summary>
+	[Flags]
+	public enum RemoveContactResult
+	{
+		None = 0,
+		Hide = 1,
+		Remove = 2,
+		Block = 4,
+		Clear = 8
 	}
 }

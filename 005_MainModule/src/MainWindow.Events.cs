@@ -1,0 +1,168 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+using CoreTypes;
+using CoreTypes.Internet;
+using CustomControls;
+
+namespace MainModule
+{
+    /// <summary>
+    /// The main window's side of the communicator: its contact views and the handlers of the
+    /// drivers' events that the communicator hands on.
+    /// </summary>
+    public partial class MainWindow
+    {
+        InternetCommunicator FCommunicator = InternetCommunicator.Self;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        #region IMainWindow
+
+        /// <summary> Whether the window may hide when it loses the focus: not while a menu of it is open. </summary>
+        public bool CanBeDeactivated
+        {
+            get { return !menuMain.Visible && !menuPresence.Visible && !menuGlobalPresence.Visible && !menuProfile.Visible; }
+        }
+
+        /// <summary> The account's view in the contact list, created on first use. </summary>
+        public ItemView GetContactsView(Account owner)
+        {
+            var view = itemViewControl[owner.Identifier];
+            if (view == null)
+            {
+                view = itemViewControl.AddItemView(owner.Identifier, owner.ToString(), "", ViewStyle.Tree);
+                view.SmallImageList = FCommunicator.ContactsViewImages;
+            }
+            return view;
+        }
+
+        /// <summary> Fills the account's view with its groups and its visible contacts. </summary>
+        void BuildContactList(Account account)
+        {
+            var view = GetContactsView(account);
+            view.BeginUpdate();
+            view.Clear();
+            foreach (var group in account.Groups.Where(g => !g.IsSystem))
+                view.AddGroup(group.Name, (DataItem)null, group.Name, "", "", group);
+            foreach (var contact in account.Contacts.Where(c => c.Visible))
+            {
+                var group = contact.Groups.FirstOrDefault(g => view[g.Name] != null);
+                view.AddItem(contact.Identifier, group == null ? null : view[group.Name], contact.ToString(),
+                    contact.Status.Message, contact.Status.Value.ToString(), contact);
+            }
+            view.EndUpdate();
+        }
+
+        /// <summary> Shows the current account and its status on the account bar and the status bar. </summary>
+        void UpdateAccountView(string state)
+        {
+            var account = FCommunicator.CurrentAccount;
+            labelAccountName.Text = account == null ? "" : account.ToString();
+            statusBarLabel.Text = account == null ? "" : account + ": " + (state ?? account.Status.Sign);
+            if (account != null)
+                buttonPresence.Image = account.Status.Image;
+        }
+
+        #endregion
+
+        #region Driver events
+
+        public void OnLogonState(object sender, NetworkOperationEventArgs e)
+        {
+            if (e.Error != null)
+                FCommunicator.Log(e.Error, true);
+            if (e.Account == FCommunicator.CurrentAccount)
+                UpdateAccountView(e.Error != null ? e.Error.Message : e.State == OperationState.Succeeded ? null : e.State.ToString());
+            if (e.State == OperationState.Closed || e.State == OperationState.Offline)
+                foreach (var contact in e.Account.Contacts)
+                    contact.Status = Status.Offline;
+        }
+
+        public void OnSyncContactsState(object sender, NetworkOperationEventArgs e)
+        {
+            if (e.Error != null)
+                FCommunicator.Log(e.Error, true);
+            else if (e.State == OperationState.Succeeded)
+                BuildContactList(e.Account);
+        }
+
+        public void OnPresenceNotified(object sender, MessagingOperationEventArgs e)
+        {
+            var presence = e.EventMessage as PresenceNotification;
+            var contact = presence == null ? null : presence.Sender as Contact;
+            if (contact == null)
+                return;
+            contact.Status = presence.Status;
+            var item = GetContactsView(contact.Owner as Account)[contact.Identifier];
+            if (item != null)
+            {
+                item.ImageName = presence.Status.Value.ToString();
+                item.Comment = presence.Status.Message;
+            }
+        }
+
+        /// <summary> Hands an incoming chat message to its session, opening a personal chat for a new one. </summary>
+        public void OnChatMessageReceived(object sender, MessagingOperationEventArgs e)
+        {
+            var message = e.EventMessage as ChatMessage;
+            var contact = message == null ? null : message.Sender as Contact;
+            if (contact == null || message.Action != ServiceActions.TXTMSG || FCommunicator.GetMediaSession(message) != null)
+                return;
+            var session = FCommunicator.CreateMediaSession(typeof(ChatSession).Name, contact.Owner as Account, contact,
+                SessionVisibility.Public, null, SessionSubtype.Personal);
+            message.MediaSession = session;
+        }
+
+        void ShowOperationError(NetworkOperationEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                FCommunicator.Log(e.Error, true);
+                statusBarLabel.Text = e.Error.Message;
+            }
+        }
+
+        public void OnNotifyPresenceState(object sender, NetworkOperationEventArgs e)
+        {
+            ShowOperationError(e);
+            if (e.Error == null && e.Account == FCommunicator.CurrentAccount)
+                UpdateAccountView(null);
+        }
+
+        public void OnSeekUsersState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
+        public void OnDropAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
+        public void OnCreateAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
+        public void OnRequestUserInfoState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
+        public void OnLoadAccountDataState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
+        public void OnSaveAccountDataState(object sender, SaveAccountDataEventArgs e) { ShowOperationError(e); }
+        public void OnSaveMediaSessionState(object sender, SaveMediaSessionEventArgs e) { ShowOperationError(e); }
+
+        void ShowMessagingError(MessagingOperationEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                FCommunicator.Log(e.Error, true);
+                statusBarLabel.Text = e.Error.Message;
+            }
+        }
+
+        public void OnSendInvitationState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnSendChatMessageState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnSendAcknowledgeState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnUpdateChatMessageState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnSendInvitationReplyState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnInvitationReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnAcknowledgeReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnInvitationReplyReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnChatMessageUpdateReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnMediaSessionUpdated(object sender, MediaSessionUpdateEventArgs e) { }
+        public void OnRetriveHistoryProgress(object sender, RetriveHistoryEventArgs e) { }
+
+        #endregion
+    }
+}
