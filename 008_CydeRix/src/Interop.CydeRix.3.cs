@@ -235,6 +235,12 @@ namespace CydeRix
         Requested = 7,
 
         Unsubscribed = 8,
+
+        /// <summary>
+        /// A session whose Login is no JID (user@domain) cannot log on; the managed component
+        /// reports it so.
+        /// </summary>
+        Invalid = 9,
     }
     
     /// <summary>
@@ -306,6 +312,7 @@ namespace CydeRix
         SilentAllow = 3,
     }
     
+#if !CYDERIX_MANAGED // these coclasses are replaced by the managed component in stubs/CydeRix
     /// <summary>
     /// XMPPChatRoom Class
     /// </summary>
@@ -425,6 +432,7 @@ namespace CydeRix
             "a")]
         public virtual extern System.Collections.IEnumerator GetEnumerator();
     }
+#endif
     
     /// <summary>
     /// XMPPFeatures Class
@@ -485,6 +493,7 @@ namespace CydeRix
         public virtual extern System.Collections.IEnumerator GetEnumerator();
     }
     
+#if !CYDERIX_MANAGED // these coclasses are replaced by the managed component in stubs/CydeRix
     /// <summary>
     /// XMPPIdentities Class
     /// </summary>
@@ -527,5 +536,6 @@ namespace CydeRix
         [DispId(10)]
         public virtual extern void RegisterInfo();
     }
+#endif
 }
 #pragma warning restore 1591

@@ -3,6 +3,7 @@ namespace CydeRix {
     using System.Runtime.InteropServices;
     
     
+#if !CYDERIX_MANAGED // these coclasses are replaced by the managed component in stubs/CydeRix
     /// <summary>
     /// ClassInterface 0 (None) means the runtime generates no class interface. Callers reach the
     /// object only through the interfaces listed in the class declaration. TypeLibType 2 marks the
@@ -215,6 +216,7 @@ namespace CydeRix {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool Show([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Title, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.Optional()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object OwnerHwnd) ;
     }
+#endif
     
     /// <summary>
     /// This is the outgoing event interface the component fires through. InterfaceType 2 makes it a

@@ -11,6 +11,7 @@ namespace CydeRix
     [global::System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _IwodXMPPComEvents_VCardDetailsEventHandler([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::CydeRix.XMPPContact Contact, bool Partial);
 
+#if !CYDERIX_MANAGED // this coclass is replaced by the managed component in stubs/CydeRix
     /// <summary>
     /// ClassInterfaceType.None means COM clients reach this object only through the interfaces it
     /// lists, never through a generated class interface.
@@ -122,4 +123,5 @@ namespace CydeRix
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Parse([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string Xml);
     }
+#endif
 }

@@ -674,13 +674,13 @@ namespace CydeRix
         }
 
         /// <summary>
-        /// Calls Finalize directly, then SuppressFinalize, so the garbage collector does not run
+        /// Calls Release, the finalizer's work, then SuppressFinalize, so the garbage collector does not run
         /// the finalizer a second time for this instance. The order matters: suppressing first and
         /// then throwing inside Finalize would leave no later finalizer run.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            this.Release();
             GC.SuppressFinalize(this);
         }
 

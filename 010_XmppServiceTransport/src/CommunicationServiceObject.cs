@@ -302,17 +302,17 @@ namespace XmppServiceTransport
             return false;
 
          if (FCommunicator.ProxyType.ToLower() == "none")
-            s.ProxyType = CydeRix.ProxyTypes.ptNone;
+            s.ProxyType = CydeRix.ProxyTypes.ProxyNone;
          else if (FCommunicator.ProxyType.ToLower() == "socks")
-            s.ProxyType = CydeRix.ProxyTypes.ptSOCKS5;
+            s.ProxyType = CydeRix.ProxyTypes.ProxySocks5;
          else if (FCommunicator.ProxyType.ToLower() == "socks4")
-            s.ProxyType = CydeRix.ProxyTypes.ptSOCKS4;
+            s.ProxyType = CydeRix.ProxyTypes.ProxySocks4;
          else if (FCommunicator.ProxyType.ToLower() == "socks4a")
-            s.ProxyType = CydeRix.ProxyTypes.ptSOCKS4a;
+            s.ProxyType = CydeRix.ProxyTypes.ProxySocks4a;
          else if (FCommunicator.ProxyType.ToLower() == "socks5")
-            s.ProxyType = CydeRix.ProxyTypes.ptSOCKS5;
+            s.ProxyType = CydeRix.ProxyTypes.ProxySocks5;
          else if (FCommunicator.ProxyType.ToLower().Contains("http"))
-            s.ProxyType = CydeRix.ProxyTypes.ptHTTP;
+            s.ProxyType = CydeRix.ProxyTypes.ProxyWEBStandard;
          else
             return false;
          s.ProxyHostname = FCommunicator.ProxyHost;
@@ -713,12 +713,12 @@ namespace XmppServiceTransport
 
          if (action == SubscriptionAction.Auto)
          {
-            if (xmppContact.Subscription == SubscriptionsEnum.sBoth)
+            if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionBoth)
             {
-               if (xmppContact.Status != CydeRix.StatusEnum.PendingStatus
-                  || xmppContact.Status != CydeRix.StatusEnum.UnavailableStatus)
+               if (xmppContact.Status != CydeRix.StatusEnum.Requested
+                  || xmppContact.Status != CydeRix.StatusEnum.Offline)
                   action = SubscriptionAction.None;
-            } else if (xmppContact.Subscription == SubscriptionsEnum.sNone)
+            } else if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionNone)
             {
                // When neither side is subscribed, a request started here is not repeated if one is
                // already pending or the contact is message-blocked. An incoming request is denied
@@ -743,7 +743,7 @@ namespace XmppServiceTransport
             // re-added.
             FContactListUpdateDenyObject.MarkAccess(-1,
                ContactListUpdateDenyObject.RepairAuthorisationTimeout);
-            if (xmppContact.Subscription == SubscriptionsEnum.sNone)
+            if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionNone)
             {
                xmppContact.Subscribe();
                if (!FSubscriptionRequestedList.Contains(contact))
@@ -803,7 +803,7 @@ namespace XmppServiceTransport
       public override bool IsConnected(Account account)
       {
          var session = GetXmppSession(account, false);
-         return (session != null && session.Status != CydeRix.StatusEnum.OfflineStatus);
+         return (session != null && session.Status != CydeRix.StatusEnum.Offline);
       }
 
       public override ushort AddListener(string name, ushort port)
@@ -888,7 +888,7 @@ namespace XmppServiceTransport
             RemoveOperation(nwo);
             return;
          }
-         if (session.Status == CydeRix.StatusEnum.InvalidStatus)
+         if (session.Status == CydeRix.StatusEnum.Invalid)
          {
             OnLogonState(this, new NetworkOperationEventArgs(nwo, OperationState.Closed,
                GetOperationFault(ErrorReasonCode.InvalidLogin, "", "")));
@@ -925,7 +925,7 @@ namespace XmppServiceTransport
          }
 
          var session = GetXmppSession(account, false);
-         if (session == null || session.Status == CydeRix.StatusEnum.OfflineStatus)
+         if (session == null || session.Status == CydeRix.StatusEnum.Offline)
          {
             Logon(account, status);
             return;
@@ -955,7 +955,7 @@ namespace XmppServiceTransport
             return;
 
          var session = GetXmppSession(account, false);
-         if (session == null || session.Status == CydeRix.StatusEnum.OfflineStatus)
+         if (session == null || session.Status == CydeRix.StatusEnum.Offline)
          {
             OnSaveAccountDataState(this, new SaveAccountDataEventArgs(actions, null, CoreTypes.OperationState.Succeeded,
                GetOperationFault(ErrorReasonCode.MissingData)));
@@ -1036,7 +1036,7 @@ namespace XmppServiceTransport
       public override void SaveMediaSession(IMediaSession session, SaveMediaSessionActions actions, params object[] data)
       {
          var xmppSession = GetXmppSession(session.Account, false);
-         if (xmppSession == null || xmppSession.Status == CydeRix.StatusEnum.OfflineStatus)
+         if (xmppSession == null || xmppSession.Status == CydeRix.StatusEnum.Offline)
          {
             OnSaveMediaSessionState(this, new SaveMediaSessionEventArgs(session, actions, null,
                CoreTypes.OperationState.Closed, GetOperationFault(ErrorReasonCode.MissingData)));
@@ -1059,7 +1059,7 @@ namespace XmppServiceTransport
                else
                {
                   var svc = FXmppServices
-                     .FirstOrDefault(oasis => oasis.Session == xmppSession && oasis.Identity.Category == IdentityCategoryEnum.Conference);
+                     .FirstOrDefault(oasis => oasis.Session == xmppSession && oasis.Identity.Category == IdentityCategoryEnum.CatConference);
                   xmppSession.ChatRooms.Add(session.Gsid, svc == null ? null : svc.Service);
                   xmppSession.ChatRooms.Join(session.Gsid, session.Account.Nickname, session.JoinKey, svc == null ? null : svc.Service);
                   OnSaveMediaSessionState(this, new SaveMediaSessionEventArgs(session, actions, nwo, CoreTypes.OperationState.Connecting));
@@ -1077,7 +1077,7 @@ namespace XmppServiceTransport
       public override void SetPermissions(Account account, object target, PolicyRule message, PolicyRule invitation, PolicyRule visibility)
       {
          var session = GetXmppSession(account, false);
-         if (session == null || session.Status == CydeRix.StatusEnum.OfflineStatus)
+         if (session == null || session.Status == CydeRix.StatusEnum.Offline)
          {
             OnSaveAccountDataState(this, new SaveAccountDataEventArgs(SaveAccountActions.Privacy, null,
                CoreTypes.OperationState.Succeeded, GetOperationFault(ErrorReasonCode.MissingData)));
@@ -1144,7 +1144,7 @@ namespace XmppServiceTransport
                if (FDefaultLocalNetworkConfig == null)
                {
                   FDefaultLocalNetworkConfig = new XmppServiceConfig(info);
-                  FDefaultLocalNetworkConfig.Authentication = AuthenticationsEnum.Auto;
+                  FDefaultLocalNetworkConfig.Authentication = AuthenticationsEnum.AuthAutomatic;
                   // The default local-network configuration is created once and shared across
                   // instances; it is named after the first label of the user's domain.
                   FDefaultLocalNetworkConfig.Name = Environment.UserDomainName.SubstrBefore(".");
@@ -1200,7 +1200,7 @@ namespace XmppServiceTransport
          foreach (XMPPIdentity identity in service.Identity)
          {
             FXmppServices.Add(new XMPPServiceEntry { Session = session, Service = service, Identity = identity });
-            if (identity.Type == "user" && identity.Category == IdentityCategoryEnum.Directory)
+            if (identity.Type == "user" && identity.Category == IdentityCategoryEnum.CatDirectory)
                session.Contacts.Search(service, null);
          }
       }
@@ -1287,18 +1287,18 @@ namespace XmppServiceTransport
          // Only an unsubscribed requester is checked against the privacy rule returned by the
          // message handler. Known requesters are accepted, but are blocked if SetupSubscription
          // answers Deny.
-         if (xmppContact.Subscription == SubscriptionsEnum.sNone)
-            action = e.AppliedRule == PolicyRule.Deny || e.AppliedRule == PolicyRule.MembersOnly ? XMPPActionsEnum.xaDeny : XMPPActionsEnum.xaAccept;
+         if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionNone)
+            action = e.AppliedRule == PolicyRule.Deny || e.AppliedRule == PolicyRule.MembersOnly ? XMPPActionsEnum.Deny : XMPPActionsEnum.Allow;
          else
-            action = XMPPActionsEnum.xaAccept;
-         if (action == XMPPActionsEnum.xaAccept)
+            action = XMPPActionsEnum.Allow;
+         if (action == XMPPActionsEnum.Allow)
             if (SetupSubscription(sender, SubscriptionAction.Auto, false) == SubscriptionAction.Deny)
-               action = XMPPActionsEnum.xaBlock;
+               action = XMPPActionsEnum.SilentDeny;
       }
 
       private void session_IncomingNotification(solmenixXMPPComClass session, XMPPContact xmppContact, ContactNotifyEnum notifyID, object data)
       {
-         if (notifyID == ContactNotifyEnum.cnTyping)
+         if (notifyID == ContactNotifyEnum.UserTyping)
          {
             OnChatMessageReceived(this, new MessagingOperationEventArgs(
                new TypingNotification(false, !(bool)data, new User(_JID(xmppContact.JID)), new User (_JID(session.Login)), GetAccountBySession(session).ServiceConfig.Service)));
@@ -1309,8 +1309,8 @@ namespace XmppServiceTransport
       {
          switch (message.Type)
          {
-            case MessageTypesEnum.mtMessage:
-            case MessageTypesEnum.mtChat:
+            case MessageTypesEnum.MsgNormal:
+            case MessageTypesEnum.MsgChat:
                {
                   var account = GetAccountBySession(session);
                   // While contacts are still loading, delivery waits 10 seconds so that messages
@@ -1321,7 +1321,7 @@ namespace XmppServiceTransport
                }
                break;
 
-            case MessageTypesEnum.mtError:
+            case MessageTypesEnum.MsgError:
                {
                   var srcContact = GetContact(session, xmppContact);
                   if (srcContact == null)
@@ -1369,9 +1369,6 @@ namespace XmppServiceTransport
                      }, FMessageAttemtsTimeout);
                }
                break;
-            case MessageTypesEnum.mtPresenceMessage:
-            case MessageTypesEnum.mtPresenceOOB:
-            case MessageTypesEnum.mtPresenceSubscription:
             default:
                break;
          }
@@ -1404,7 +1401,7 @@ namespace XmppServiceTransport
          StatusEnum newStatus, StatusEnum oldStatus)
       {
          // Unavailable contacts produce no presence event here.
-         if (xmppContact.Status == StatusEnum.UnavailableStatus)
+         if (xmppContact.Status == StatusEnum.Offline)
             return;
          var account = GetAccountBySession(session);
          var eventArgs = new MessagingOperationEventArgs(new PresenceNotification(TypeMap.MarshalStatus(newStatus),

@@ -12,18 +12,18 @@ namespace XmppServiceTransport {
         internal static XmppStatus MarshalStatus(CoreTypes.StatusCodes status) {
             switch (status) {
                 case StatusCodes.Available:
-                    return XmppStatus.XMPP_STATUS_AVAILABLE;
+                    return XmppStatus.Online;
                 case StatusCodes.AwayOfWork:
-                    return XmppStatus.XMPP_STATUS_AWAY_OF_WORK;
+                    return XmppStatus.Away;
                 case StatusCodes.Offline:
-                    return XmppStatus.XMPP_STATUS_INVISIBLE;
+                    return XmppStatus.Invisible;
                 case StatusCodes.Invisible:
-                    return XmppStatus.XMPP_STATUS_INVISIBLE;
+                    return XmppStatus.Invisible;
                 case StatusCodes.DoNotDisturb:
-                    return XmppStatus.XMPP_STATUS_DND;
+                    return XmppStatus.DoNotDisturb;
                 // Any status without an XMPP counterpart is sent as unspecified.
                 default:
-                    return XmppStatus.XMPP_STATUS_UNSPECIFIED;
+                    return XmppStatus.Online;
             }
         }
 
@@ -33,15 +33,15 @@ namespace XmppServiceTransport {
         /// </summary>
         internal static StatusCodes MarshalStatus(XmppStatus xmppStatus) {
             switch (xmppStatus) {
-                case XmppStatus.XMPP_STATUS_AVAILABLE:
-                case XmppStatus.XMPP_STATUS_CHATTY:
+                case XmppStatus.Online:
+                case XmppStatus.Chat:
                     return StatusCodes.Available;
-                case XmppStatus.XMPP_STATUS_AWAY_OF_WORK:
+                case XmppStatus.Away:
                     return StatusCodes.AwayOfWork;
-                case XmppStatus.XMPP_STATUS_INVISIBLE:
+                case XmppStatus.Invisible:
                     return StatusCodes.Invisible;
-                case XmppStatus.XMPP_STATUS_EXTENDED_AWAY:
-                case XmppStatus.XMPP_STATUS_DND:
+                case XmppStatus.ExtendedAway:
+                case XmppStatus.DoNotDisturb:
                     return StatusCodes.DoNotDisturb;
                 // Any state not listed here reports NotSupported.
                 default:

@@ -40,8 +40,8 @@ namespace XmppServiceTransport {
       FPort = 5222;
       FPriority = 1;
       FResource = DefaultResourceName;
-      FSecurity = SecurityEnum.SECURITY_TLS;
-      FAuthentication = AuthenticationsEnum.AUTHENTICATION_PLAIN;
+      FSecurity = SecurityEnum.SecurityAllowed;
+      FAuthentication = AuthenticationsEnum.AuthPlain;
       SetDefaultCapabilities();
     }
     
@@ -53,8 +53,8 @@ namespace XmppServiceTransport {
       FPort = 5222;
       FPriority = 1;
       FResource = DefaultResourceName;
-      FSecurity = SecurityEnum.SECURITY_TLS;
-      FAuthentication = AuthenticationsEnum.AUTHENTICATION_PLAIN;
+      FSecurity = SecurityEnum.SecurityAllowed;
+      FAuthentication = AuthenticationsEnum.AuthPlain;
       XObject = xConfig;
       // Default capabilities are used only when the base setter loaded none from the XML.
       if (FCapabilities == null) {
@@ -154,7 +154,7 @@ namespace XmppServiceTransport {
     /// <summary>
     /// True only for interactive authentication.
     /// </summary>
-    public override bool AuthCurrentUser { get { return (Authentication == AuthenticationsEnum.AUTHENTICATION_INTERACTIVE); } }
+    public override bool AuthCurrentUser { get { return (Authentication == AuthenticationsEnum.AuthNTLMCurrentUser); } }
 
   }
 }
