@@ -19,7 +19,7 @@ namespace Tests
         // The program registers its images with ResourceWrapper; here each image is a bitmap as wide as its name.
         class Images : ResourceManager
         {
-            public override object GetObject(string name) { return new Bitmap(name.Length, 1); }
+            public override object GetObject(string name) { return name.StartsWith("Status") || name == "Earth_16" ? new Bitmap(name.Length, 1) : null; }
             public override object GetObject(string name, CultureInfo culture) { return GetObject(name); }
         }
 

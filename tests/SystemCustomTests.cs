@@ -9,6 +9,9 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
+// The program's tests share the communicator's static Self, so test classes run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class SystemCustomTests

@@ -95,6 +95,9 @@ namespace CoreTypes
                     xAccount.SetAttributeValue("PublicMessage", PublicMessage);
                 if (!String.IsNullOrEmpty(AwayMessage))
                     xAccount.SetAttributeValue("AwayMessage", AwayMessage);
+                xAccount.SetAttributeValue("AutoLogon", AutoLogon);
+                if (RememberPassword && !String.IsNullOrEmpty(Password))
+                    xAccount.SetAttributeValue("Password", Password);
 
                 // The Settings child is written only when at least one setting differs from its
                 // default.
@@ -121,6 +124,10 @@ namespace CoreTypes
                     AwayMessage = (string)xAM;
                 if (xPM != null)
                     PublicMessage = (string)xPM;
+                if (value.Attribute("AutoLogon") != null)
+                    AutoLogon = (bool)value.Attribute("AutoLogon");
+                Password = (string)value.Attribute("Password");
+                RememberPassword = Password != null;
 
                 XSettings = value.Element("Settings");
             }

@@ -210,7 +210,7 @@ namespace CoreTypes {
     /// Writes the given state back onto the operation, so constructing these args changes the
     /// operation's State as a side effect.
     /// </summary>
-    public NetworkOperationEventArgs(NetworkOperation operation, OperationState state, ServiceOperationException error) {
+    public NetworkOperationEventArgs(NetworkOperation operation, OperationState state, ServiceOperationException error = null) {
       FError = error;
       FState = state;
       FOperation = operation;
@@ -260,7 +260,7 @@ namespace CoreTypes {
   public class SaveAccountDataEventArgs: NetworkOperationEventArgs {
     public readonly SaveAccountActions Actions;
 
-    public SaveAccountDataEventArgs(SaveAccountActions actions, NetworkOperation operation, OperationState state, ServiceOperationException error): base(operation, state, error) {
+    public SaveAccountDataEventArgs(SaveAccountActions actions, NetworkOperation operation, OperationState state, ServiceOperationException error = null): base(operation, state, error) {
       Actions = actions;
     }
   }
@@ -269,7 +269,7 @@ namespace CoreTypes {
     public readonly IMediaSession Session;
     public readonly SaveMediaSessionActions Actions;
 
-    public SaveMediaSessionEventArgs(IMediaSession session, SaveMediaSessionActions actions, NetworkOperation operation, OperationState state, ServiceOperationException error): base(operation, state, error) {
+    public SaveMediaSessionEventArgs(IMediaSession session, SaveMediaSessionActions actions, NetworkOperation operation, OperationState state, ServiceOperationException error = null): base(operation, state, error) {
       Session = session;
       Actions = actions;
     }
@@ -342,7 +342,7 @@ namespace CoreTypes {
     public MessagingOperationEventArgs(ServiceMessage eventMessage, NetworkOperation operation, OperationState state, ServiceOperationException error): base(operation, state, error) {
       FEventMessage = eventMessage;
     }
-    public MessagingOperationEventArgs(ServiceMessage requestMessage, ServiceMessage replyMessage, NetworkOperation operation, OperationState state, ServiceOperationException error): base(operation, state, error) {
+    public MessagingOperationEventArgs(ServiceMessage requestMessage, ServiceMessage replyMessage, NetworkOperation operation, OperationState state, ServiceOperationException error = null): base(operation, state, error) {
       FReplyMessage = replyMessage;
       FRequestMessage = requestMessage;
     }

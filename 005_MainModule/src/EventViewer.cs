@@ -7,6 +7,7 @@ using System.Custom.Window;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -84,6 +85,8 @@ namespace MainModule
             textBoxFilter.Alignment = ToolStripItemAlignment.Right;
             textBoxFilter.Name = "textBoxFilter";
             resources.ApplyResources(textBoxFilter, "textBoxFilter");
+            // Mono sizes a tool strip text box by the box it hosts, which keeps no width of its own.
+            textBoxFilter.TextBox.MinimumSize = new Size(150, 0);
             textBoxFilter.KeyUp += textBoxFilter_KeyUp;
             textBoxFilter.TextChanged += textBoxFilter_TextChanged;
 
@@ -181,8 +184,7 @@ namespace MainModule
 
             set
             {
-                // The new mode is applied only to the two strips; the base property is not set, so
-                // the getter still returns the old value.
+                base.RenderMode = value;
                 toolStrip.RenderMode = value;
                 statusBar.RenderMode = value;
                 return;
@@ -219,7 +221,7 @@ namespace MainModule
             {
                 systemEvent = new SystemEvent(element);
                 builder.AppendFormat(Resources.T_SystemEvent, systemEvent.Title.ToLower(), systemEvent.Title,
-                    systemEvent.DateTime, systemEvent.Message, systemEvent.StackTrace);
+                    systemEvent.DateTime, SecurityElement.Escape(systemEvent.Message), SecurityElement.Escape(systemEvent.StackTrace));
             }
             return builder.ToString();
         }
@@ -239,8 +241,8 @@ namespace MainModule
 
         private void buttonSaveHtml_Click(object sender, EventArgs e)
         {
-            string fileName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\" +
-                AppInfo.Name + "SystemLog.html";
+            string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
+                AppInfo.Name + "SystemLog.html");
             string log = LoadEventLog(true);
             // Any earlier file of the same name on the desktop is overwritten. The text is written
             // as UTF-16.
@@ -297,7 +299,7 @@ namespace MainModule
                 // so that id must stay in the template. The visible list is not trimmed back to
                 // 100 here.
                 FHtmlView["log"].HtmlElement.AddHtml(string.Format(Resources.T_SystemEvent, systemEvent.Title.ToLower(),
-                    systemEvent.Title, systemEvent.DateTime, systemEvent.Message, systemEvent.StackTrace), true);
+                    systemEvent.Title, systemEvent.DateTime, SecurityElement.Escape(systemEvent.Message), SecurityElement.Escape(systemEvent.StackTrace)), true);
                 // The counter grows with each live entry and is reset from the file only when the
                 // log is reloaded.
                 statusBarLabel.Text = Resources.S_Entries_in_log.Replace("<count>", (++FEventCount).ToString());

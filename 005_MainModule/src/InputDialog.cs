@@ -112,6 +112,8 @@ namespace MainModule
         public static DialogResult Show(string caption, string paramName, string paramValue)
         {
             InputDialog dialog = new InputDialog(caption, paramName, paramValue);
+            // Cleared first: closing from the title bar runs no handler and must leave no old answer.
+            FValue = null;
             return dialog.ShowDialog();
         }
 

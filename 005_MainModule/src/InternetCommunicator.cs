@@ -33,6 +33,7 @@ namespace CoreTypes.Internet
         string FDataDir;
         EventLog FEventLog;
         MainWindow FMainWindow;
+        MediaWindow FMediaWindow;
         Account FCurrentAccount;
         ColorTheme FColorTheme;
         CultureInfo FCulture = CultureInfo.CurrentUICulture;
@@ -65,6 +66,7 @@ namespace CoreTypes.Internet
             FSupportedMediaSessionTypes[typeof(ChatSession)] = new MediaSessionTypeInfo(typeof(ChatSession),
                 typeof(ChatControl), Resources.S_Personal_chat, null);
             ColorTheme = ColorTheme.Default;
+            LoadSettings();
             LoadAccounts();
             FMainWindow = new MainWindow();
         }
@@ -232,8 +234,6 @@ namespace CoreTypes.Internet
                     if (FAccounts.GetItemById(config.Service.LoginPrefix + ":" + login) != null)
                         continue;
                     var account = new Account(config.Service.LoginPrefix + ":" + login, xAccount, config);
-                    account.Password = (string)xAccount.Attribute("Password");
-                    account.RememberPassword = account.Password != null;
                     if (xAccount.Element("Contacts") != null)
                         account.SetXContacts(xAccount.Element("Contacts"), false);
                     FAccounts.Add(account);
@@ -253,8 +253,6 @@ namespace CoreTypes.Internet
             foreach (var account in FAccounts)
             {
                 var xAccount = account.XObject;
-                if (account.RememberPassword && account.Password != null)
-                    xAccount.SetAttributeValue("Password", account.Password);
                 var xContacts = account.GetXContacts();
                 if (xContacts != null)
                     xAccount.Add(xContacts);
@@ -309,8 +307,8 @@ namespace CoreTypes.Internet
             if (other != null && !(other is Contact))
             {
                 var contact = account.GetContact(account.LoginPrefix + ":" + other.Login)
-                    ?? new Contact(account, account.LoginPrefix + ":" + other.Login, new XElement("Contact",
-                        new XAttribute("Login", other.Login), new XAttribute("Visible", false)));
+                    ?? new Contact(account, account.LoginPrefix + ":" + other.Login, new XElement("Contacts", new XElement("Contact",
+                        new XAttribute("Login", other.Login), new XAttribute("Visible", false))).Element("Contact"));
                 if (message.IsOutgoing)
                     message.Recipient = contact;
                 else
@@ -334,7 +332,8 @@ namespace CoreTypes.Internet
             var session = FMediaSessions.GetItemById(message.Gsid);
             var contact = (message.IsOutgoing ? message.Recipient : message.Sender) as Contact;
             if (session == null && contact != null)
-                session = contact.MediaSessions.Cast<IMediaSession>().FirstOrDefault(s => s.IsPersonal);
+                session = FMediaSessions.FirstOrDefault(s => s.IsPersonal && s.Account == contact.Owner
+                    && s.Interlocutor != null && s.Interlocutor.Identifier == contact.Identifier);
             return session;
         }
 
@@ -344,8 +343,7 @@ namespace CoreTypes.Internet
             var typeInfo = FSupportedMediaSessionTypes.Values.First(t => t.SessionType.Name == typeName);
             var session = (IMediaSession)Activator.CreateInstance(typeInfo.SessionType, account, (User)owner ?? account,
                 owner == null ? null : new User[] { owner }, hostingSession, visibility, subtype);
-            FMediaSessions.AddItem(session.Gsid, session);
-            return session;
+            return AddMediaSession(session);
         }
 
         public IMediaSession CreateMediaSession(MediaSessionTypeInfo typeInfo, Account owner, IEnumerable<User> invitedUsers,
@@ -353,8 +351,51 @@ namespace CoreTypes.Internet
         {
             var session = (IMediaSession)Activator.CreateInstance(typeInfo.SessionType, owner, owner, invitedUsers,
                 hostingSession, visibility, subtype);
+            return AddMediaSession(session);
+        }
+
+        /// <summary>
+        /// Keeps a new session until it closes and shows it in the media window; a chat shows there
+        /// the history of its contact.
+        /// </summary>
+        IMediaSession AddMediaSession(IMediaSession session)
+        {
             FMediaSessions.AddItem(session.Gsid, session);
+            session.Closed += (s, e) => FMediaSessions.Remove(session);
+            MediaWindow.AttachSession(session);
+            if (session is ChatSession)
+                (session as ChatSession).Show(true);
             return session;
+        }
+
+        /// <summary> The window of the open sessions, created on first use. </summary>
+        public MediaWindow MediaWindow
+        {
+            get
+            {
+                if (FMediaWindow == null || FMediaWindow.IsDisposed)
+                    FMediaWindow = new MediaWindow();
+                return FMediaWindow;
+            }
+        }
+
+        /// <summary> Opens the personal chat with the contact, or brings up the one open, in the media window. </summary>
+        public IMediaSession OpenChat(Contact contact)
+        {
+            var session = contact.MediaSessions.FirstOrDefault(s => s.IsPersonal)
+                ?? CreateMediaSession(typeof(ChatSession).Name, contact.Owner as Account, contact, SessionVisibility.Public, null, SessionSubtype.Personal);
+            MediaWindow.ActiveMediaSession = session;
+            return session;
+        }
+
+        /// <summary> Writes a chat message sent or received to the history in the event log, with the time it passed. </summary>
+        void LogMessage(ServiceMessage message)
+        {
+            if (!(message is ChatMessage) || message.Action != ServiceActions.TXTMSG)
+                return;
+            if (message.TsLocal == null)
+                message.TsLocal = DateTime.UtcNow;
+            FEventLog.Write(message, false);
         }
 
         #endregion
@@ -469,7 +510,7 @@ namespace CoreTypes.Internet
         public void SyncContacts(Account account) { account.ServiceDriver.SyncContacts(account); }
         public void LoadAccountData(Account account) { account.ServiceDriver.LoadAccountData(account); }
         public void CreateAccount(RegistrationInfo info) { info.ServiceConfig.Service.Driver.CreateAccount(info); }
-        public void SendChatMessage(ChatMessage message) { GetAccount(message).ServiceDriver.SendChatMessage(message); }
+        public void SendChatMessage(ChatMessage message) { LogMessage(message); GetAccount(message).ServiceDriver.SendChatMessage(message); }
         public void UpdateMessage(ServiceMessage message) { GetAccount(message).ServiceDriver.UpdateMessage(message); }
         public void SendAcknowledge(ServiceMessage message) { GetAccount(message).ServiceDriver.SendAcknowledge(message); }
         public void SendInvitation(SessionInvitation message) { GetAccount(message).ServiceDriver.SendInvitation(message); }
@@ -494,15 +535,12 @@ namespace CoreTypes.Internet
             account.ServiceDriver.RequestUserInfo(user, shortInfo);
         }
 
-        /// <summary> Adds a contact group to the account's list and to its service. </summary>
+        /// <summary> Adds a contact group to the account's list; the service learns of it with its first contact. </summary>
         public ContactGroup AddContactGroup(string name, string parent, Account owner)
         {
             owner.SetXContacts(new XElement("Contacts", new XElement("Group", new XAttribute("Name", name),
                 parent == null ? null : new XAttribute("ParentName", parent))), false);
-            var group = owner.Groups.First(g => g.Name == name);
-            if (owner.Connected)
-                owner.ServiceDriver.SaveAccountData(owner, SaveAccountActions.AddGroup, group);
-            return group;
+            return owner.Groups.First(g => g.Name == name);
         }
 
         #endregion
@@ -527,7 +565,8 @@ namespace CoreTypes.Internet
             if (message != null)
                 NormalizeMessage(message);
             handler(FMainWindow);
-            var session = message == null ? null : GetMediaSession(message) as ICommunicationEventHanldlerObject;
+            var session = (message == null ? null : GetMediaSession(message) ?? (e.RequestMessage == null ? null
+                : GetMediaSession(e.RequestMessage))) as ICommunicationEventHanldlerObject;
             if (session != null)
                 handler(session);
         }
@@ -583,6 +622,7 @@ namespace CoreTypes.Internet
                 ApplySubscriptionRule(e.EventMessage, e);
             }
             Dispatch(e, h => h.OnChatMessageReceived(sender, e));
+            LogMessage(e.EventMessage);
             base.OnChatMessageReceived(sender, e);
         }
 
@@ -601,10 +641,139 @@ namespace CoreTypes.Internet
 
         #region Windows of later issues
 
-        public void ShowCssEditWindow() { }
-        public void ShowUserMenu(User user) { }
-        public void ShowSettings(string page) { }
-        public void ShowRegisterAccount(ServiceConfig config) { }
+        /// <summary> Nothing edits the styles: this shows the log style in use. </summary>
+        public void ShowCssEditWindow() { ShowMessage(SelectedLogStyle, false); }
+
+        /// <summary>
+        /// The context menu of a user at the mouse: open a chat, the user's info and, for a contact,
+        /// rename, move to a group and remove.
+        /// </summary>
+        public void ShowUserMenu(User user)
+        {
+            var contact = user as Contact;
+            var menu = new ContextMenuStrip();
+            if (contact != null)
+                menu.Items.Add("Open chat", null, (s, e) => OpenChat(contact));
+            menu.Items.Add("User info", null, (s, e) => new UserInfoWindow(user).ShowInfo());
+            if (contact != null)
+            {
+                menu.Items.Add("Rename...", null, (s, e) => RenameContact(contact));
+                var move = new ToolStripMenuItem("Move to group");
+                foreach (var group in contact.Owner.Groups.Where(g => !g.IsSystem))
+                {
+                    var target = group;
+                    move.DropDownItems.Add(new ToolStripMenuItem(group.Name, null, (s, e) => MoveContact(contact, target))
+                        { Checked = contact.Groups.Contains(group) });
+                }
+                move.Enabled = move.DropDownItems.Count > 0;
+                menu.Items.Add(move);
+                menu.Items.Add("Remove...", null, (s, e) => RemoveContact(contact));
+            }
+            menu.Show(Cursor.Position);
+        }
+
+        /// <summary> Asks the contact's new name (InputDialog), gives it to the service and shows it. </summary>
+        public void RenameContact(Contact contact)
+        {
+            if (InputDialog.Show("Rename " + contact.Login, "Name:", contact.CustomName) != DialogResult.OK)
+                return;
+            contact.CustomName = InputDialog.Value;
+            if (contact.Owner.Connected)
+                SaveAccountData(contact.Owner, SaveAccountActions.RenameItem, contact);
+            var item = FMainWindow.GetContactsView(contact.Owner)[contact.Identifier];
+            if (item != null)
+                item.Text = contact.ToString();
+            SaveAccounts();
+        }
+
+        /// <summary> Moves the contact to the group, in the list and on the service. </summary>
+        public void MoveContact(Contact contact, ContactGroup group)
+        {
+            contact.Owner.MoveContact(contact, group);
+            if (contact.Owner.Connected)
+                SaveAccountData(contact.Owner, SaveAccountActions.AddToGroup, contact, group);
+            var view = FMainWindow.GetContactsView(contact.Owner);
+            var item = view[contact.Identifier];
+            if (item != null && view[group.Name] != null)
+                view.MoveItem(item, view[group.Name], CustomControls.DropResults.AppendChild);
+            SaveAccounts();
+        }
+
+        /// <summary>
+        /// Asks how to remove the contact (RemoveContactWindow) and carries out the answer: hides it,
+        /// or removes it from the list on the service, blocking it and clearing its history if asked.
+        /// </summary>
+        public RemoveContactResult RemoveContact(Contact contact)
+        {
+            RemoveContactResult result;
+            using (var window = new RemoveContactWindow())
+                result = window.Show(contact);
+            var account = contact.Owner;
+            if (result == RemoveContactResult.None)
+                return result;
+            if ((result & RemoveContactResult.Clear) != 0)
+                FEventLog.RemoveLog(contact, true);
+            if ((result & RemoveContactResult.Block) != 0 && account.Connected)
+                SetPermissions(account, contact, PolicyRule.Deny, PolicyRule.Deny, PolicyRule.Deny);
+            if ((result & RemoveContactResult.Remove) != 0)
+            {
+                if (account.Connected)
+                    SaveAccountData(account, SaveAccountActions.RemoveFromList, contact);
+                account.RemoveContact(contact, (result & RemoveContactResult.Block) != 0);
+            }
+            else
+            {
+                var xContact = contact.XObject;
+                xContact.SetAttributeValue("Visible", 0);
+                account.SetXContacts(new XElement("Contacts", xContact), false);
+            }
+            var view = FMainWindow.GetContactsView(account);
+            if (view[contact.Identifier] != null)
+                view.RemoveItem(view[contact.Identifier]);
+            SaveAccounts();
+            return result;
+        }
+
+        string SettingsFile { get { return Path.Combine(FDataDir, "Settings.xml"); } }
+
+        /// <summary> Reads the application settings that the data folder keeps: the proxy of the network page. </summary>
+        void LoadSettings()
+        {
+            var xNetwork = File.Exists(SettingsFile) ? XElement.Load(SettingsFile).Element("Network") : null;
+            if (xNetwork == null)
+                return;
+            ProxyType = (string)xNetwork.Attribute("ProxyType");
+            ProxyHost = (string)xNetwork.Attribute("ProxyHost");
+            ProxyPort = (string)xNetwork.Attribute("ProxyPort");
+            ProxyUsername = (string)xNetwork.Attribute("ProxyUsername");
+            ProxyPassword = (string)xNetwork.Attribute("ProxyPassword");
+        }
+
+        /// <summary> Writes the application settings to the data folder. </summary>
+        public void SaveSettings()
+        {
+            var xNetwork = new XElement("Network");
+            xNetwork.SetAttributeValue("ProxyType", ProxyType);
+            xNetwork.SetAttributeValue("ProxyHost", ProxyHost);
+            xNetwork.SetAttributeValue("ProxyPort", ProxyPort);
+            xNetwork.SetAttributeValue("ProxyUsername", ProxyUsername);
+            xNetwork.SetAttributeValue("ProxyPassword", ProxyPassword);
+            new XElement("Settings", xNetwork).Save(SettingsFile);
+        }
+
+        /// <summary> The application settings window, opened on the named page (e.g. "Network"). </summary>
+        public void ShowSettings(string page)
+        {
+            using (var window = new SettingsWindow(page))
+                window.ShowDialog();
+        }
+
+        /// <summary> The sign-up wizard of the configuration's driver. </summary>
+        public void ShowRegisterAccount(ServiceConfig config)
+        {
+            using (var window = new RegisterAccountWindow(config))
+                window.Start();
+        }
 
         #endregion
 

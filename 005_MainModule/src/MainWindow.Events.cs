@@ -45,16 +45,28 @@ namespace MainModule
         void BuildContactList(Account account)
         {
             var view = GetContactsView(account);
+            var settings = Properties.Settings.Default;
+            view.ItemHover -= contactsView_ItemHover;
+            view.ItemHover += contactsView_ItemHover;
+            view.ItemExpanded -= contactsView_ItemExpandedCollapsed;
+            view.ItemExpanded += contactsView_ItemExpandedCollapsed;
+            view.ItemCollapsed -= contactsView_ItemExpandedCollapsed;
+            view.ItemCollapsed += contactsView_ItemExpandedCollapsed;
             view.BeginUpdate();
             view.Clear();
-            foreach (var group in account.Groups.Where(g => !g.IsSystem))
-                view.AddGroup(group.Name, (DataItem)null, group.Name, "", "", group);
-            foreach (var contact in account.Contacts.Where(c => c.Visible))
+            if (settings.ShowContactGroups)
+                foreach (var group in account.Groups.Where(g => !g.IsSystem))
+                    view.AddGroup(group.Name, (DataItem)null, group.Name, "", "", group);
+            // Hidden contacts show greyed and offline ones only when the view options say so
+            foreach (var contact in account.Contacts.Where(c => (c.Visible || settings.ShowHiddenContacts)
+                && (settings.ShowOfflineContacts || c.Status.Value != StatusCodes.Offline)))
             {
                 var group = contact.Groups.FirstOrDefault(g => view[g.Name] != null);
                 view.AddItem(contact.Identifier, group == null ? null : view[group.Name], contact.ToString(),
-                    contact.Status.Message, contact.Status.Value.ToString(), contact);
+                    contact.Status.Message, contact.Status.Value.ToString(), contact).Hidden = !contact.Visible;
             }
+            foreach (var group in account.Groups.Where(g => view[g.Name] != null))
+                view[group.Name].Expanded = group.Expanded;
             view.EndUpdate();
         }
 

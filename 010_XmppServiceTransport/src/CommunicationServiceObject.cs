@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Custom;
 using System.Custom.Dns;
+using System.Custom.Window;
 using CoreTypes;
 using CydeRix;
 
@@ -409,7 +410,7 @@ namespace XmppServiceTransport
                      nwo.Params["Address"] = address;
                      s.Port = (int)nwo.Account.ServiceConfig.Port;
                      // Avoiding sending initial presence in Connected event
-                     if ((nwo.Params["Status"] as Status).Value == StatusCodes.Invisible)
+                     if (((Status)nwo.Params["Status"]).Value == StatusCodes.Invisible)
                         s.AutoVisible = false;
                      OnLogonState(this, new NetworkOperationEventArgs(nwo, OperationState.Connecting));
                      s.Connect(address);
@@ -431,8 +432,8 @@ namespace XmppServiceTransport
 
       private static string EvalXmppLogin(Account account)
       {
-         return (account.Login + "@" + account.ServiceConfig.Host + "/" +
-            (account.ServiceConfig as XmppServiceConfig).Resource).ToLower();
+         return (account.Login.Contains('@') ? account.Login
+            : account.IsGtalk() ? account.Login + "@gmail.com" : account.Login).ToLower();
       }
 
       private Account GetAccountBySession(solmenixXMPPComClass s)
@@ -630,6 +631,28 @@ namespace XmppServiceTransport
          return session;
       }
 
+      /// <summary>
+      /// The component raises its events on the thread that creates it, so it is created on the UI
+      /// thread.
+      /// </summary>
+      private solmenixXMPPComClass CreateXmppSession(Account account)
+      {
+         var s = new solmenixXMPPComClass();
+         FXmppSessions[account] = s;
+         s.Connected += () => session_Connected(s);
+         s.Disconnected += (code, text) => session_Disconnected(s, code, text);
+         s.ContactList += () => session_ContactList(s);
+         s.ContactAuthRequest += (XMPPContact c, ref XMPPActionsEnum x) => session_ContactAuthRequest(s, c, ref x);
+         s.ContactStatusChange += (c, room, newStatus, oldStatus) => session_ContactStatusChange(s, c, room, newStatus, oldStatus);
+         s.IncomingMessage += (c, room, m) => session_IncomingMessage(s, c, room, m);
+         s.IncomingNotification += (c, id, data) => session_IncomingNotification(s, c, id, data);
+         s.VCardDetails += (c, partial) => session_VCardDetails(s, c, partial);
+         s.ServiceStatusChange += service => session_ServiceStatusChange(s, service);
+         s.ContactSearchDone += (service, items) => session_ContactSearchDone(s, service, items);
+         s.Error += (c, room, service, code, text) => session_Error(s, c, room, service, code, text);
+         return s;
+      }
+
       private Contact GetContact(solmenixXMPPComClass s, XMPPContact xmppContact)
       {
          var account = GetAccountBySession(s);
@@ -657,7 +680,7 @@ namespace XmppServiceTransport
       private IEnumerable<XMPPContact> GetXmppContacts(solmenixXMPPComClass s, string group)
       {
          foreach (XMPPContact contact in s.Contacts)
-            if (contact.Group == group)
+            if (contact.Group.Split('|').Contains(group))
                yield return contact;
       }
 
@@ -679,6 +702,9 @@ namespace XmppServiceTransport
                reason = ErrorReasonCode.NotSupported;
                if (message == "")
                   message = "Service is unavailable (503)";
+               break;
+            case 401:
+               reason = ErrorReasonCode.InvalidLogin;
                break;
             case 30010:
                reason = ErrorReasonCode.InvalidParams;
@@ -716,7 +742,7 @@ namespace XmppServiceTransport
             if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionBoth)
             {
                if (xmppContact.Status != CydeRix.StatusEnum.Requested
-                  || xmppContact.Status != CydeRix.StatusEnum.Offline)
+                  && xmppContact.Status != CydeRix.StatusEnum.Offline)
                   action = SubscriptionAction.None;
             } else if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionNone)
             {
@@ -836,6 +862,15 @@ namespace XmppServiceTransport
 
       public override void SyncContacts(Account account)
       {
+         var session = GetXmppSession(account, false);
+         if (session == null || session.State != StatesEnum.Connected)
+         {
+            OnSyncContactsState(this, new NetworkOperationEventArgs(null, OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.MissingData)));
+            return;
+         }
+         FContactListUpdateDenyObject.AllowUpdate();
+         UpdateContactList(session);
       }
 
       public override void LoadAccountData(Account account)
@@ -864,8 +899,7 @@ namespace XmppServiceTransport
             return;
          } else if (nwo == null)
          {
-            // FLogonTimeout is multiplied by 100 here.
-            nwo = CreateOperation(account.Login + ".LOGON", true, account, FLogonTimeout * 100, null,
+            nwo = CreateOperation(account.Login + ".LOGON", true, account, FLogonTimeout, null,
                "Status", status);
             OnLogonState(this, new NetworkOperationEventArgs(nwo, OperationState.Resolving));
             // A Resolving handler may abort the operation, and then logon stops before any session
@@ -899,8 +933,113 @@ namespace XmppServiceTransport
          LookupLogonHost(nwo);
       }
 
+      /// <summary>
+      /// XMPP messages need no acknowledge, so there is nothing to send.
+      /// </summary>
       public override void SendAcknowledge(ServiceMessage message)
       {
+         OnSendAcknowledgeState(this, new MessagingOperationEventArgs(message, null, null, OperationState.Succeeded));
+      }
+
+      /// <summary>
+      /// A typing notification goes as a chat state. A text is reported sent when no error message
+      /// came back within FMessageSentTimeout; session_IncomingMessage resends it on an error.
+      /// </summary>
+      public override void SendChatMessage(ChatMessage message)
+      {
+         var account = GetAccount(message.Sender);
+         var session = GetXmppSession(account, false);
+         if (session == null || session.Status == CydeRix.StatusEnum.Offline)
+         {
+            OnSendChatMessageState(this, new MessagingOperationEventArgs(message, null, null, OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.MissingData)));
+            return;
+         }
+         if (message is TypingNotification)
+         {
+            session.Notify(message.Recipient.Login, ContactNotifyEnum.UserTyping, !(message as TypingNotification).Paused);
+            return;
+         }
+         var nwo = CreateOperation(account.Login + "->" + message.Recipient.Login + ".CHATMESSAGE", false, account, 0, null,
+            "Message", message, "EnableMessageSentEvent", true);
+         session.SendText(message.Recipient.Login, message.Text);
+         OnSendChatMessageState(this, new MessagingOperationEventArgs(message, null, nwo, OperationState.DataSending));
+         DelayedAction.Do(() =>
+         {
+            if ((bool)nwo.Params["EnableMessageSentEvent"])
+            {
+               OnSendChatMessageState(this, new MessagingOperationEventArgs(message, null, nwo, OperationState.Succeeded));
+               RemoveOperation(nwo);
+            }
+         }, FMessageSentTimeout);
+      }
+
+      /// <summary>
+      /// Asks the directory service found at logon; session_ContactSearchDone gives the users found.
+      /// </summary>
+      public override void SeekUsers(string query, IWindow sender)
+      {
+         var account = FCommunicator.CurrentAccount;
+         var session = account == null ? null : GetXmppSession(account, false);
+         var directory = FXmppServices.FirstOrDefault(svc => svc.Session == session && svc.Identity.Category == IdentityCategoryEnum.CatDirectory);
+         if (directory == null)
+         {
+            OnSeekUsersState(this, new NetworkOperationEventArgs(null, OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.NotSupported, "", "People search")));
+            return;
+         }
+         var key = account.Login + ".SEEKUSERS";
+         var nwo = CreateOperation(key, true, account, FTimeout, null, "Query", query, "Sender", sender);
+         if (nwo == null)
+         {
+            OnSeekUsersState(this, new NetworkOperationEventArgs(GetOperationByName(key), OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.OperationInProgress, "", "SEEKUSERS")));
+            return;
+         }
+         // The directory finds a user whose nick or email holds any of the filled fields.
+         var fields = new XMPPVarsClass();
+         fields.Add(XmppServiceFields.nick.ToString()).Value = query;
+         fields.Add(XmppServiceFields.email.ToString()).Value = query;
+         session.Contacts.Search(directory.Service, fields);
+         OnSeekUsersState(this, new NetworkOperationEventArgs(nwo, OperationState.Connecting));
+      }
+
+      /// <summary>
+      /// The vCard of the account itself or of another user; session_VCardDetails completes it. A
+      /// user out of the roster is added for the request and removed with its answer.
+      /// </summary>
+      public override void RequestUserInfo(User user, bool shortInfo)
+      {
+         var account = GetAccount(user);
+         var session = GetXmppSession(account, false);
+         if (session == null || session.Status == CydeRix.StatusEnum.Offline)
+         {
+            OnRequestUserInfoState(this, new NetworkOperationEventArgs(null, OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.MissingData)));
+            return;
+         }
+         var key = _JID(user.Login) + ".REQUESTUSERINFO";
+         var nwo = CreateOperation(key, true, account, FTimeout, null, "User", user);
+         if (nwo == null)
+         {
+            OnRequestUserInfoState(this, new NetworkOperationEventArgs(GetOperationByName(key), OperationState.Closed,
+               GetOperationFault(ErrorReasonCode.OperationInProgress, "", "REQUESTUSERINFO")));
+            return;
+         }
+         if (user == account)
+            session.VCard.Receive();
+         else
+         {
+            var xmppContact = GetXmppContact(session, user.Login);
+            if (xmppContact == null)
+            {
+               FContactListUpdateDenyObject.MarkAccess(-1);
+               xmppContact = session.Contacts.Add(_JID(user.Login));
+               nwo.Params["$contact$"] = xmppContact.JID;
+            }
+            xmppContact.VCard.Receive();
+         }
+         OnRequestUserInfoState(this, new NetworkOperationEventArgs(nwo, OperationState.Connecting));
       }
 
       public override void SendInvitation(SessionInvitation message)
@@ -989,8 +1128,8 @@ namespace XmppServiceTransport
                throw new Exception("Invalid params count for SaveAccountData." + SaveAccountActions.RemoveGroup);
             if (!(data[0] is ContactGroup))
                throw new Exception("Invalid param type for SaveAccountData." + SaveAccountActions.RemoveGroup);
-            foreach (var item in GetXmppContacts(session, (data[0] as ContactGroup).Name))
-               item.Group = "";
+            foreach (var item in GetXmppContacts(session, (data[0] as ContactGroup).Name).ToList())
+               item.Group = string.Join("|", item.Group.Split('|').Where(g => g != (data[0] as ContactGroup).Name));
          } else if ((actions & SaveAccountActions.AddToGroup) == SaveAccountActions.AddToGroup)
          {
             done = true;
@@ -1020,8 +1159,8 @@ namespace XmppServiceTransport
                   throw new Exception("Invalid params count for SaveAccountData." + SaveAccountActions.RenameItem);
                if (!(data[1] is string))
                   throw new Exception("Invalid param type for SaveAccountData." + SaveAccountActions.RenameItem);
-               foreach (var item in GetXmppContacts(session, (string)data[1]))
-                  item.Group = (data[0] as ContactGroup).Name;
+               foreach (var item in GetXmppContacts(session, (string)data[1]).ToList())
+                  item.Group = string.Join("|", item.Group.Split('|').Select(g => g == (string)data[1] ? (data[0] as ContactGroup).Name : g));
             } else
                throw new Exception("Invalid param type for SaveAccountData." + SaveAccountActions.RenameItem);
          }
@@ -1205,16 +1344,46 @@ namespace XmppServiceTransport
          }
       }
 
+      /// <summary>
+      /// The results of SeekUsers: a "jid" field starts each user. The search form asked for at
+      /// logon is no result.
+      /// </summary>
+      private void session_ContactSearchDone(solmenixXMPPComClass session, XMPPService service, XMPPVars items)
+      {
+         var account = GetAccountBySession(session);
+         var nwo = GetOperationByName(account.Login + ".SEEKUSERS");
+         if (nwo == null || items.Cast<XMPPVar>().Any(v => v.Type != VariableTypesEnum.VarReport))
+            return;
+         var users = new List<User>();
+         foreach (XMPPVar item in items)
+         {
+            var field = XmppToStdField(item.Name);
+            if (field == ServiceFields.Id.ToString())
+               users.Add(new User(account.LoginPrefix + ":" + _JID(item.Value)));
+            else if (users.Count == 0 || string.IsNullOrEmpty(item.Value))
+               continue;
+            else if (field == ServiceFields.Nickname.ToString())
+               users.Last().Nickname = item.Value;
+            else if (field == ServiceFields.Email.ToString())
+               users.Last().Info.Email = item.Value;
+            else if (field == ServiceFields.FullName.ToString() || field == ServiceFields.FirstName.ToString()
+               || field == ServiceFields.MiddleName.ToString() || field == ServiceFields.LastName.ToString())
+               users.Last().Info.FullName = (users.Last().Info.FullName + " " + item.Value).Trim();
+         }
+         nwo.Results["Users"] = users;
+         OnSeekUsersState(this, new NetworkOperationEventArgs(nwo, OperationState.Succeeded));
+         RemoveOperation(nwo);
+      }
+
       private void session_Disconnected(solmenixXMPPComClass session, int errorCode, string errorText)
       {
          var account = GetAccountBySession(session);
          var nwo = GetOperationByName(account.Login + ".LOGON");
-         if (nwo != null && errorCode > 0)
+         if (nwo != null)
          {
-            // The attempt count is incremented before the comparison. If AttemptCount starts at 0,
-            // the count is already 1 here, so this branch runs only if the count started below
-            // zero; otherwise the first disconnect with an error ends the logon.
-            if ((++nwo.AttemptCount) < 1)
+            // A disconnect with an error is retried once; a second one, or one without an error,
+            // ends the logon.
+            if (errorCode > 0 && (++nwo.AttemptCount) <= 1)
             {
                // Error 30010 reconnects to the address already resolved, while any other error
                // resolves the host again.
@@ -1377,7 +1546,7 @@ namespace XmppServiceTransport
       private void session_Error(solmenixXMPPComClass session, XMPPContact xmppContact, XMPPChatRoom chatRoom, XMPPService service, int errorCode, string errorText)
       {
          var jid = _JID(session.Login);
-         var key = _JID(xmppContact.JID);
+         var key = xmppContact == null ? (service == null ? jid : _JID(service.JID)) : _JID(xmppContact.JID);
          // Errors on the account's own JID match all of its operations. For a contact, operations
          // whose name also holds the account JID are excluded.
          var result = (jid == key) ? FindOperation(jid, null) : FindOperation(key, jid);
@@ -1400,9 +1569,6 @@ namespace XmppServiceTransport
       private void session_ContactStatusChange(solmenixXMPPComClass session, XMPPContact xmppContact, XMPPChatRoom chatRoom,
          StatusEnum newStatus, StatusEnum oldStatus)
       {
-         // Unavailable contacts produce no presence event here.
-         if (xmppContact.Status == StatusEnum.Offline)
-            return;
          var account = GetAccountBySession(session);
          var eventArgs = new MessagingOperationEventArgs(new PresenceNotification(TypeMap.MarshalStatus(newStatus),
             xmppContact.StatusText != ((StatusEnum)xmppContact.Status).ToString() ? xmppContact.StatusText : "",

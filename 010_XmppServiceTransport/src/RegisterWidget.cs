@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Collections.Specialized;
 using CoreTypes;
-using CustomUtilities;
 
 namespace XmppServiceTransport
 {
@@ -107,7 +106,7 @@ namespace XmppServiceTransport
             comboBoxLanguage.SelectedIndex = 0;
 
             FSteps = new StringCollection();
-            FSteps.AddRange(new string[] { "Intro", "Data", "Finish" });
+            FSteps.AddRange(new string[] { "Intro", "Data", "HumanCheck", "Finish" });
             // Hides every top-level panel and fills the control with it, so ShowPage can show
             // exactly one at a time.
             foreach (Control ctrl in this.Controls)
@@ -116,6 +115,8 @@ namespace XmppServiceTransport
                 ctrl.Dock = DockStyle.Fill;
             }
             textBoxServer.Text = config.Host;
+            FCommunicator.CreateAccountState += communicator_CreateAccountState;
+            Disposed += (s, e) => FCommunicator.CreateAccountState -= communicator_CreateAccountState;
         }
 
         private bool ValidateStep()

@@ -11,15 +11,15 @@ namespace XmppServiceTransport {
         /// </summary>
         internal static XmppStatus MarshalStatus(CoreTypes.StatusCodes status) {
             switch (status) {
-                case StatusCodes.Available:
+                case StatusCodes.Online:
                     return XmppStatus.Online;
-                case StatusCodes.AwayOfWork:
+                case StatusCodes.SeemsAway:
                     return XmppStatus.Away;
                 case StatusCodes.Offline:
                     return XmppStatus.Invisible;
                 case StatusCodes.Invisible:
                     return XmppStatus.Invisible;
-                case StatusCodes.DoNotDisturb:
+                case StatusCodes.NotAvailable:
                     return XmppStatus.DoNotDisturb;
                 // Any status without an XMPP counterpart is sent as unspecified.
                 default:
@@ -35,14 +35,16 @@ namespace XmppServiceTransport {
             switch (xmppStatus) {
                 case XmppStatus.Online:
                 case XmppStatus.Chat:
-                    return StatusCodes.Available;
+                    return StatusCodes.Online;
                 case XmppStatus.Away:
-                    return StatusCodes.AwayOfWork;
+                    return StatusCodes.SeemsAway;
                 case XmppStatus.Invisible:
                     return StatusCodes.Invisible;
                 case XmppStatus.ExtendedAway:
                 case XmppStatus.DoNotDisturb:
-                    return StatusCodes.DoNotDisturb;
+                    return StatusCodes.NotAvailable;
+                case XmppStatus.Offline:
+                    return StatusCodes.Offline;
                 // Any state not listed here reports NotSupported.
                 default:
                     return StatusCodes.NotSupported;

@@ -53,7 +53,7 @@ namespace XmppServiceTransport
       // current profile is shown.
       SelectedConfig= (account == null)? (XmppServiceConfig)FServiceDriver.GetConfig(configName) : (XmppServiceConfig)account.ServiceConfig;
 
-      Visualize();
+      Show();
     }
 
     internal XmppServiceConfig SelectedConfig
@@ -88,7 +88,7 @@ namespace XmppServiceTransport
             textBoxResource.Text= FSelectedConfig.Resource;
             numericPriority.Value= FSelectedConfig.Priority;
             // Checking the box raises CheckedChanged, which replaces the resource text set above
-            // with the machine name and locks the field.
+            // with the default resource name and locks the field.
             checkBoxResource.Checked= (FSelectedConfig.Resource == XmppServiceConfig.DefaultResourceName);
             comboBoxSecurity.SelectedItem= FSelectedConfig.Security;
             comboBoxAuth.SelectedItem= FSelectedConfig.Authentication;
@@ -202,7 +202,7 @@ namespace XmppServiceTransport
       if( checkBoxResource.Checked )
       {
         textBoxResource.Enabled= false;
-        textBoxResource.Text= System.Environment.MachineName;
+        textBoxResource.Text= XmppServiceConfig.DefaultResourceName;
       }
       else
       {

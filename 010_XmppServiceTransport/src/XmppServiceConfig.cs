@@ -63,6 +63,7 @@ namespace XmppServiceTransport {
     }
     
     public XmppServiceConfig(XmppServiceConfig origin, bool userDefined) : base(origin, userDefined) {
+      FDomain = origin.FDomain;
       FPriority = origin.Priority;
       FResource = origin.Resource;
       FSecurity = origin.Security;
@@ -75,7 +76,7 @@ namespace XmppServiceTransport {
     public bool IsLocal { get { return (FService.ServiceName == "Local Network"); } }
 
     public string Domain { 
-      get { return IPGlobalProperties.GetIPGlobalProperties().DomainName.ToLower(); } 
+      get { return string.IsNullOrEmpty(FDomain) ? IPGlobalProperties.GetIPGlobalProperties().DomainName.ToLower() : FDomain; } 
       set { FDomain = value; }
     }
  

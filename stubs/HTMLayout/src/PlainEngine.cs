@@ -66,7 +66,7 @@ namespace HTMLayout.Stub
         public void LoadHtml(string html, string baseUrl = "")
         {
             var document = new XmlDocument { XmlResolver = null, PreserveWhitespace = true };
-            using (var reader = XmlReader.Create(new StringReader(Entities(html)), new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+            using (var reader = XmlReader.Create(new StringReader(Entities(CloseOpen(html))), new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
                 document.Load(reader);
             FDocument = document;
             FElements.Clear();
@@ -143,6 +143,17 @@ namespace HTMLayout.Stub
         }
 
         internal int ViewHeight { get { return FHost.ClientSize.Height; } }
+
+        /// <summary>Closes the elements a page leaves open at its end, as an HTML engine does.</summary>
+        static string CloseOpen(string html)
+        {
+            var open = new Stack<string>();
+            foreach (Match tag in Regex.Matches(Regex.Replace(html, "<!--.*?-->", "", RegexOptions.Singleline), @"<(/?)([\w:-]+)[^>]*?(/?)>"))
+                if (tag.Groups[1].Length > 0) { if (open.Count > 0) open.Pop(); }
+                else if (tag.Groups[3].Length == 0) open.Push(tag.Groups[2].Value);
+            foreach (var name in open) html += "</" + name + ">";
+            return html;
+        }
 
         static string Entities(string html)
         {
