@@ -17,38 +17,8 @@ namespace Tests
     // driver that keeps what it is given to send; needs DISPLAY.
     public class ChatTests
     {
-        class Driver : CommunicationServiceObjectBase
-        {
-            public List<ChatMessage> Sent = new List<ChatMessage>();
-            public Driver(IBaseCommunicator c) : base("TestTransport", c) { ResetNetworkSettings(); }
-            protected override string GetDefaultNetworkSettings() { return "<TestTransport><Service Name='Jabber' LoginPrefix='xmpp'><Configuration Name='Home' Host='127.0.0.1'/></Service></TestTransport>"; }
-            protected override void CreateDefaultConfig() { FDefaultConfig = Services[0].Configurations[0]; }
-            public override void SendChatMessage(ChatMessage m) { Sent.Add(m); }
-            public override void Logoff(Account a) { }
-            public override void DropAccount(Account a) { }
-            public override void SyncContacts(Account a) { }
-            public override void LoadAccountData(Account a) { }
-            public override void CreateAccount(RegistrationInfo i) { }
-            public override void UpdateMessage(ServiceMessage m) { }
-            public override void Logon(Account a, Status s) { }
-            public override void SeekUsers(string q, IWindow w) { }
-            public override void SendAcknowledge(ServiceMessage m) { }
-            public override void SendInvitation(SessionInvitation m) { }
-            public override void RequestUserInfo(User u, bool s) { }
-            public override void SendInvitationReply(ServiceMessage m) { }
-            public override void NotifyPresence(Account a, User u, Status s) { }
-            public override void ChangePrivateData(Account a, string p, string m) { }
-            public override void SaveAccountData(Account a, SaveAccountActions x, params object[] d) { }
-            public override void SaveMediaSession(IMediaSession s, SaveMediaSessionActions x, params object[] d) { }
-            public override void SetPermissions(Account a, object t, PolicyRule m, PolicyRule i, PolicyRule v) { }
-            public override bool IsConnected(Account a) { return true; }
-            public override ushort AddListener(string n, ushort p) { return p; }
-            public override IRegisterWidget CreateRegisterWidget(ServiceConfig c) { return null; }
-            public override void ShowDriverSettings(Account a, string c) { }
-        }
-
         readonly InternetCommunicator comm;
-        readonly Driver drv;
+        readonly TestDriver drv;
         readonly Account alice;
         readonly Contact bob;
 
@@ -58,7 +28,7 @@ namespace Tests
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Accounts.xml"), "<Accounts/>");
             comm = new InternetCommunicator(dir);
-            drv = new Driver(comm);
+            drv = new TestDriver(comm);
             alice = new Account("xmpp:alice@localhost", "Alice", drv.GetConfig("Home"));
             alice.SetXContacts(XElement.Parse("<Contacts><Contact Login='bob@localhost' Nickname='Bob'/></Contacts>"), false);
             comm.Accounts.Add(alice);

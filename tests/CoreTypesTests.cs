@@ -24,39 +24,8 @@ namespace Tests
         }
 
         // A driver doing nothing but what CommunicationServiceObjectBase itself does.
-        class Driver : CommunicationServiceObjectBase
-        {
-            public Driver() : base("TestTransport", null) { ResetNetworkSettings(); }
-            protected override string GetDefaultNetworkSettings() { return "<TestTransport><Service Name='Jabber' LoginPrefix='xmpp'><Configuration Name='Home' Host='127.0.0.1'/></Service></TestTransport>"; }
-            protected override void CreateDefaultConfig() { FDefaultConfig = Services[0].Configurations[0]; }
-            public NetworkOperation Start(string name) { return CreateOperation(name, true, null, 0, null); }
-            public ServiceOperationException Fault(ErrorReasonCode reason, string tag) { return GetOperationFault(reason, "", tag); }
-            public override void Logoff(Account a) { }
-            public override void DropAccount(Account a) { }
-            public override void SyncContacts(Account a) { }
-            public override void LoadAccountData(Account a) { }
-            public override void CreateAccount(RegistrationInfo i) { }
-            public override void SendChatMessage(ChatMessage m) { }
-            public override void UpdateMessage(ServiceMessage m) { }
-            public override void Logon(Account a, Status s) { }
-            public override void SeekUsers(string q, IWindow w) { }
-            public override void SendAcknowledge(ServiceMessage m) { }
-            public override void SendInvitation(SessionInvitation m) { }
-            public override void RequestUserInfo(User u, bool s) { }
-            public override void SendInvitationReply(ServiceMessage m) { }
-            public override void NotifyPresence(Account a, User u, Status s) { }
-            public override void ChangePrivateData(Account a, string p, string m) { }
-            public override void SaveAccountData(Account a, SaveAccountActions x, params object[] d) { }
-            public override void SaveMediaSession(IMediaSession s, SaveMediaSessionActions x, params object[] d) { }
-            public override void SetPermissions(Account a, object t, PolicyRule m, PolicyRule i, PolicyRule v) { }
-            public override bool IsConnected(Account a) { return false; }
-            public override ushort AddListener(string n, ushort p) { return p; }
-            public override IRegisterWidget CreateRegisterWidget(ServiceConfig c) { return null; }
-            public override void ShowDriverSettings(Account a, string c) { }
-        }
-
-        static readonly Driver drv;
-        static CoreTypesTests() { ResourceWrapper.AddResourceManager(new Images(), false); drv = new Driver(); }
+        static readonly TestDriver drv;
+        static CoreTypesTests() { ResourceWrapper.AddResourceManager(new Images(), false); drv = new TestDriver(null); }
 
         static string TempDir()
         {
@@ -203,7 +172,7 @@ namespace Tests
             var e = Assert.Throws<Exception>(() => new Account("xmpp:bob@localhost", "Bob", null));
             Assert.Equal("Account can not be created with empty configuration", e.Message);
 
-            var driver = new Driver();
+            var driver = new TestDriver(null);
             var account = new Account("xmpp:Alice@localhost", "Alice", driver.GetConfig("Home"));
             Assert.NotNull(driver.Start(account.Login + ".LOGON"));
             Assert.True(driver.IsLogonInProgress(account));
