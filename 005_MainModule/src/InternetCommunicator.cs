@@ -213,35 +213,33 @@ namespace CoreTypes.Internet
 
         /// <summary>
         /// Reads the accounts file of the data folder (or the given file, for an imported profile)
-        /// and adds its accounts with their contacts. At the first start the default transport is
+        /// and adds its accounts with their contacts. With no account the default transport is
         /// loaded, so its services can be chosen for a new account.
         /// </summary>
         public void LoadAccounts(string file = null)
         {
             file = file ?? AccountsFile;
-            if (!File.Exists(file))
-            {
+            if (File.Exists(file))
+                foreach (var xAccount in XElement.Load(file).Elements("Account"))
+                    try
+                    {
+                        var config = GetConfig((string)xAccount.Attribute("Transport"));
+                        if (config == null)
+                            throw new Exception("No configuration " + (string)xAccount.Attribute("Transport"));
+                        var login = (string)xAccount.Attribute("Login");
+                        if (FAccounts.GetItemById(config.Service.LoginPrefix + ":" + login) != null)
+                            continue;
+                        var account = new Account(config.Service.LoginPrefix + ":" + login, xAccount, config);
+                        if (xAccount.Element("Contacts") != null)
+                            account.SetXContacts(xAccount.Element("Contacts"), false);
+                        FAccounts.Add(account);
+                    }
+                    catch (Exception error)
+                    {
+                        Log(error, true);
+                    }
+            if (FDrivers.Count == 0)
                 GetDriver(DefaultTransport);
-                return;
-            }
-            foreach (var xAccount in XElement.Load(file).Elements("Account"))
-                try
-                {
-                    var config = GetConfig((string)xAccount.Attribute("Transport"));
-                    if (config == null)
-                        throw new Exception("No configuration " + (string)xAccount.Attribute("Transport"));
-                    var login = (string)xAccount.Attribute("Login");
-                    if (FAccounts.GetItemById(config.Service.LoginPrefix + ":" + login) != null)
-                        continue;
-                    var account = new Account(config.Service.LoginPrefix + ":" + login, xAccount, config);
-                    if (xAccount.Element("Contacts") != null)
-                        account.SetXContacts(xAccount.Element("Contacts"), false);
-                    FAccounts.Add(account);
-                }
-                catch (Exception error)
-                {
-                    Log(error, true);
-                }
             if (FCurrentAccount == null)
                 FCurrentAccount = FAccounts.FirstOrDefault();
         }

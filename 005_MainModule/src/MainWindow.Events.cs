@@ -46,12 +46,11 @@ namespace MainModule
         {
             var view = GetContactsView(account);
             var settings = Properties.Settings.Default;
-            view.ItemHover -= contactsView_ItemHover;
-            view.ItemHover += contactsView_ItemHover;
-            view.ItemExpanded -= contactsView_ItemExpandedCollapsed;
-            view.ItemExpanded += contactsView_ItemExpandedCollapsed;
-            view.ItemCollapsed -= contactsView_ItemExpandedCollapsed;
-            view.ItemCollapsed += contactsView_ItemExpandedCollapsed;
+            view.ViewControl.MouseMove -= contactsView_MouseMove;
+            view.ViewControl.MouseMove += contactsView_MouseMove;
+            // The groups stay as the user left them open or closed
+            foreach (var group in account.Groups.Where(g => view[g.Name] != null && view[g.Name].ChildCount > 0))
+                group.Expanded = view[group.Name].Expanded;
             view.BeginUpdate();
             view.Clear();
             if (settings.ShowContactGroups)
@@ -62,11 +61,12 @@ namespace MainModule
                 && (settings.ShowOfflineContacts || c.Status.Value != StatusCodes.Offline)))
             {
                 var group = contact.Groups.FirstOrDefault(g => view[g.Name] != null);
-                view.AddItem(contact.Identifier, group == null ? null : view[group.Name], contact.ToString(),
+                view.AddItem(contact.Identifier, group == null ? null : view[group.Name], contact.CustomName,
                     contact.Status.Message, contact.Status.Value.ToString(), contact).Hidden = !contact.Visible;
             }
-            foreach (var group in account.Groups.Where(g => view[g.Name] != null))
-                view[group.Name].Expanded = group.Expanded;
+            var expanded = account.Groups.Where(g => g.Expanded && view[g.Name] != null).Select(g => g.Name).ToArray();
+            if (expanded.Length > 0)
+                view.Expand(expanded);
             view.EndUpdate();
         }
 

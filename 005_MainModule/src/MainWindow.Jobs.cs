@@ -61,11 +61,13 @@ namespace MainModule
 
         private void itemContactsView_Click(object sender, EventArgs e)
         {
-            var item = (ToolStripMenuItem)sender;
-            item.Checked = !item.Checked;
-            Properties.Settings.Default.ShowContactGroups = itemShowGroups.Checked;
-            Properties.Settings.Default.ShowOfflineContacts = itemShowOfflineContacts.Checked;
-            Properties.Settings.Default.ShowHiddenContacts = itemShowHiddenContacts.Checked;
+            var settings = Properties.Settings.Default;
+            if (sender == itemShowGroups)
+                settings.ShowContactGroups = !settings.ShowContactGroups;
+            else if (sender == itemShowOfflineContacts)
+                settings.ShowOfflineContacts = !settings.ShowOfflineContacts;
+            else
+                settings.ShowHiddenContacts = !settings.ShowHiddenContacts;
             foreach (var account in FCommunicator.Accounts)
                 BuildContactList(account);
         }
@@ -244,7 +246,7 @@ namespace MainModule
         private void labelAccountName_MouseDown(object sender, MouseEventArgs e)
         {
             // The account switcher: the accounts, the current one checked
-            var menu = new ContextMenuStrip { RenderMode = FCommunicator.RenderMode };
+            var menu = new ContextMenuStrip { RenderMode = FCommunicator.RenderMode, ShowCheckMargin = true };
             FillAccountsMenu(menu.Items);
             menu.Closed += (s, a) => BeginInvoke(new Action(menu.Dispose));
             menu.Show(toolStripTop, labelAccount.Bounds.Left, labelAccount.Bounds.Bottom);
@@ -431,7 +433,7 @@ namespace MainModule
                 return;
             // The message goes with the status the account has on line
             account.StatusMessage = textBoxStatusMessage.Text;
-            ShowCurrentAccount();
+            ShowStatusMessage();
             if (account.Connected)
                 FCommunicator.NotifyPresence(account, null, new Status(account.Status.Value, account.StatusMessage));
             FCommunicator.SaveAccounts();
@@ -525,6 +527,12 @@ namespace MainModule
             FDockTimerAnimationInterval = 15;
             FDockingTimer = new Timer(components);
             FDockingTimer.Tick += dockingTimer_Tick;
+            // A floating panel shows its contacts' tips while the mouse alone brings it out
+            toolTipUser.ShowAlways = true;
+            // Mono leaves a menu with the last item given it and fails to paint it when that item is
+            // not on screen (menu bar items that do not fit): the main menu's items own their menus
+            foreach (var item in menuMain.Items.OfType<ToolStripDropDownItem>().Where(i => i.HasDropDownItems))
+                item.DropDown.OwnerItem = item;
             itemSystemTheme.Click += itemTheme_Click;
             itemSystemTheme.MouseEnter += itemTheme_MouseEnter;
 
@@ -655,13 +663,20 @@ namespace MainModule
                 buttonServiceMenu.DropDown = account.ServiceDriver.Menu;
                 itemServiceMenu.DropDown = account.ServiceDriver.Menu;
             }
-            labelStatusMessage.Text = account == null || account.StatusMessage == "" ? GetText("labelStatusMessage") : account.StatusMessage;
+            ShowStatusMessage();
             var userpic = panelUserpic.BackgroundImage;
             panelUserpic.BackgroundImage = account == null ? null : account.Info.Userpic;
             if (userpic != null)
                 userpic.Dispose();
             UpdateAccountView(null);
             ShowStatusImage();
+        }
+
+        /// <summary> The current account's message for its status, or the hint to set one. </summary>
+        void ShowStatusMessage()
+        {
+            var account = FCommunicator.CurrentAccount;
+            labelStatusMessage.Text = account == null || account.StatusMessage == "" ? GetText("labelStatusMessage") : account.StatusMessage;
         }
 
         void ShowStatusImage()
@@ -710,9 +725,6 @@ namespace MainModule
                     host.Text = ((ServiceConfig)config.SelectedItem).Host;
                     host.Enabled = !((ServiceConfig)config.SelectedItem).ReadOnly;
                 };
-                // With no account left no transport was loaded at start: the default one then
-                if (!FCommunicator.Drivers.Any())
-                    FCommunicator.GetDriver(InternetCommunicator.DefaultTransport);
                 service.Items.AddRange(FCommunicator.Drivers.SelectMany(d => d.Services).ToArray());
                 service.SelectedIndex = 0;
                 if (form.ShowDialog(this) != DialogResult.OK || login.Text == "")
@@ -785,9 +797,12 @@ namespace MainModule
                 e.Account.Status = (Status)status;
             else
                 return;
-            if (e.Account == FCommunicator.CurrentAccount && e.Error == null)
+            if (e.Account != FCommunicator.CurrentAccount)
+                return;
+            if (e.Error == null)
                 UpdateAccountView(null);
             ShowStatusImage();
+            ShowStatusMessage();
         }
 
         /// <summary>
@@ -822,20 +837,18 @@ namespace MainModule
             }
         }
 
-        /// <summary> The contact under the mouse gets the tooltip: its login and status. </summary>
-        void contactsView_ItemHover(object sender, ItemViewBasicEventArgs e)
+        /// <summary>
+        /// The contact under the mouse gets the tooltip: its login and status. (Mono's tree raises
+        /// no NodeMouseHover, so the list's ItemHover never comes: the mouse is followed here.)
+        /// </summary>
+        void contactsView_MouseMove(object sender, MouseEventArgs e)
         {
-            var contact = e.Item == null ? null : e.Item[typeof(Contact)] as Contact;
+            var node = ((TreeView)sender).GetNodeAt(e.Location);
+            var contact = node == null ? null : ((DataItem)node.Tag)[typeof(Contact)] as Contact;
+            if (contact == toolTipUser.Tag)
+                return;
             toolTipUser.Tag = contact;
-            toolTipUser.SetToolTip(((ItemView)sender).ViewControl, contact == null ? null : contact.Login + "\r\n" + contact.Status.ToLongString());
-        }
-
-        /// <summary> A group keeps whether the user left it open, for the next build of the list. </summary>
-        void contactsView_ItemExpandedCollapsed(object sender, ItemViewExpandedCollapsedEventArgs e)
-        {
-            var group = e.Item[typeof(ContactGroup)] as ContactGroup;
-            if (group != null && e.ByUser)
-                group.Expanded = e.Item.Expanded;
+            toolTipUser.SetToolTip((Control)sender, contact == null ? null : contact.Login + "\r\n" + contact.Status.ToLongString());
         }
 
         /// <summary> Paints the window with the theme and renders its bars and menus in the mode. </summary>

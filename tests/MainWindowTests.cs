@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Custom.Window;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using CoreTypes;
+using CoreTypes.Internet;
+using MainModule;
+using Xunit;
+
+namespace Tests
+{
+    // The main window's handlers (005) as the designer joins them, over a driver that records what it
+    // is asked; needs DISPLAY.
+    public class MainWindowTests : IDisposable
+    {
+        class Driver : CommunicationServiceObjectBase
+        {
+            public bool Connected;
+            public List<string> Calls = new List<string>();
+            public Driver(IBaseCommunicator c) : base("TestTransport", c) { ResetNetworkSettings(); }
+            protected override string GetDefaultNetworkSettings() { return "<TestTransport><Service Name='Jabber' LoginPrefix='xmpp'><Configuration Name='Home' Host='127.0.0.1'/></Service></TestTransport>"; }
+            protected override void CreateDefaultConfig() { FDefaultConfig = Services[0].Configurations[0]; }
+            public override void Logon(Account a, Status s) { Calls.Add("Logon " + a.Login + " " + s.Value); }
+            public override void Logoff(Account a) { Calls.Add("Logoff " + a.Login); }
+            public override void NotifyPresence(Account a, User u, Status s) { Calls.Add("Presence " + a.Login + " " + s.Value + " " + s.Message); }
+            public override void SetPermissions(Account a, object t, PolicyRule m, PolicyRule i, PolicyRule v) { Calls.Add("Permissions " + ((Contact)t).Login + " " + ((Contact)t).Settings.VisibilityRule + ">" + v); }
+            public override bool IsConnected(Account a) { return Connected; }
+            public override void SendChatMessage(ChatMessage m) { }
+            public override void DropAccount(Account a) { }
+            public override void SyncContacts(Account a) { }
+            public override void LoadAccountData(Account a) { }
+            public override void CreateAccount(RegistrationInfo i) { }
+            public override void UpdateMessage(ServiceMessage m) { }
+            public override void SeekUsers(string q, IWindow w) { }
+            public override void SendAcknowledge(ServiceMessage m) { }
+            public override void SendInvitation(SessionInvitation m) { }
+            public override void RequestUserInfo(User u, bool s) { }
+            public override void SendInvitationReply(ServiceMessage m) { }
+            public override void ChangePrivateData(Account a, string p, string m) { }
+            public override void SaveAccountData(Account a, SaveAccountActions x, params object[] d) { }
+            public override void SaveMediaSession(IMediaSession s, SaveMediaSessionActions x, params object[] d) { }
+            public override ushort AddListener(string n, ushort p) { return p; }
+            public override IRegisterWidget CreateRegisterWidget(ServiceConfig c) { return null; }
+            public override void ShowDriverSettings(Account a, string c) { }
+        }
+
+        readonly string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid());
+        readonly InternetCommunicator comm;
+        readonly Driver drv;
+        readonly Account alice, carol;
+        readonly MainWindow window;
+
+        public MainWindowTests()
+        {
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Accounts.xml"), "<Accounts/>");
+            comm = new InternetCommunicator(dir);
+            drv = new Driver(comm);
+            alice = new Account("xmpp:alice@localhost", "Alice", drv.GetConfig("Home"));
+            alice.SetXContacts(XElement.Parse("<Contacts><Group Name='Friends'/><Contact Login='bob@localhost' Groups='{Friends}'/>"
+                + "<Contact Login='dave@localhost' Groups='{Friends}'/></Contacts>"), false);
+            carol = new Account("xmpp:carol@localhost", "Carol", drv.GetConfig("Home"));
+            comm.Accounts.Add(alice);
+            comm.Accounts.Add(carol);
+            comm.CurrentAccount = alice;
+            window = (MainWindow)comm.MainWindow;
+            window.Show();
+            drv.Calls.Clear();
+        }
+
+        public void Dispose()
+        {
+            window.Dispose();
+        }
+
+        object Field(string name)
+        {
+            return typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+        }
+
+        void Call(string method, params object[] args)
+        {
+            typeof(MainWindow).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, args);
+        }
+
+        void Click(string handler, string item)
+        {
+            Call(handler, Field(item), EventArgs.Empty);
+        }
+
+        [Fact]
+        public void StatusItemsSendTheStatusOfTheirTag()
+        {
+            Click("itemStatus_Click", "itemStatusAway");
+            drv.Connected = true;
+            Click("itemStatus_Click", "itemStatusInvisible");
+            Click("itemGlobalStatus_Click", "itemGlobalStatusNA");
+            Click("itemStatus_Click", "itemStatusOffline");
+            Assert.Equal(new[] { "Logon alice@localhost SeemsAway", "Presence alice@localhost Invisible ", "Presence alice@localhost NotAvailable ",
+                "Presence carol@localhost NotAvailable ", "Logoff alice@localhost" }, drv.Calls);
+
+            // The account takes the status once the service has set it
+            var operation = new NetworkOperation("alice.NOTIFYPRESENCE", 0, null, "Status", Status.NotAvailable) { Account = alice };
+            comm.OnNotifyPresenceState(drv, new NetworkOperationEventArgs(operation, OperationState.Connected));
+            Assert.Equal(StatusCodes.NotAvailable, alice.Status.Value);
+        }
+
+        [Fact]
+        public void RemoveAccountAsksThenLogsOffRemovesAndSaves()
+        {
+            drv.Connected = true;
+            var answer = DialogResult.No;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) => { var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal); if (box != null) box.DialogResult = answer; };
+            timer.Start();
+            Click("itemRemoveAccount_Click", "itemRemoveAccount");
+            Assert.Contains(alice, comm.Accounts);
+            answer = DialogResult.Yes;
+            Click("itemRemoveAccount_Click", "itemRemoveAccount");
+            timer.Dispose();
+            Assert.DoesNotContain(alice, comm.Accounts);
+            Assert.Contains("Logoff alice@localhost", drv.Calls);
+            Assert.DoesNotContain("alice@localhost", File.ReadAllText(Path.Combine(dir, "Accounts.xml")));
+            Assert.Same(carol, comm.CurrentAccount);
+        }
+
+        [Fact]
+        public void ContactListHidesOfflineContactsAndGroupsOnRequest()
+        {
+            alice.Contacts.First(c => c.Login == "bob@localhost").Status = Status.Online;
+            var view = window.GetContactsView(alice);
+            Click("itemContactsView_Click", "itemShowOfflineContacts");
+            Click("itemContactsView_Click", "itemShowGroups");
+            var bob = view["xmpp:bob@localhost"];
+            var dave = view["xmpp:dave@localhost"];
+            var friends = view["Friends"];
+            Click("itemContactsView_Click", "itemShowOfflineContacts");
+            Click("itemContactsView_Click", "itemShowGroups");
+            Assert.Null(dave);
+            Assert.Null(friends);
+            Assert.Null(bob.Parent);
+            Assert.Same(view["Friends"], view["xmpp:dave@localhost"].Parent);
+        }
+
+        [Fact]
+        public void StatusMessageGoesWithThePresenceAndIsKept()
+        {
+            drv.Connected = true;
+            alice.Status = Status.Online;
+            Click("labelStatusMessage_Click", "labelStatusMessage");
+            ((TextBox)Field("textBoxStatusMessage")).Text = "At lunch";
+            Click("textBoxStatusMessage_Leave", "textBoxStatusMessage");
+            Assert.Equal("Presence alice@localhost Online At lunch", drv.Calls.Single());
+            Assert.Contains("PublicMessage=\"At lunch\"", File.ReadAllText(Path.Combine(dir, "Accounts.xml")));
+        }
+
+        [Fact]
+        public void AddedContactIsListedAndAskedForSubscription()
+        {
+            drv.Connected = true;
+            Call("AddContact", alice, "erin@localhost");
+            Assert.Equal("Permissions erin@localhost MembersOnly>Allow", drv.Calls.Single());
+            Assert.Same(window.GetContactsView(alice)["Friends"], window.GetContactsView(alice)["xmpp:erin@localhost"].Parent);
+        }
+    }
+}
