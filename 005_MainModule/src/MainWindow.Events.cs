@@ -37,6 +37,17 @@ namespace MainModule
             {
                 view = itemViewControl.AddItemView(owner.Identifier, owner.ToString(), "", ViewStyle.Tree);
                 view.SmallImageList = FCommunicator.ContactsViewImages;
+                // An activated contact opens its chat; a right click shows its menu
+                view.ItemActivated += (s, e) =>
+                {
+                    if (e.Item[typeof(Contact)] is Contact)
+                        FCommunicator.OpenChat((Contact)e.Item[typeof(Contact)]);
+                };
+                view.ItemContextMenu += (s, e) =>
+                {
+                    if (e.Item[typeof(Contact)] is Contact)
+                        FCommunicator.ShowUserMenu((Contact)e.Item[typeof(Contact)]);
+                };
             }
             return view;
         }
