@@ -17,40 +17,9 @@ namespace Tests
     // is asked; needs DISPLAY.
     public class MainWindowTests : IDisposable
     {
-        class Driver : CommunicationServiceObjectBase
-        {
-            public bool Connected;
-            public List<string> Calls = new List<string>();
-            public Driver(IBaseCommunicator c) : base("TestTransport", c) { ResetNetworkSettings(); }
-            protected override string GetDefaultNetworkSettings() { return "<TestTransport><Service Name='Jabber' LoginPrefix='xmpp'><Configuration Name='Home' Host='127.0.0.1'/></Service></TestTransport>"; }
-            protected override void CreateDefaultConfig() { FDefaultConfig = Services[0].Configurations[0]; }
-            public override void Logon(Account a, Status s) { Calls.Add("Logon " + a.Login + " " + s.Value); }
-            public override void Logoff(Account a) { Calls.Add("Logoff " + a.Login); }
-            public override void NotifyPresence(Account a, User u, Status s) { Calls.Add("Presence " + a.Login + " " + s.Value + " " + s.Message); }
-            public override void SetPermissions(Account a, object t, PolicyRule m, PolicyRule i, PolicyRule v) { Calls.Add("Permissions " + ((Contact)t).Login + " " + ((Contact)t).Settings.VisibilityRule + ">" + v); }
-            public override bool IsConnected(Account a) { return Connected; }
-            public override void SendChatMessage(ChatMessage m) { }
-            public override void DropAccount(Account a) { }
-            public override void SyncContacts(Account a) { }
-            public override void LoadAccountData(Account a) { }
-            public override void CreateAccount(RegistrationInfo i) { }
-            public override void UpdateMessage(ServiceMessage m) { }
-            public override void SeekUsers(string q, IWindow w) { }
-            public override void SendAcknowledge(ServiceMessage m) { }
-            public override void SendInvitation(SessionInvitation m) { }
-            public override void RequestUserInfo(User u, bool s) { }
-            public override void SendInvitationReply(ServiceMessage m) { }
-            public override void ChangePrivateData(Account a, string p, string m) { }
-            public override void SaveAccountData(Account a, SaveAccountActions x, params object[] d) { }
-            public override void SaveMediaSession(IMediaSession s, SaveMediaSessionActions x, params object[] d) { }
-            public override ushort AddListener(string n, ushort p) { return p; }
-            public override IRegisterWidget CreateRegisterWidget(ServiceConfig c) { return null; }
-            public override void ShowDriverSettings(Account a, string c) { }
-        }
-
         readonly string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid());
         readonly InternetCommunicator comm;
-        readonly Driver drv;
+        readonly TestDriver drv;
         readonly Account alice, carol;
         readonly MainWindow window;
 
@@ -59,7 +28,7 @@ namespace Tests
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Accounts.xml"), "<Accounts/>");
             comm = new InternetCommunicator(dir);
-            drv = new Driver(comm);
+            drv = new TestDriver(comm) { Connected = false };
             alice = new Account("xmpp:alice@localhost", "Alice", drv.GetConfig("Home"));
             alice.SetXContacts(XElement.Parse("<Contacts><Group Name='Friends'/><Contact Login='bob@localhost' Groups='{Friends}'/>"
                 + "<Contact Login='dave@localhost' Groups='{Friends}'/></Contacts>"), false);

@@ -141,48 +141,40 @@ namespace MainModule
             message.MediaSession = session;
         }
 
-        void ShowOperationError(NetworkOperationEventArgs e)
+        /// <summary> Logs an operation's fault and shows it on the status bar. </summary>
+        void ShowOperationError(Exception error)
         {
-            if (e.Error != null)
+            if (error != null)
             {
-                FCommunicator.Log(e.Error, true);
-                statusBarLabel.Text = e.Error.Message;
+                FCommunicator.Log(error, true);
+                statusBarLabel.Text = error.Message;
             }
         }
 
         public void OnNotifyPresenceState(object sender, NetworkOperationEventArgs e)
         {
-            ShowOperationError(e);
+            ShowOperationError(e.Error);
             if (e.Error == null && e.Account == FCommunicator.CurrentAccount)
                 UpdateAccountView(null);
         }
 
-        public void OnSeekUsersState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
-        public void OnDropAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
-        public void OnCreateAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
-        public void OnRequestUserInfoState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
-        public void OnLoadAccountDataState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e); }
-        public void OnSaveAccountDataState(object sender, SaveAccountDataEventArgs e) { ShowOperationError(e); }
-        public void OnSaveMediaSessionState(object sender, SaveMediaSessionEventArgs e) { ShowOperationError(e); }
+        public void OnSeekUsersState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnDropAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnCreateAccountState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnRequestUserInfoState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnLoadAccountDataState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnSaveAccountDataState(object sender, SaveAccountDataEventArgs e) { ShowOperationError(e.Error); }
+        public void OnSaveMediaSessionState(object sender, SaveMediaSessionEventArgs e) { ShowOperationError(e.Error); }
 
-        void ShowMessagingError(MessagingOperationEventArgs e)
-        {
-            if (e.Error != null)
-            {
-                FCommunicator.Log(e.Error, true);
-                statusBarLabel.Text = e.Error.Message;
-            }
-        }
-
-        public void OnSendInvitationState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnSendChatMessageState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnSendAcknowledgeState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnUpdateChatMessageState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnSendInvitationReplyState(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnInvitationReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnAcknowledgeReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnInvitationReplyReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
-        public void OnChatMessageUpdateReceived(object sender, MessagingOperationEventArgs e) { ShowMessagingError(e); }
+        public void OnSendInvitationState(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnSendChatMessageState(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnSendAcknowledgeState(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnUpdateChatMessageState(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnSendInvitationReplyState(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnInvitationReceived(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnAcknowledgeReceived(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnInvitationReplyReceived(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
+        public void OnChatMessageUpdateReceived(object sender, MessagingOperationEventArgs e) { ShowOperationError(e.Error); }
         public void OnMediaSessionUpdated(object sender, MediaSessionUpdateEventArgs e) { }
         public void OnRetriveHistoryProgress(object sender, RetriveHistoryEventArgs e) { }
 
