@@ -822,9 +822,11 @@ namespace CoreTypes
 
             // The writer is closed first and the trash move is delayed 500 ms, so the file handle
             // is released before the shell moves it.
+            // A log with no file leaves nothing to move.
             DelayedAction.Do(delegate()
             {
-                Shell.MoveToTrash(LogsDir + "Sys.xlog");
+                if (File.Exists(LogsDir + "Sys.xlog"))
+                    Shell.MoveToTrash(LogsDir + "Sys.xlog");
             }, 500);
         }
 

@@ -148,6 +148,7 @@ namespace MainModule
             FCommunicator.LogEvent += communicator_LogEvent;
             FCommunicator.PropertyChanged += communicator_PropertyChanged;
             FHtmlView = new HtmlView();
+            FHtmlView.Dock = DockStyle.Fill;
             tableLayoutPanel.Controls.Add(FHtmlView);
             ShowEventLog();
             return;

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 using CoreTypes.Internet;
@@ -22,6 +23,11 @@ namespace MainModule
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An error in a window's handler is shown to the user, and the program goes on.
+            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+            {
+                InternetCommunicator.Self.ShowError(e.Exception.GetType().Name, e.Exception);
+            };
             new InternetCommunicator().Run();
         }
     }
