@@ -82,6 +82,13 @@ namespace Tests
                 Application.DoEvents();
             Assert.Equal("<log></log>", log.LoadSystemLog());
             Assert.True(File.Exists(Path.Combine(Trash(), "Sys.xlog")));
+
+            // a log with no file is cleared as well
+            log.ClearSystemLog();
+            watch.Restart();
+            while (watch.ElapsedMilliseconds < 700)
+                Application.DoEvents();
+            Assert.Equal("<log></log>", log.LoadSystemLog());
         }
 
         [Fact]

@@ -46,6 +46,9 @@ namespace Tests
             var view = (HtmlView)viewer.Controls.OfType<TableLayoutPanel>().Single().Controls[0];
             Assert.Equal(new[] { "a <b> & c", "live <i>" },
                 view.SelectElements("span.text").Cast<HTMLayout.Element>().Select(e => (string)e.Value));
+            // the view fills its cell, so the whole width and the last entry are in sight
+            viewer.Show();
+            Assert.Equal(view.Parent.ClientSize, view.Size);
             viewer.Dispose();
         }
 

@@ -113,6 +113,8 @@ namespace MainModule
 
             // tableLayoutPanel
             resources.ApplyResources(tableLayoutPanel, "tableLayoutPanel");
+            tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             tableLayoutPanel.Name = "tableLayoutPanel";
 
             // Window
@@ -148,10 +150,16 @@ namespace MainModule
             FCommunicator.LogEvent += communicator_LogEvent;
             FCommunicator.PropertyChanged += communicator_PropertyChanged;
             FHtmlView = new HtmlView();
-            FHtmlView.Dock = DockStyle.Fill;
             tableLayoutPanel.Controls.Add(FHtmlView);
             ShowEventLog();
             return;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // The view has its cell's final size only once the window is shown.
+            FHtmlView.HtmlBody.ScrollToEnd(false);
         }
 
         protected override void Dispose(bool disposing)
