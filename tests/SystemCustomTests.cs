@@ -70,6 +70,29 @@ namespace Tests
         }
 
         [Fact]
+        public void OpenUrlWithNoBrowserInTheRegistryHandsTheUrlToTheDesktopsOpener()
+        {
+            var bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > $0.out && mv $0.out " + bin + "/url\n");
+            Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Assert.True(Shell.OpenUrl("http://www.jabber.org/"));
+                var watch = Stopwatch.StartNew();
+                while (!File.Exists(Path.Combine(bin, "url")) && watch.ElapsedMilliseconds < 5000)
+                    Thread.Sleep(50);
+                Assert.Equal("http://www.jabber.org/\n", File.ReadAllText(Path.Combine(bin, "url")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
         public void DnsRequestReadsSrvRecordsFromTheConfiguredServer()
         {
             var dnsmasq = Process.Start(new ProcessStartInfo("dnsmasq", "--no-daemon --conf-file=/dev/null --port=5354 " +

@@ -236,8 +236,11 @@ namespace System.Custom {
 				}
 				catch {
 					// Any failure while finding the browser falls back to letting the shell open
-					// the URL.
-					process = Process.Start(url);
+					// the URL; where there is no Windows shell, the desktop's opener takes it.
+					if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+						process = Process.Start(url);
+					else
+						process = Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
 				}
 
 				return process != null;

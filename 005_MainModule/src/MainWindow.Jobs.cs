@@ -860,6 +860,8 @@ namespace MainModule
                 .Concat(components.Components.OfType<ContextMenuStrip>()))
                 strip.RenderMode = mode;
             Refresh();
+            // Under Mono, Refresh does not reach the info bar under its opaque parent panels.
+            panelInfoBar.Invalidate();
         }
 
         /// <summary> The theme with another fill style: a copy of its colours and styles. </summary>
