@@ -170,6 +170,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ASearchEndsWithTheDirectorysErrorOrItsTimeout()
+        {
+            var alice = LogOn(one, Register());
+            one.Comm.CurrentAccount = alice;
+            one.Comm.SeekUsers("", null);
+            Until(() => states.Any(e => e.Error != null && e.Operation.Name.EndsWith(".SEEKUSERS")));
+            one.Comm.SeekUsers(alice.Login, null);
+            states.Last().Operation.Timeout = 1;
+            Thread.Sleep(2500);
+            Until(() => states.Last().Error != null);
+            Assert.Equal(ErrorReasonCode.Timeout, states.Last().Error.ReasonCode);
+        }
+
+        [Fact]
         public void AWrongPasswordFailsTheLogonWithItsReason()
         {
             var alice = LogOn(one, Register(), "wrong");

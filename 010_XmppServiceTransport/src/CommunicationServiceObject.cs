@@ -992,10 +992,14 @@ namespace XmppServiceTransport
          var nwo = CreateOperation(key, true, account, FTimeout, null, "Query", query, "Sender", sender);
          if (nwo == null)
          {
-            OnSeekUsersState(this, new NetworkOperationEventArgs(GetOperationByName(key), OperationState.Closed,
-               GetOperationFault(ErrorReasonCode.OperationInProgress, "", "SEEKUSERS")));
+            // The fault goes to this search's window, not to the pending search's.
+            OnSeekUsersState(this, new NetworkOperationEventArgs(new NetworkOperation(key, 0, null, "Sender", sender) { Account = account },
+               OperationState.Closed, GetOperationFault(ErrorReasonCode.OperationInProgress, "", "SEEKUSERS")));
             return;
          }
+         // A search with no answer ends with the timeout error, posted to the caller's (UI) thread.
+         var context = System.Threading.SynchronizationContext.Current ?? new System.Threading.SynchronizationContext();
+         nwo.NetworkOperationCallback = (s, e) => context.Post(state => OnSeekUsersState(s, e), null);
          // The directory finds a user whose nick or email holds any of the filled fields.
          var fields = new XMPPVarsClass();
          fields.Add(XmppServiceFields.nick.ToString()).Value = query;
@@ -1548,8 +1552,9 @@ namespace XmppServiceTransport
          var jid = _JID(session.Login);
          var key = xmppContact == null ? (service == null ? jid : _JID(service.JID)) : _JID(xmppContact.JID);
          // Errors on the account's own JID match all of its operations. For a contact, operations
-         // whose name also holds the account JID are excluded.
-         var result = (jid == key) ? FindOperation(jid, null) : FindOperation(key, jid);
+         // whose name also holds the account JID are excluded. A service's error answers the
+         // account's people search, the one request sent to a service.
+         var result = (jid == key) ? FindOperation(jid, null) : service != null ? FindOperation(jid + ".SEEKUSERS", null) : FindOperation(key, jid);
          if (result.Count() > 0)
          {
             foreach (var nwo in result)
@@ -1559,6 +1564,13 @@ namespace XmppServiceTransport
                   RemoveOperation(nwo);
                   OnRequestUserInfoState(this, new NetworkOperationEventArgs(
                      nwo, OperationState.Closed, GetOperationFault(errorCode, errorText, "Request user info")));
+                  break;
+               }
+               if (nwo.Name.Contains("SEEKUSERS"))
+               {
+                  RemoveOperation(nwo);
+                  OnSeekUsersState(this, new NetworkOperationEventArgs(
+                     nwo, OperationState.Closed, GetOperationFault(errorCode, errorText, "People search")));
                   break;
                }
             }
