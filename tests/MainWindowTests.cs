@@ -79,6 +79,24 @@ namespace Tests
         }
 
         [Fact]
+        public void LogonAsksThePasswordNotRememberedAndUsesIt()
+        {
+            alice.RememberPassword = false;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<InputDialog>().FirstOrDefault();
+                if (dialog == null) return;
+                dialog.Controls.Find("textBoxParameter", true)[0].Text = "secret";
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            Click("itemStatus_Click", "itemStatusOnline");
+            timer.Dispose();
+            Assert.Equal("Logon alice@localhost Online secret", drv.Calls.Single() + " " + alice.Password);
+        }
+
+        [Fact]
         public void RemoveAccountAsksThenLogsOffRemovesAndSaves()
         {
             drv.Connected = true;

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -152,6 +154,7 @@ namespace Tests
             bob.Nickname = "Bobby" + bob.Login.Substring(1, 8);
             bob.Info.FullName = "Robert Smith";
             bob.Info.City = "Springfield";
+            bob.Info.Work.Fax = "+1 555 0198";
             two.Comm.SaveAccountData(bob, SaveAccountActions.Info);
 
             var info = new User(bob.Identifier);
@@ -160,6 +163,7 @@ namespace Tests
             Until(() => info.Info.City == "Springfield");
             Assert.Equal(bob.Nickname, info.Nickname);
             Assert.Equal("Robert Smith", info.Info.FullName);
+            Assert.Equal("+1 555 0198", info.Info.Work.Fax);
             Assert.DoesNotContain(ContactOf(alice, bob), alice.Contacts);
 
             one.Comm.SeekUsers(bob.Nickname.ToLower(), null);
@@ -179,6 +183,8 @@ namespace Tests
         }
     
         static Control Find(Control parent, string name) { return parent.Controls.Find(name, true)[0]; }
+
+        static IEnumerable<Control> All(Control parent) { return parent.Controls.Cast<Control>().SelectMany(c => All(c).Concat(new[] { c })); }
 
         // Runs the action, closing each message box it shows; gives how many were shown.
         static int MessageBoxes(Action action)
@@ -218,6 +224,49 @@ namespace Tests
             Assert.Same(one.Config, account.ServiceConfig);
             var saved = XElement.Load(Path.Combine(one.Comm.DataDir, "XmppServiceTransport.xml")).Descendants("Configuration").Single(x => (string)x.Attribute("Name") == "Local");
             Assert.Equal("localhost|5223|desk|SecurityNone|AuthDigest", string.Join("|", new[] { "Host", "Port", "Resource", "Security", "Authentication" }.Select(a => (string)saved.Attribute(a))));
+        }
+
+        [Fact]
+        public void AccountKeepsTheConfigurationTheSettingsNameAtTheNextStart()
+        {
+            // an unnamed configuration, as the program's Add account makes one, is named by Save
+            var config = one.Driver.CreateConfig(XElement.Parse("<Configuration Host='127.0.0.1'/>"), one.Config.Service);
+            one.Driver.AddConfig(config);
+            one.Driver.ShowDriverSettings(one.Comm.AddAccount(config, "carol@localhost", "secret"), null);
+            ((Button)Find(Application.OpenForms.Cast<Form>().Last(f => f.Name == "XmppDriverSettings"), "buttonSave")).PerformClick();
+            Assert.Equal("carol@localhost", new InternetCommunicator(one.Comm.DataDir).Accounts.Single().Login);
+        }
+
+        [Fact]
+        public void CaptionsOfTheConnectionSettingsAndTheSignUpHaveRoomForTheirText()
+        {
+            one.Driver.ShowDriverSettings(null, "Local");
+            var settings = Application.OpenForms.Cast<Form>().Last(f => f.Name == "XmppDriverSettings");
+            foreach (var label in All(settings).Concat(All((Control)one.Driver.CreateRegisterWidget(one.Config))).OfType<Label>())
+                Assert.True(TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, int.MaxValue), TextFormatFlags.WordBreak | TextFormatFlags.NoPadding).Height <= label.Height, label.Name);
+            settings.Close();
+        }
+
+        [Fact]
+        public void SignUpWizardGoesBackToItsFormWithTheTransportsAnswer()
+        {
+            var window = new MainModule.RegisterAccountWindow(one.Config);
+            var next = (Button)typeof(MainModule.RegisterAccountWindow).GetField("FNext", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            var onForm = false;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Application.Idle -= idle;
+                next.PerformClick();
+                Find(window, "textBoxJid").Text = "dave";
+                Find(window, "textBoxPassword").Text = Find(window, "textBoxConfirmPassword").Text = "secret";
+                MessageBoxes(() => next.PerformClick());
+                onForm = Find(window, "panelData").Visible && next.Enabled;
+                window.Close();
+            };
+            Application.Idle += idle;
+            window.Start();
+            Assert.True(onForm);
         }
 
         [Fact]

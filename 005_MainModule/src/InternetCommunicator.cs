@@ -166,7 +166,8 @@ namespace CoreTypes.Internet
             var settingsFile = Path.Combine(FDataDir, assemblyName + ".xml");
             if (File.Exists(settingsFile))
                 driver.XSettings = XElement.Load(settingsFile);
-            driver.SettingsChanged += (s, e) => driver.XSettings.Save(settingsFile);
+            // The accounts name their configurations, which the settings may have renamed
+            driver.SettingsChanged += (s, e) => { driver.XSettings.Save(settingsFile); SaveAccounts(); };
             Subscribe(driver);
             FDrivers.Add(driver);
             return driver;
@@ -502,7 +503,17 @@ namespace CoreTypes.Internet
 
         #region Service calls
 
-        public void Logon(Account account, Status status) { account.ServiceDriver.Logon(account, status); }
+        /// <summary> Logs the account on; a password that is not remembered is asked first (InputDialog). </summary>
+        public void Logon(Account account, Status status)
+        {
+            if (!account.RememberPassword)
+            {
+                if (InputDialog.Show(account.ToString(), "Password:", "") != DialogResult.OK)
+                    return;
+                account.Password = InputDialog.Value;
+            }
+            account.ServiceDriver.Logon(account, status);
+        }
         public void Logoff(Account account) { account.ServiceDriver.Logoff(account); }
         public void DropAccount(Account account) { account.ServiceDriver.DropAccount(account); }
         public void SyncContacts(Account account) { account.ServiceDriver.SyncContacts(account); }

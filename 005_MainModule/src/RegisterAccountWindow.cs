@@ -65,7 +65,10 @@ namespace MainModule
             }
             catch (Exception error)
             {
-                // The driver's own answer to CreateAccount, e.g. that it creates no accounts.
+                // The driver's own answer to CreateAccount, e.g. that it creates no accounts: the
+                // form page comes back with its fields, to change them or close the wizard.
+                FWidget.Start();
+                FWidget.Next();
                 EnableButtons(true, true, false);
                 FCommunicator.ShowError(Text, error);
             }

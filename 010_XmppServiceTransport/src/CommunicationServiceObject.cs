@@ -540,6 +540,7 @@ namespace XmppServiceTransport
          info.Work.Phone = string.IsNullOrEmpty(vCard.WorkPhone.TrimIgnoreNull())
             ? vCard.WorkCellPhone.TrimIgnoreNull()
             : vCard.WorkPhone.TrimIgnoreNull();
+         info.Work.Fax = vCard.WorkFax.TrimIgnoreNull();
          info.Userpic = OleImageConverter.PictureDispToImage(vCard.Photo);
       }
 
