@@ -69,7 +69,7 @@ namespace Tests
             Click("itemStatus_Click", "itemStatusInvisible");
             Click("itemGlobalStatus_Click", "itemGlobalStatusNA");
             Click("itemStatus_Click", "itemStatusOffline");
-            Assert.Equal(new[] { "Logon alice@localhost SeemsAway", "Presence alice@localhost Invisible ", "Presence alice@localhost NotAvailable ",
+            Assert.Equal(new[] { "Logon alice@localhost SeemsAway ", "Presence alice@localhost Invisible ", "Presence alice@localhost NotAvailable ",
                 "Presence carol@localhost NotAvailable ", "Logoff alice@localhost" }, drv.Calls);
 
             // The account takes the status once the service has set it
@@ -113,6 +113,15 @@ namespace Tests
             Assert.Null(friends);
             Assert.Null(bob.Parent);
             Assert.Same(view["Friends"], view["xmpp:dave@localhost"].Parent);
+        }
+
+        [Fact]
+        public void AccountsLogOnAtStartWithTheStartupStatusAndItsMessage()
+        {
+            alice.PublicMessage = "Lunch until 2";
+            carol.AutoLogon = false;
+            Call("window_Shown", window, EventArgs.Empty);
+            Assert.Equal("Logon alice@localhost Online Lunch until 2", drv.Calls.Single());
         }
 
         [Fact]

@@ -30,7 +30,7 @@ namespace Tests
         public override void LoadAccountData(Account a) { }
         public override void CreateAccount(RegistrationInfo i) { }
         public override void UpdateMessage(ServiceMessage m) { }
-        public override void Logon(Account a, Status s) { Calls.Add("Logon " + a.Login + " " + s.Value); }
+        public override void Logon(Account a, Status s) { Calls.Add("Logon " + a.Login + " " + s.Value + " " + s.Message); }
         public override void SeekUsers(string q, IWindow w) { }
         public override void SendAcknowledge(ServiceMessage m) { }
         public override void SendInvitation(SessionInvitation m) { }

@@ -119,13 +119,19 @@ namespace Tests
             // as the program's Add contact does: listed, not yet a member, then allowed
             one.Comm.SetPermissions(alice, List(alice, bob, PolicyRule.MembersOnly), PolicyRule.Allow, PolicyRule.Allow, PolicyRule.Allow);
             Until(() => received.Any(m => m.Action == ServiceActions.SubscriptionRequest && m.Recipient == bob));
-            Until(() => ContactOf(bob, alice) != null && ContactOf(alice, bob) != null && ContactOf(alice, bob).Status.Value == StatusCodes.Online);
+            Until(() => ContactOf(bob, alice) != null && ContactOf(alice, bob) != null && ContactOf(alice, bob).Status.Value == StatusCodes.Online
+                && ContactOf(bob, alice).Status.Value == StatusCodes.Online);
 
             two.Comm.NotifyPresence(bob, null, Status.SeemsAway);
             Until(() => ContactOf(alice, bob).Status.Value == StatusCodes.SeemsAway);
             two.Comm.Logoff(bob);
             Until(() => ContactOf(alice, bob).Status.Value == StatusCodes.Offline);
             Assert.False(two.Driver.IsConnected(bob));
+            Assert.Equal(StatusCodes.Offline, ContactOf(bob, alice).Status.Value);
+
+            // a logon with a status and its message
+            two.Comm.Logon(bob, new Status(StatusCodes.NotAvailable, "Back at 3"));
+            Until(() => ContactOf(alice, bob).Status.Value == StatusCodes.NotAvailable && ContactOf(alice, bob).Status.Message == "Back at 3");
         }
 
         [Fact]

@@ -102,8 +102,15 @@ namespace MainModule
             if (e.Account == FCommunicator.CurrentAccount)
                 UpdateAccountView(e.Error != null ? e.Error.Message : e.State == OperationState.Succeeded ? null : e.State.ToString());
             if (e.State == OperationState.Closed || e.State == OperationState.Offline)
-                foreach (var contact in e.Account.Contacts)
-                    contact.Status = Status.Offline;
+                SetContactsOffline(e.Account);
+        }
+
+        /// <summary> Shows the contacts of an account that is off line as Offline. </summary>
+        void SetContactsOffline(Account account)
+        {
+            foreach (var contact in account.Contacts)
+                contact.Status = Status.Offline;
+            BuildContactList(account);
         }
 
         public void OnSyncContactsState(object sender, NetworkOperationEventArgs e)
@@ -156,6 +163,9 @@ namespace MainModule
             ShowOperationError(e.Error);
             if (e.Error == null && e.Account == FCommunicator.CurrentAccount)
                 UpdateAccountView(null);
+            // A log off or a dropped connection takes the contacts off with the account
+            if (!e.Account.Connected)
+                SetContactsOffline(e.Account);
         }
 
         public void OnSeekUsersState(object sender, NetworkOperationEventArgs e) { ShowOperationError(e.Error); }

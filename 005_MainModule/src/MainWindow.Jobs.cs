@@ -576,9 +576,9 @@ namespace MainModule
 
         private void window_Shown(object sender, EventArgs e)
         {
-            // Accounts log on at start with their startup status
+            // Accounts log on at start with their startup status and its message
             foreach (var account in FCommunicator.Accounts.Where(a => a.AutoLogon && a.Settings.StartupStatus != StatusCodes.Offline))
-                FCommunicator.Logon(account, new Status(account.Settings.StartupStatus));
+                SetStatus(account, account.Settings.StartupStatus);
             // The window takes its place by its dock type; a floating panel stays out of the taskbar
             ShowInTaskbar = DockType != WindowDockType.FloatPanel;
             ApplyDockType();

@@ -512,6 +512,11 @@ namespace XmppServiceTransport
          if (nwo.ToString().Contains(".LOGON"))
             OnLogonState(this, new NetworkOperationEventArgs(nwo, OperationState.Succeeded));
          OnSyncContactsState(this, new NetworkOperationEventArgs(nwo, OperationState.Succeeded));
+         // Presences that came before the roster was handed on found no contact: the contacts on
+         // line are told again
+         foreach (XMPPContact s in session.Contacts)
+            if (s.Status != StatusEnum.Offline && s.Status != StatusEnum.Requested)
+               session_ContactStatusChange(session, s, null, s.Status, StatusEnum.Offline);
 
          RemoveOperation(nwo);
       }
@@ -1324,6 +1329,10 @@ namespace XmppServiceTransport
          // again.
          FXmppServices.RemoveAll(svc => svc.Session == session);
          session.Services.Discover(true);
+         // The initial presence is plain Online (or none for Invisible): the asked status and
+         // message follow it
+         var status = (Status)nwo.Params["Status"];
+         session.SetStatus(TypeMap.MarshalStatus(status.Value), status.Message);
 
          OnSyncContactsState(this, new NetworkOperationEventArgs(nwo, OperationState.Connecting));
       }

@@ -21,7 +21,7 @@ namespace XmppServiceTransport {
                     return XmppStatus.Invisible;
                 case StatusCodes.NotAvailable:
                     return XmppStatus.DoNotDisturb;
-                // Any status without an XMPP counterpart is sent as unspecified.
+                // Any status without an XMPP counterpart, such as Phantom, is sent as Online.
                 default:
                     return XmppStatus.Online;
             }
