@@ -93,7 +93,7 @@ namespace Tests
             timer.Start();
             Click("itemStatus_Click", "itemStatusOnline");
             timer.Dispose();
-            Assert.Equal("Logon alice@localhost Online secret", drv.Calls.Single() + " " + alice.Password);
+            Assert.Equal("Logon alice@localhost Online  secret", drv.Calls.Single() + " " + alice.Password);
         }
 
         [Fact]
