@@ -61,6 +61,15 @@ namespace Tests
         }
 
         [Fact]
+        public void InputDialogOpenedEmptyCannotBeConfirmed()
+        {
+            var enabled = true;
+            Answer<InputDialog>(d => { enabled = ((Button)d.AcceptButton).Enabled; d.Close(); });
+            InputDialog.Show("Create group", "Name:", "");
+            Assert.False(enabled);
+        }
+
+        [Fact]
         public void RemoveContactWindowGivesBlockAndClearOnlyWithRemove()
         {
             var window = new RemoveContactWindow();

@@ -135,5 +135,64 @@ namespace Tests
             Assert.Equal("Permissions erin@localhost MembersOnly>Allow", drv.Calls.Single());
             Assert.Same(window.GetContactsView(alice)["Friends"], window.GetContactsView(alice)["xmpp:erin@localhost"].Parent);
         }
+
+        [Fact]
+        public void SubscriptionRequestIsRefusedWhenBlockedAndAskedWhenAskMe()
+        {
+            Func<PolicyRule, DialogResult, PolicyRule> request = (rule, answer) =>
+            {
+                var settings = alice.Settings;
+                settings.UnknownUserInvitationRule = rule;
+                alice.Settings = settings;
+                var e = new MessagingOperationEventArgs(new ChatMessage(ServiceActions.SubscriptionRequest, "", new User("erin@localhost"), new User("alice@localhost"), null, true));
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (s, a) => { var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal); if (box != null) box.DialogResult = answer; };
+                timer.Start();
+                comm.OnChatMessageReceived(drv, e);
+                timer.Dispose();
+                return e.AppliedRule;
+            };
+            Assert.Equal(PolicyRule.Deny, request(PolicyRule.Block, DialogResult.Yes));
+            Assert.Equal(PolicyRule.Deny, request(PolicyRule.Ask, DialogResult.No));
+            Assert.Equal(PolicyRule.Allow, request(PolicyRule.Ask, DialogResult.Yes));
+        }
+
+        [Fact]
+        public void RenamedAndHiddenContactsKeepTheirRows()
+        {
+            var dave = alice.Contacts.First(c => c.Login == "dave@localhost");
+            var view = window.GetContactsView(alice);
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box is InputDialog)
+                    box.Controls.Find("textBoxParameter", true)[0].Text = "Dave D.";
+                else if (box != null)
+                    ((RadioButton)box.Controls.Find("radioButtonHide", true)[0]).Checked = true;
+                if (box != null)
+                    ((Button)box.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            comm.RenameContact(dave);
+            comm.RemoveContact(dave);
+            timer.Dispose();
+            Assert.Equal("Dave D.", view["xmpp:dave@localhost"].Text);
+            Assert.True(view["xmpp:dave@localhost"].Hidden);
+        }
+
+        [Fact]
+        public void TooltipTitleFollowsTheContactUnderTheMouse()
+        {
+            var view = window.GetContactsView(alice);
+            var tree = (TreeView)view.ViewControl;
+            view.Expand(new[] { "Friends" });
+            foreach (var login in new[] { "xmpp:bob@localhost", "xmpp:dave@localhost" })
+            {
+                var bounds = ((TreeNode)view[login].UiElement).Bounds;
+                Call("contactsView_MouseMove", tree, new MouseEventArgs(MouseButtons.None, 0, bounds.X + 2, bounds.Y + 2, 0));
+            }
+            Assert.Equal(alice.Contacts.First(c => c.Login == "dave@localhost").CustomName, ((ToolTip)Field("toolTipUser")).ToolTipTitle);
+        }
     }
 }

@@ -104,6 +104,8 @@ namespace MainModule
             this.Text = caption;
             this.labelParameter.Text = paramName;
             this.textBoxParameter.Text = paramValue;
+            // An empty opening text raises no TextChanged, so its check is run here too.
+            this.textBoxParameter_TextChanged(this.textBoxParameter, EventArgs.Empty);
             // Focus and select the pre-filled text so typing replaces it.
             this.textBoxParameter.Select();
             this.textBoxParameter.SelectAll();

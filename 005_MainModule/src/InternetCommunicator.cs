@@ -552,8 +552,13 @@ namespace CoreTypes.Internet
             var contact = message.Sender as Contact;
             if (account == null || contact == null)
                 return;
-            e.AppliedRule = contact.Settings.InvitationRule != PolicyRule.None ? contact.Settings.InvitationRule
+            var rule = contact.Settings.InvitationRule != PolicyRule.None ? contact.Settings.InvitationRule
                 : account.IsContact(contact) ? account.Settings.MyContactInvitationRule : account.Settings.UnknownUserInvitationRule;
+            // "Ask Me" leaves the answer to the user; "Block" refuses as Deny does
+            if (rule == PolicyRule.Ask)
+                rule = MessageBox.Show(contact.Login + " asks to add " + account.Login + " to the contact list. Accept?", AppName,
+                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes ? PolicyRule.Allow : PolicyRule.Deny;
+            e.AppliedRule = rule == PolicyRule.Block ? PolicyRule.Deny : rule;
         }
 
         /// <summary> Gives a messaging event to the main window and to the media session of its message. </summary>
@@ -680,7 +685,7 @@ namespace CoreTypes.Internet
                 SaveAccountData(contact.Owner, SaveAccountActions.RenameItem, contact);
             var item = FMainWindow.GetContactsView(contact.Owner)[contact.Identifier];
             if (item != null)
-                item.Text = contact.ToString();
+                item.Text = contact.CustomName;
             SaveAccounts();
         }
 
@@ -726,8 +731,12 @@ namespace CoreTypes.Internet
                 account.SetXContacts(new XElement("Contacts", xContact), false);
             }
             var view = FMainWindow.GetContactsView(account);
-            if (view[contact.Identifier] != null)
-                view.RemoveItem(view[contact.Identifier]);
+            var item = view[contact.Identifier];
+            // A hidden contact stays, greyed, while hidden contacts are shown, as the list builds it
+            if (item != null && (result & RemoveContactResult.Remove) == 0 && Settings.Default.ShowHiddenContacts)
+                item.Hidden = true;
+            else if (item != null)
+                view.RemoveItem(item);
             SaveAccounts();
             return result;
         }

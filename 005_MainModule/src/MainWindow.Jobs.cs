@@ -472,12 +472,8 @@ namespace MainModule
 
         private void toolTipUser_Popup(object sender, PopupEventArgs e)
         {
-            // The tip belongs to the contact under the mouse (contactsView_ItemHover)
-            var contact = toolTipUser.Tag as Contact;
-            if (contact == null)
-                e.Cancel = true;
-            else
-                toolTipUser.ToolTipTitle = contact.CustomName;
+            // The tip belongs to the contact under the mouse (contactsView_MouseMove), which sets its title
+            e.Cancel = !(toolTipUser.Tag is Contact);
         }
 
         private void window_Closing(object sender, FormClosingEventArgs e)
@@ -848,6 +844,8 @@ namespace MainModule
             if (contact == toolTipUser.Tag)
                 return;
             toolTipUser.Tag = contact;
+            // The title too: a tip already up takes only the new text
+            toolTipUser.ToolTipTitle = contact == null ? null : contact.CustomName;
             toolTipUser.SetToolTip((Control)sender, contact == null ? null : contact.Login + "\r\n" + contact.Status.ToLongString());
         }
 
