@@ -129,6 +129,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AddingAContactLeavesTheRosterOfTheProgramsOtherAccountUpdating()
+        {
+            var alice = LogOn(one, Register());
+            var bob = LogOn(one, Register());
+            one.Comm.SetPermissions(alice, List(alice, bob, PolicyRule.MembersOnly), PolicyRule.Allow, PolicyRule.Allow, PolicyRule.Allow);
+            Until(() => ContactOf(bob, alice) != null);
+        }
+
+        [Fact]
         public void ExchangesChatMessagesAndTyping()
         {
             var alice = LogOn(one, Register());

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Xml;
@@ -192,7 +193,9 @@ namespace XmppServiceTransport
       private List<XMPPServiceEntry> FXmppServices = new List<XMPPServiceEntry>();
       private Dictionary<Account, solmenixXMPPComClass> FXmppSessions = new Dictionary<Account, solmenixXMPPComClass>();
       private List<Contact> FSubscriptionRequestedList = new List<Contact>();
-      private ContactListUpdateDenyObject FContactListUpdateDenyObject = new ContactListUpdateDenyObject();
+      // One per session: an account's own roster edits hold off only its own list's rebuilds.
+      private ConditionalWeakTable<solmenixXMPPComClass, ContactListUpdateDenyObject> FContactListUpdateDenyObjects =
+         new ConditionalWeakTable<solmenixXMPPComClass, ContactListUpdateDenyObject>();
 
       public CommunicationServiceObject(string assemblyName, IBaseCommunicator owner) : base(assemblyName, owner)
       {
@@ -453,7 +456,7 @@ namespace XmppServiceTransport
       {
          // Skips the rebuild while the deny window set by roster edits, subscription repair or
          // vCard replies is still open for this contact count.
-         if (!FContactListUpdateDenyObject.UpdateAllowed(session.Contacts.Count))
+         if (!FContactListUpdateDenyObjects.GetOrCreateValue(session).UpdateAllowed(session.Contacts.Count))
             return;
          var account = GetAccountBySession(session);
          // During logon the roster result completes the LOGON operation; otherwise a separate
@@ -767,7 +770,7 @@ namespace XmppServiceTransport
          {
             // Repair holds off roster rebuilds for 10 seconds while the contact is removed and
             // re-added.
-            FContactListUpdateDenyObject.MarkAccess(-1,
+            FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(-1,
                ContactListUpdateDenyObject.RepairAuthorisationTimeout);
             if (xmppContact.Subscription == SubscriptionsEnum.SubscriptionNone)
             {
@@ -794,14 +797,14 @@ namespace XmppServiceTransport
                         FSubscriptionRequestedList.Add(contact);
                      // The re-add is the last roster change of the repair, so the rebuild that
                      // follows is allowed straight away.
-                     FContactListUpdateDenyObject.AllowUpdate();
+                     FContactListUpdateDenyObjects.GetOrCreateValue(session).AllowUpdate();
                   }, 2000);
                }, 2000);
             }
          } else if (action == SubscriptionAction.Remove)
          {
             // The single-argument overload holds rebuilds off for DefaultDenyTimeout, 2 seconds.
-            FContactListUpdateDenyObject.MarkAccess(-1);
+            FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(-1);
             if (xmppContact != null)
             {
                xmppContact.Unsubscribe();
@@ -869,7 +872,7 @@ namespace XmppServiceTransport
                GetOperationFault(ErrorReasonCode.MissingData)));
             return;
          }
-         FContactListUpdateDenyObject.AllowUpdate();
+         FContactListUpdateDenyObjects.GetOrCreateValue(session).AllowUpdate();
          UpdateContactList(session);
       }
 
@@ -1033,7 +1036,7 @@ namespace XmppServiceTransport
             var xmppContact = GetXmppContact(session, user.Login);
             if (xmppContact == null)
             {
-               FContactListUpdateDenyObject.MarkAccess(-1);
+               FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(-1);
                xmppContact = session.Contacts.Add(_JID(user.Login));
                nwo.Params["$contact$"] = xmppContact.JID;
             }
@@ -1166,7 +1169,7 @@ namespace XmppServiceTransport
          }
          // Roster edits block rebuilds for 3 seconds so their echo is not reported as a sync.
          if (done)
-            FContactListUpdateDenyObject.MarkAccess(-1, 3);
+            FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(-1, 3);
          else
             OnSaveAccountDataState(this, new SaveAccountDataEventArgs(actions, null, CoreTypes.OperationState.Closed,
                GetOperationFault(ErrorReasonCode.BadTransport, "", actions.ToString())));
@@ -1410,7 +1413,7 @@ namespace XmppServiceTransport
          if (xmppContact == null)
          {
             // A null contact means the account's own vCard arrived.
-            FContactListUpdateDenyObject.MarkAccess(session.Contacts.Count);
+            FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(session.Contacts.Count);
             string login = GetAccountBySession(session).Login;
             var nwo = GetOperationByName(login + ".REQUESTUSERINFO");
             if (nwo != null)
@@ -1433,7 +1436,7 @@ namespace XmppServiceTransport
                // then recorded so that removal does not trigger a rebuild.
                if (nwo.Params.ContainsKey("$contact$"))
                   session.Contacts.Remove((string)nwo.Params["$contact$"]);
-               FContactListUpdateDenyObject.MarkAccess(session.Contacts.Count);
+               FContactListUpdateDenyObjects.GetOrCreateValue(session).MarkAccess(session.Contacts.Count);
                var user = (nwo.Params["User"] as User);
                user.CustomName = xmppContact.Nick;
                MarshalUserInfo(user.Info, xmppContact.VCard);
