@@ -78,22 +78,43 @@ namespace Tests
             Assert.Equal(StatusCodes.NotAvailable, alice.Status.Value);
         }
 
-        [Fact]
-        public void LogonAsksThePasswordNotRememberedAndUsesIt()
+        // Answers the input dialogs in turn; tells for each whether it hid what was typed
+        List<bool> AnswerInputs(Action action, params string[] answers)
         {
-            alice.RememberPassword = false;
+            var hidden = new List<bool>();
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
                 var dialog = Application.OpenForms.OfType<InputDialog>().FirstOrDefault();
-                if (dialog == null) return;
-                dialog.Controls.Find("textBoxParameter", true)[0].Text = "secret";
+                if (dialog == null || hidden.Count == answers.Length) return;
+                var box = (TextBox)dialog.Controls.Find("textBoxParameter", true)[0];
+                box.Text = answers[hidden.Count];
+                hidden.Add(box.UseSystemPasswordChar);
                 ((Button)dialog.AcceptButton).PerformClick();
             };
             timer.Start();
-            Click("itemStatus_Click", "itemStatusOnline");
+            action();
             timer.Dispose();
+            return hidden;
+        }
+
+        [Fact]
+        public void LogonAsksThePasswordNotRememberedHiddenAndUsesIt()
+        {
+            alice.RememberPassword = false;
+            var hidden = AnswerInputs(() => Click("itemStatus_Click", "itemStatusOnline"), "secret");
+            Assert.Equal(new[] { true }, hidden);
             Assert.Equal("Logon alice@localhost Online  secret", drv.Calls.Single() + " " + alice.Password);
+        }
+
+        [Fact]
+        public void LogOnAsAsksANewLoginsPasswordHiddenAndLogsTheNewAccountOn()
+        {
+            var hidden = AnswerInputs(() => Click("itemLogonAs_Click", "itemLogonAs"), "dan@localhost", "secret");
+            Assert.Equal(new[] { false, true }, hidden);
+            var dan = comm.Accounts.Single(a => a.Login == "dan@localhost");
+            Assert.Same(dan, comm.CurrentAccount);
+            Assert.Equal("Logon dan@localhost Online  secret", drv.Calls.Last() + " " + dan.Password);
         }
 
         [Fact]

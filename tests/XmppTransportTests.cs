@@ -256,6 +256,19 @@ namespace Tests
         }
 
         [Fact]
+        public void DriverSettingsSaveRefusedForItsPortChangesNothing()
+        {
+            one.Driver.ShowDriverSettings(one.Comm.AddAccount(one.Config, "carol@localhost", "secret"), null);
+            var form = Application.OpenForms.Cast<Form>().Last(f => f.Name == "XmppDriverSettings");
+            Find(form, "comboBoxConfig").Text = "Renamed";
+            Find(form, "textBoxHost").Text = "127.0.0.9";
+            Find(form, "textBoxPort").Text = "52x2";
+            Assert.Throws<FormatException>(() => ((Button)Find(form, "buttonSave")).PerformClick());
+            form.Close();
+            Assert.Equal("Local 127.0.0.1", one.Config.Name + " " + one.Config.Host);
+        }
+
+        [Fact]
         public void AccountKeepsTheConfigurationTheSettingsNameAtTheNextStart()
         {
             // an unnamed configuration, as the program's Add account makes one, is named by Save

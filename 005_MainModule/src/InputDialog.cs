@@ -111,9 +111,10 @@ namespace MainModule
             this.textBoxParameter.SelectAll();
         }
 
-        public static DialogResult Show(string caption, string paramName, string paramValue)
+        public static DialogResult Show(string caption, string paramName, string paramValue, bool hidden = false)
         {
             InputDialog dialog = new InputDialog(caption, paramName, paramValue);
+            dialog.textBoxParameter.UseSystemPasswordChar = hidden;
             // Cleared first: closing from the title bar runs no handler and must leave no old answer.
             FValue = null;
             return dialog.ShowDialog();

@@ -508,7 +508,7 @@ namespace CoreTypes.Internet
         {
             if (!account.RememberPassword)
             {
-                if (InputDialog.Show(account.ToString(), "Password:", "") != DialogResult.OK)
+                if (InputDialog.Show(account.ToString(), "Password:", "", true) != DialogResult.OK)
                     return;
                 account.Password = InputDialog.Value;
             }

@@ -148,7 +148,7 @@ namespace MainModule
             var account = FCommunicator.Accounts.FirstOrDefault(a => a.ServiceConfig == current.ServiceConfig && a.Login == login);
             if (account == null)
             {
-                if (InputDialog.Show(caption, "Password:", "") != DialogResult.OK)
+                if (InputDialog.Show(caption, "Password:", "", true) != DialogResult.OK)
                     return;
                 account = FCommunicator.AddAccount(current.ServiceConfig, login, InputDialog.Value);
                 BuildContactList(account);

@@ -121,11 +121,12 @@ namespace XmppServiceTransport
       // fields below are written back to them.
       if ( !FSelectedConfig.ReadOnly )
       {
+        // UInt16.Parse throws on empty or non-numeric text and on values above 65535, so the port
+        // is read before the profile is touched: a refused Save changes nothing.
+        var port= UInt16.Parse(textBoxPort.Text);
         FSelectedConfig.Host= textBoxHost.Text;
         FSelectedConfig.Name= comboBoxConfig.Text;
-        // UInt16.Parse throws on empty or non-numeric text and on values above 65535, leaving the
-        // profile partly updated.
-        FSelectedConfig.Port= UInt16.Parse(textBoxPort.Text);
+        FSelectedConfig.Port= port;
         FSelectedConfig.ViaGateway= checkBoxGateway.Checked;
         if( comboBoxService.SelectedIndex >= 0 )
           FSelectedConfig.Service= comboBoxService.SelectedItem as ServiceInfo;
