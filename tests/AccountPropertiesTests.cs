@@ -36,7 +36,7 @@ namespace Tests
             typeof(AccountProperties).GetMethod("buttonSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, EventArgs.Empty });
             Assert.Equal(SaveAccountActions.Info, drv.Actions);
             Assert.Equal("Ally|Alice Liddell|Oxford|Wonderland", drv.SavedAccount.Nickname + "|" + drv.SavedAccount.Info.FullName + "|" + drv.SavedAccount.Info.City + "|" + drv.SavedAccount.Info.Work.Organization);
-            Assert.Equal("<Settings UnknownUserInvitationRule=\"Block\" StartupStatus=\"Online\" NATimeout=\"30\" />", account.XSettings.ToString());
+            Assert.Equal("<Settings UnknownUserInvitationRule=\"Block\" NATimeout=\"30\" />", account.XSettings.ToString());
             window.Dispose();
         }
     }

@@ -87,6 +87,10 @@ namespace Tests
             comm.OnAcknowledgeReceived(drv, new MessagingOperationEventArgs(sent, failure, null, OperationState.Closing,
                 new ServiceOperationException(ErrorReasonCode.DeliverFailed, "not delivered")));
             Assert.Contains("not delivered", Log(session).Split('|').Last());
+
+            // a session given a new Gsid is found under it
+            Assert.True(bob.MediaSessions.ChangeSessionGsid(session, "renamed"));
+            Assert.Same(session, bob.MediaSessions.GetItemById("renamed"));
         }
     }
 }

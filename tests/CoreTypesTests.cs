@@ -5,7 +5,9 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CoreTypes;
@@ -130,6 +132,7 @@ namespace Tests
             account.PublicMessage = "at work";
             var settings = account.Settings;
             settings.AwayTimeout = 300;
+            settings.StartupStatus = StatusCodes.Offline;
             account.Settings = settings;
 
             // as the accounts file is read back: the configuration is found by the name in Transport
@@ -142,6 +145,7 @@ namespace Tests
             Assert.Equal("Alice Smith", copy.Nickname);
             Assert.Equal("at work", copy.PublicMessage);
             Assert.Equal(300, copy.Settings.AwayTimeout);
+            Assert.Equal(StatusCodes.Offline, copy.Settings.StartupStatus);
             Assert.Equal(7, copy.ContactsVersion);
             Assert.Equal("Work", copy.DefaultGroup.Name);
             Assert.Equal("Friends", copy.Groups.Single(g => g.Name == "Close").ParentName);
@@ -158,6 +162,61 @@ namespace Tests
 
             // a configuration that is gone falls back to the driver's default
             Assert.Same(config, drv.GetConfig("Removed"));
+
+            // an account read with no configuration takes one later; a group read alone has no parent
+            var bare = new Account(account.Identifier, xAccount, null);
+            bare.ServiceConfig = config;
+            Assert.Same(config, bare.ServiceConfig);
+            Assert.Null(new ContactGroup(bare, XElement.Parse("<Group Name='Solo'/>"), 0, false).ParentName);
+        }
+
+        static T RoundTrip<T>(T message)
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, message);
+            stream.Position = 0;
+            return (T)new BinaryFormatter().Deserialize(stream);
+        }
+
+        [Fact]
+        public void MessagesSurviveXmlAndSerialization()
+        {
+            var message = new ChatMessage("hi", new User("xmpp:bob@localhost"), new User("xmpp:alice@localhost"), null) { Subject = "plans" };
+            Assert.Equal("plans", ((ChatMessage)ServiceMessage.Create(message.XObject)).Subject);
+
+            // a message with no text and no original id
+            var copy = RoundTrip(new ChatMessage());
+            Assert.Equal("", copy.Text);
+            copy.LocalId = 5;
+            Assert.Equal(5, copy.OriginalId);
+            Assert.NotNull(new ServiceMessage().ToString());
+
+            // an invitation with no session data
+            var invitation = RoundTrip(new SessionInvitation(XElement.Parse("<Message Action='SESSIONREQ' Sender='xmpp:bob@localhost'/>")));
+            Assert.True(invitation.IsExpired);
+        }
+
+        [Fact]
+        public void ATimedOutSendWithoutItsMessageEndsAndIsRemoved()
+        {
+            var driver = new TestDriver(null);
+            var operation = driver.Start("alice@localhost.SEND");
+            MessagingOperationEventArgs ended = null;
+            operation.MessagingOperationCallback = (s, e) => ended = e;
+            operation.Timeout = 1;
+            typeof(NetworkOperation).GetField("FStartTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(operation, DateTime.Now.AddMinutes(-1));
+            typeof(CommunicationServiceObjectBase).GetMethod("OperationTimeoutTimerHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(driver, new object[] { null });
+            Assert.Null(ended.EventMessage);
+            Assert.Equal(ErrorReasonCode.Timeout, ended.Error.ReasonCode);
+            // the operation is gone, so the same one can start again
+            Assert.NotNull(driver.Start("alice@localhost.SEND"));
+        }
+
+        [Fact]
+        public void EmailsWithDotsBeforeTheAtAreValid()
+        {
+            Assert.True(UserInfo.IsValidEmail("john.doe@example.com"));
+            Assert.False(UserInfo.IsValidEmail("a.ru@localhost"));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CustomControls;
@@ -32,6 +34,50 @@ namespace Tests
             var whole = new ItemView("whole", "Whole", "", ViewStyle.Tree);
             whole.CopyFrom(source);
             Assert.Equal(4, whole.AllItems.Count);
+
+            // a duplicate keeps the comment and the hidden state
+            source["bob"].Comment = "note";
+            source["bob"].Hidden = true;
+            var duplicate = source["bob"].Duplicate(false);
+            Assert.Equal("note", duplicate.Comment);
+            Assert.True(duplicate.Hidden);
+        }
+
+        [Fact]
+        public void ItemsDroppedOrMovedLeaveTheirSourceOnlyWhenMoved()
+        {
+            // a move from a view that is dragging leaves the removal to that view
+            var source = ContactTree();
+            var target = new ItemView("target", "Target", "", ViewStyle.Tree);
+            typeof(ItemView).GetField("FIsDraggingNow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(source, true);
+            target.MoveItem(source["carol"], null, DropResults.AppendChild);
+            Assert.NotNull(target["carol"]);
+            Assert.NotNull(source["carol"]);
+
+            // a move that ItemMoving cancels ends the drop with no effect
+            source.AllowDrag = true;
+            source.ItemMoving += (s, e) => e.Cancel = true;
+            var drop = new DragEventArgs(new DataObject(new DragDropInfo(source, source["bob"], MouseButtons.Left)), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+            typeof(ItemView).GetMethod("itemView_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(source, new object[] { source.ViewControl, drop });
+            Assert.Equal(DragDropEffects.None, drop.Effect);
+        }
+
+        [Fact]
+        public void ViewsTakeTheSetsHeaderImageAndShowCheckBoxes()
+        {
+            var set = new ItemViewSet();
+            var image = new Bitmap(4, 4);
+            set.HeadersBackground = image;
+            var view = set.AddItemView("contacts", "Contacts", "", ViewStyle.Tree);
+            Assert.Same(image, view.HeaderBackground);
+            view.ShowCheckBoxes = true;
+            Assert.True(view.ShowCheckBoxes);
+
+            // a popup taken out of its menu is left alone
+            var menu = new ContextMenuStrip();
+            var popup = new HtmlPopup(menu);
+            menu.Items.Remove(popup);
+            Assert.Null(popup.Owner);
         }
 
         [Fact]
@@ -56,6 +102,12 @@ namespace Tests
             Assert.True(target["friends"].IsGroup);
             Assert.Same(target["friends"], target["alice"].Parent);
             Assert.Equal("Carol", target["carol"].Text);
+
+            // an item that ItemAdding cancels is left out
+            target.ItemAdding += (s, e) => e.Cancel = e.Item.Name == "carol";
+            Assert.True(target.SetXStructure(xml, null));
+            Assert.Null(target["carol"]);
+            Assert.NotNull(target["alice"]);
         }
 
         [Fact]

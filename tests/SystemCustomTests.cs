@@ -6,7 +6,10 @@ using System.Custom.Window;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 
 // The program's tests share the communicator's static Self, so test classes run one after another
@@ -67,6 +70,82 @@ namespace Tests
             Assert.False(File.Exists(file));
             Assert.Equal("log", File.ReadAllText(Path.Combine(data, "Trash", "files", Path.GetFileName(file))));
             Assert.Contains("Path=" + file, File.ReadAllText(Path.Combine(data, "Trash", "info", Path.GetFileName(file) + ".trashinfo")));
+        }
+
+        [Fact]
+        public void CopyKeepsTheLeadingBackslashesOfTheSource()
+        {
+            var share = @"\\tmp\" + Guid.NewGuid() + ".txt";
+            var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            File.WriteAllText(share, "shared");
+            try
+            {
+                Shell.Copy(share, copy, false);
+                Assert.Equal("shared", File.ReadAllText(copy));
+            }
+            finally
+            {
+                File.Delete(share);
+            }
+        }
+
+        [Fact]
+        public void RunProcessReadsBothPipesOfAChildThatFillsThem()
+        {
+            string output = null;
+            var run = Task.Run(() => Shell.RunProcess("sh", "-c \"seq 100000; seq 100000 >&2\"", true, out output));
+            Assert.True(run.Wait(20000));
+            Assert.Equal(2, output.Split('\n').Count(line => line == "100000"));
+        }
+
+        [Fact]
+        public void UnixTimesCountFromTheUtcEpochInAnyTimeZone()
+        {
+            var tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(new DateTime(1970, 1, 1, 1, 0, 0), Utils.DateTimeFromUnixTime(0, false));
+                Assert.Equal(3600, Utils.DateTimeToUnixTime(new DateTime(1970, 1, 1, 2, 0, 0, DateTimeKind.Local)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
+        public void MenuWrapperKeepsItsMenuAndItsSourcesTogether()
+        {
+            var wrapper = new MenuWrapper(new ContextMenu(new[] { new MenuItem("Open"), new MenuItem("Close") }), new EventHandler[0]);
+            var button = new ToolBarButton();
+            wrapper.AddSourceControl(button);
+            Func<Menu, string[]> texts = menu => menu.MenuItems.Cast<MenuItem>().Select(item => item.Text).ToArray();
+            Assert.Equal(new[] { "Open", "Close" }, texts(button.DropDownMenu));
+            // assigning again replaces the items, and a cleared menu stays the sources' menu
+            wrapper.AssignSource(new ContextMenu(new[] { new MenuItem("Open"), new MenuItem("Close") }), new EventHandler[0]);
+            Assert.Equal(new[] { "Open", "Close" }, texts(button.DropDownMenu));
+            wrapper.Clear();
+            wrapper.Add("Help", false, null, null);
+            Assert.Equal(new[] { "Help" }, texts(button.DropDownMenu));
+
+            // a Menu source takes every item
+            var main = new MainMenu();
+            wrapper.Add("About", false, null, null);
+            wrapper.AddSourceControl(main);
+            Assert.Equal(new[] { "Help", "About" }, texts(main));
+
+            // a drop-down source keeps styles on, whatever is asked
+            var styled = new MenuWrapper();
+            var dropDown = new ToolStripDropDownButton();
+            styled.Add("Open", false, null, null);
+            styled.AddSourceControl(dropDown);
+            styled.UseVisualStyles = false;
+            styled.UseVisualStyles = true;
+            Assert.True(styled.UseVisualStyles);
+            Assert.Equal("Open", dropDown.DropDownItems[0].Text);
         }
 
         [Fact]

@@ -156,7 +156,7 @@ namespace CoreTypes
                 if (FSettings.UnknownUserInvitationRule != PolicyRule.None)
                     FXSettings.SetAttributeValue("UnknownUserInvitationRule", FSettings.UnknownUserInvitationRule.ToString());
 
-                if (FSettings.StartupStatus != StatusCodes.Offline)
+                if (FSettings.StartupStatus != StatusCodes.Online)
                     FXSettings.SetAttributeValue("StartupStatus", FSettings.StartupStatus.ToString());
                 // -1 is the "not set" value given by the constructors, so 0 is still a real
                 // timeout and is saved. LogonDelay is saved only when above 0, because 0 is its
@@ -512,7 +512,7 @@ namespace CoreTypes
                     return;
                 // The service may not change once set; a null value is ignored instead of clearing
                 // the config.
-                if (ServiceConfig.Service != value.Service)
+                if (ServiceConfig != null && ServiceConfig.Service != value.Service)
                     throw new InvalidOperationException("Changing user service is not allowed.");
                 base.ServiceConfig = value; 
             }

@@ -67,7 +67,7 @@ namespace CoreTypes
             while (enumerator.MoveNext())
             {
                 if (enumerator.Name == "Text")
-                    Text = enumerator.Value.ToString();
+                    Text = (string)enumerator.Value;
                 else if (enumerator.Name == "Subject")
                     FSubject = enumerator.Value.ToString();
                 else if (enumerator.Name == "Status")
@@ -168,6 +168,7 @@ namespace CoreTypes
                     // Other content types leave Text unset.
                     FContentType = xType == null ? ContentType.Text : (ContentType)
                         Enum.Parse(typeof(ContentType), (string)xType, true);
+                    FSubject = (string)xMsg.Attribute("Subject");
 
                     if (FContentType == ContentType.Text || FContentType == ContentType.RichText)
                         Text = (string)xMsg;

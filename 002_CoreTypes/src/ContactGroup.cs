@@ -30,9 +30,8 @@ namespace CoreTypes
 
 				Name = (string)Old_Name;
 				Expanded = Old_Expanded != null && (bool)Old_Expanded;
-				// The element must have a parent; a group nested in another Group element records
-				// that group's Name as ParentName.
-				if(value.Parent.Name == "Group")
+				// A group nested in another Group element records that group's Name as ParentName.
+				if(value.Parent != null && value.Parent.Name == "Group")
 					this.ParentName = (string)value.Parent.Attribute("Name");
 			}
 		}

@@ -503,8 +503,8 @@ namespace CoreTypes
 
         public bool ChangeSessionGsid(IMediaSession session, string newGsid)
         {
-            session.Gsid = newGsid;
             base.ChangeItemKey(session, newGsid);
+            session.Gsid = newGsid;
             return true;
         }
     }

@@ -134,20 +134,23 @@ namespace CoreTypes
 		/// </summary>
 		public void FireActivatedEvent()
 		{
-			if(FActivated != null)
-				FActivated(this, null);
+			var handler = FActivated;
+			if(handler != null)
+				handler(this, null);
 		}
 
 		public void FireParamsChangedEvent(string name)
 		{
-			if(FParamsChanged != null)
-				FParamsChanged(this, new PropertyChangedEventArgs(name));
+			var handler = FParamsChanged;
+			if(handler != null)
+				handler(this, new PropertyChangedEventArgs(name));
 		}
 
 		public void FireParticipantsChangedEvent(ParticipantsChangedEventArgs args)
 		{
-			if(FParticipantsChanged != null)
-				FParticipantsChanged(this, args);
+			var handler = FParticipantsChanged;
+			if(handler != null)
+				handler(this, args);
 		}
 
 		#endregion
@@ -469,8 +472,8 @@ namespace CoreTypes
 				if(recip.Length == 0) recip = "No Recipients";
 				string subtype = Subtype.ToString();
 				string subject = String.IsNullOrEmpty(FSubject) ? "" : FSubject + " - ";
-				// Subtype is appended with no separator, e.g. "Topic - Ann, BobConference".
-				return subject + recip + subtype;
+				// e.g. "Topic - Ann, Bob - Conference".
+				return subject + recip + " - " + subtype;
 			}
 		}
 		

@@ -77,11 +77,10 @@ namespace CoreTypes {
       return (string)GetObject(name);
     }
     public static Bitmap GetImage(string name) {
-      // Aliases are applied only to images, not strings. A missing image gives null here and
-      // MakeTransparent then throws.
+      // Aliases are applied only to images, not strings. A missing image gives null.
       Bitmap result = (Bitmap)GetObject(FResourceAliases.ContainsKey(name) ? FResourceAliases[name] : name);
       // Magenta pixels act as the transparency key for every image returned.
-      result.MakeTransparent(Color.Magenta);
+      if(result != null) result.MakeTransparent(Color.Magenta);
       return result;
     }
 

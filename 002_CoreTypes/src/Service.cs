@@ -31,15 +31,14 @@ namespace CoreTypes
 			Recipients = session.Invitees.Select(user => user.ToString());
 		}
 		protected SessionInvitation(SerializationInfo info, StreamingContext context) : base(info, context)
-		{ SessionData = (XElement)info.GetValue("SessionData", typeof(XElement)); }
+		{ foreach (SerializationEntry entry in info) if (entry.Name == "SessionData") SessionData = (XElement)entry.Value; }
 
 		[System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand,
 			SerializationFormatter = true)]
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
-			// SessionData is written only when it is present. The deserializing constructor still
-			// reads it unconditionally, so it must be set before serializing.
+			// SessionData is written only when it is present, and read back only when written.
 			if (SessionData != null)
 				info.AddValue("SessionData", SessionData, typeof(XElement));
 		}
@@ -228,11 +227,7 @@ namespace CoreTypes
 		public NetworkOperationDelegate NetworkOperationCallback { get; set; }
 		public MessagingOperationDelegate MessagingOperationCallback { get; set; }
         
-		/// <summary>
-		/// The increment is not atomic, so operations created on different threads at the same
-		/// moment can receive the same id.
-		/// </summary>
-		private static int GetNextId() { return ++FNextId; }
+		private static int GetNextId() { return Interlocked.Increment(ref FNextId); }
 		public NetworkOperation(string name, int timeout, ServiceSession session, params object[] args)
 		{
 			FName = name;
@@ -562,7 +557,7 @@ namespace CoreTypes
                         if(item.NetworkOperationCallback != null) item.NetworkOperationCallback(this, new NetworkOperationEventArgs(
                             item, new ServiceOperationException(ErrorReasonCode.Timeout)));
                         else if(item.MessagingOperationCallback != null)
-                            item.MessagingOperationCallback(this, new MessagingOperationEventArgs(item.Params["Message"] as ServiceMessage,
+                            item.MessagingOperationCallback(this, new MessagingOperationEventArgs((item.Params.ContainsKey("Message") ? item.Params["Message"] : null) as ServiceMessage,
                                 item, OperationState.Faulted, new ServiceOperationException(ErrorReasonCode.Timeout)));
                         // The loop stops here because the set is enumerated while the expired item
                         // is removed. Removing it inside the foreach would break the enumeration.

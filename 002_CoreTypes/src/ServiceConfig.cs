@@ -387,10 +387,10 @@ namespace CoreTypes
                     FCapabilities[cap] = "";
                 else
                 {
-                    // Removes every occurrence of the value. The double space left behind is
-                    // collapsed and the ends are trimmed, so removing "Nick" from "Id Nick Mail"
-                    // gives "Id Mail".
-                    FCapabilities[cap] = FCapabilities[cap].Replace(val, "");
+                    // Removes the value where it stands as a whole name, so "Id" leaves "Idle"
+                    // alone. Double spaces are collapsed and the ends are trimmed, so removing
+                    // "Nick" from "Id Nick Mail" gives "Id Mail".
+                    FCapabilities[cap] = (" " + FCapabilities[cap] + " ").Replace(" " + val + " ", " ");
                     FCapabilities[cap] = FCapabilities[cap].Replace("  ", " ");
                     FCapabilities[cap] = FCapabilities[cap].TrimIgnoreNull();
                 }

@@ -150,8 +150,10 @@ namespace CoreTypes
         /// <param name="context">The contextual information about the source or destination.</param>
     	protected ServiceMessage(SerializationInfo info, StreamingContext context)
         {
-            // -1 lets LocalId be assigned once after deserialization.
+            // -1 lets LocalId be assigned once after deserialization; an absent "Id" leaves the
+            // original id unset, so that assignment sets it too.
             FLocalId = -1;
+            FOriginalId = -1;
             SerializationInfoEnumerator enumerator = info.GetEnumerator();
 
             while (enumerator.MoveNext())
@@ -358,8 +360,8 @@ namespace CoreTypes
             get { return FAckCount < 0; }
             set
             {
-                // Any assigned value marks the message; the count is set to -1 either way.
-                FAckCount = -1;
+                // True marks the message with a count of -1; false clears that mark.
+                FAckCount = value ? -1 : Math.Max(FAckCount, 0);
             }
         }
 
@@ -500,8 +502,7 @@ namespace CoreTypes
 
         public string Header
         {
-            // Needs a non-null Sender.
-            get { return Sender.CustomName + " " + 
+            get { return (Sender == null ? "" : Sender.CustomName) + " " + 
                     (TsLocal.HasValue ? TsLocal.Value.ToLocalTime().ToString("F") : "") +
                     (TsServerIn.HasValue ? " [" + TsServerIn.Value.ToLocalTime().ToString("F") + "]" : ""); }
         }

@@ -127,10 +127,11 @@ namespace CoreTypes
 			get
 			{
 				DateTime? birthday = GetBirthdayAsDate(false, true, true);
-				// Whole days divided by 365, leap days ignored: 3653 days gives 10. A missing
+				// Whole years, one less while this year's birthday is still ahead. A missing
 				// month or day counts as January or the 1st, and a missing year makes the year 4,
 				// which gives an age over 100.
-				int age = birthday == null ? -1 : (DateTime.Now - (DateTime)birthday).Days / 365;
+				int age = birthday == null ? -1 : DateTime.Now.Year - ((DateTime)birthday).Year;
+				if (birthday != null && DateTime.Now < ((DateTime)birthday).AddYears(age)) age--;
 				// An age of 0 or over 100, or an unreadable birthday (-1), shows as an empty
 				// string.
 				if (age > 0 && age <= 100)
@@ -211,13 +212,13 @@ namespace CoreTypes
 
 		public static bool IsValidEmail(string str)
 		{
-			// False for null, shorter than 3 characters, no "@", or a dot placed before the first
-			// "@".
+			// False for null, shorter than 3 characters, no "@", or dots placed only before the
+			// first "@".
 			return
 				!(string.IsNullOrEmpty(str) || // empty
 				str.Length < 3 || // at least, m@b
 				!str.Contains('@') || // obligatorily
-				str.Contains('.') && str.IndexOf('.') < str.IndexOf('@')); // a.ru@localhost
+				str.Contains('.') && str.LastIndexOf('.') < str.IndexOf('@')); // a.ru@localhost
 		}
 
 		public string GetBirthdayAsString(bool full)
@@ -280,7 +281,8 @@ namespace CoreTypes
 			if (string.IsNullOrEmpty(birthday)) return false;
 
 			string[] parts = birthday.Split('.', '/');
-			// Only three parts are accepted, so the two-part "11.17" form fails here.
+			// The two-part "11.17" form is read as an unknown year.
+			if (parts.Length == 2) parts = new[] { "0", parts[0], parts[1] };
 			if (parts.Length != 3) return false;
 
 			// 1988.11.17 or 1988/11/17
@@ -289,7 +291,7 @@ namespace CoreTypes
 
 			// if value may be zero, it unsed, do not ignore
 			// this fix from months day is possible to save
-			if (year != 0) { if (year < 1900 || year > 1994) return false; }
+			if (year != 0) { if (year < 1900 || year > DateTime.Now.Year) return false; }
 
 			try { month = Convert.ToInt32(parts[1]); }
 			catch { return false; }

@@ -43,10 +43,8 @@ namespace System.Custom {
 			byte[] bytes = new byte[sz];
 			Marshal.Copy(ptrRes, bytes, 0, (int)sz);
 			try {
-				using (MemoryStream ms = new MemoryStream(bytes)) {
-					// The stream is disposed while the Bitmap is still in use.
-					return (Bitmap)Image.FromStream(ms);
-				}
+				// The stream is left open, as the Bitmap reads from it for its whole lifetime.
+				return (Bitmap)Image.FromStream(new MemoryStream(bytes));
 			}
 			catch {
 				return null;

@@ -68,10 +68,11 @@ namespace System.Custom {
 		}
 
 		/// <summary>
-		/// Pack = 1 and the field order have to match the native struct layout, or the call reads
-		/// the fields at the wrong offsets.
+		/// The field order has to match the native struct layout, or the call reads the fields at
+		/// the wrong offsets. The default packing is the 64-bit one; in a 32-bit process it moves
+		/// only the fields after fFlags, which these calls don't use.
 		/// </summary>
-		[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Auto)]
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		public struct SHFILEOPSTRUCT {
 			public IntPtr hwnd;
 			[MarshalAs(UnmanagedType.U4)]
@@ -172,8 +173,8 @@ namespace System.Custom {
 			// When ui is true fFlags stays 0, so the shell may show confirmations.
 			if (!ui)
 				shf.fFlags = FOF_NOCONFIRMATION;
-			// Trim removes backslashes at both ends of the source, so "C:\dir\" becomes "C:\dir".
-			shf.pFrom = from.Trim(new char[] { '\\' }) + '\0';
+			// TrimEnd removes backslashes at the end of the source, so "C:\dir\" becomes "C:\dir".
+			shf.pFrom = from.TrimEnd(new char[] { '\\' }) + '\0';
 			shf.pTo = to + '\0';
 
 			int error = FileOperation(ref shf);
@@ -298,8 +299,8 @@ namespace System.Custom {
 		}
 
 		/// <summary>
-		/// Waits for the process to exit, then reads stdout and then stderr; a child that fills a
-		/// pipe before it exits can block both sides.
+		/// Reads stdout while stderr is read in the background, then waits for the process to
+		/// exit, so a child that fills a pipe is never left blocked.
 		/// </summary>
 		public static Process RunProcess(string path, string args, bool hidden, out string output) {
 			output = "";
@@ -312,9 +313,10 @@ namespace System.Custom {
 				startInfo.RedirectStandardError = true;
 				startInfo.RedirectStandardOutput = true;
 				Process process = Process.Start(startInfo);
-				process.WaitForExit();
+				var error = process.StandardError.ReadToEndAsync();
 				output = process.StandardOutput.ReadToEnd() + Environment.NewLine;
-				output += process.StandardError.ReadToEnd() + Environment.NewLine;
+				output += error.Result + Environment.NewLine;
+				process.WaitForExit();
 				return process;
 			}
 			catch (Exception e) {

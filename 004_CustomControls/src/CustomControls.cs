@@ -49,6 +49,8 @@ namespace CustomControls
             this.FName = source.Name;
             this.FIsGroup = source.IsGroup;
             this.FText = source.Text;
+            this.FHidden = source.FHidden;
+            this.FComment = source.FComment;
             this.FImageName = source.FImageName;
             this.FExtImageName = source.FExtImageName;
             this.FCurrentImageIndex = source.FCurrentImageIndex;
@@ -989,8 +991,9 @@ namespace CustomControls
             this.Show("", startFrame);
 
             this.FLoopTimes = loopTimes;
+            this.FLoopCount = 0;
 
-            this.FCurrentFrame = (startFrame>0) ? startFrame : 0 ;
+            this.FCurrentFrame = this.FStartFrame;
 
             this.FAnimationInterval = (animationInterval>0) ? animationInterval : 50;
 

@@ -648,7 +648,7 @@ namespace CustomControls {
 				ShowFocusRectangle = e.ShowFocus;
 			};
 
-			FClearingBrush = new SolidBrush(BackColor);
+			FClearingBrush = new SolidBrush(FViewBackColor);
 			FImageRect = new Rectangle(0, 0, ((TreeView)FViewControl).ItemHeight, ((TreeView)FViewControl).ItemHeight);
 			FExtImageRect = new Rectangle(0, 0, ((TreeView)FViewControl).ItemHeight, ((TreeView)FViewControl).ItemHeight);
 
@@ -684,7 +684,8 @@ namespace CustomControls {
 		}
 
 		void ResetDefaultImages() {
-			((TreeView)FViewControl).StateImageList.Images.Clear();
+			if (((TreeView)FViewControl).StateImageList != null)
+				((TreeView)FViewControl).StateImageList.Images.Clear();
 		}
 
 		void IterateNodes(TreeNode treeNode) {
@@ -1228,6 +1229,8 @@ namespace CustomControls {
                         if (String.IsNullOrEmpty(e.Caption)) throw new Exception("Item in the view must have a caption.");
 
                         newItem = e.IsGroup ? AddGroup(e.Name, parent, e.Caption, e.Text, e.ImageName, e.Data) : AddItem(e.Name, parent, e.Caption, e.Text, e.ImageName, e.Data);
+                        // An item that ItemAdding cancelled is left out.
+                        if (newItem == null) continue;
                         newItem.Hidden = e.Hidden;
                         newItem.ExtImageName = e.ExtImageName;
                         createdItems.Add(curLevel, newItem);
@@ -1266,15 +1269,15 @@ namespace CustomControls {
 
 		/// <summary>
 		/// Inside this view the node is only moved. From another view the item is copied here, and
-		/// then removed from its source only when this view has no drag in progress and the source
-		/// allows removal.
+		/// then removed from its source only when the source has no drag in progress and allows
+		/// removal.
 		/// </summary>
 		public void MoveItem(DataItem item, DataItem parent, DropResults dropResult) {
 			DataItem oldParent = item.Parent;
 			if (item.View == this) {
 				InsertNode((TreeNode)item.UiElement, parent == null ? null : (TreeNode)parent.UiElement, dropResult);
 			} else {
-				if (CopyItem(item, parent, dropResult) != null && (!FIsDraggingNow) && item.View.AllowRemove)
+				if (CopyItem(item, parent, dropResult) != null && (!item.View.FIsDraggingNow) && item.View.AllowRemove)
 					item.View.RemoveItem(item);
 			}
 			if (ItemMoved != null)
@@ -1619,7 +1622,7 @@ namespace CustomControls {
 			
 			Point clientPoint = ((Control)sender).PointToClient(new Point(e.X, e.Y));
 			FItemUnderMouse = GetItemAt(sender, clientPoint.X, clientPoint.Y);
-			TreeNode targetNode = (TreeNode)FItemUnderMouse;
+			TreeNode targetNode = FItemUnderMouse as TreeNode;
 			if (targetNode != null) {
 				((TreeView)FViewControl).SelectedNode = targetNode;
 				if (!(FIsDraggingNow)) targetNode.Expand();
@@ -1654,7 +1657,7 @@ namespace CustomControls {
 				e.Effect = DragDropEffects.None;
                 return;
             }
-            TreeNode targetNode = (TreeNode)FItemUnderMouse;
+            TreeNode targetNode = FItemUnderMouse as TreeNode;
 
 			if (!ValidateNodesForDragDropOperation((TreeNode)dropInfo.DraggingItem.UiElement, targetNode)) {
 				e.Effect = DragDropEffects.None;
@@ -1688,8 +1691,10 @@ namespace CustomControls {
 				if (ItemMoving != null) {
 					ItemMoving(this, _e = new ItemViewMovingEventArgs(draggedItem, targetItem));
 				}
-				if (_e != null && _e.Cancel) 
+				if (_e != null && _e.Cancel) {
+					e.Effect = DragDropEffects.None;
 					return;
+				}
 				MoveItem(draggedItem, targetItem, dropInfo.DropResult);
 			}
             else if (dropInfo.DragDropEffect == DragDropEffects.Copy)

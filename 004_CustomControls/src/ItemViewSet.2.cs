@@ -279,6 +279,8 @@ namespace CustomControls
 		#region Methods
 		protected override void OnOwnerChanged(EventArgs e)
 			{
+			// Removal from the menu clears Owner, and there is no menu to size then.
+			if (Owner == null) { base.OnOwnerChanged(e); return; }
 			// AutoSize is switched off first so that the menu keeps the explicit size assigned on
 			// the next line and does not shrink back to fit its items.
 			Owner.AutoSize = false;

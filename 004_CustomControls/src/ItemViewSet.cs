@@ -407,6 +407,7 @@ namespace CustomControls
             // New views copy the current header and view settings. The property setters above only
             // update views that already exist.
             result.HeaderBackColor = HeadersBackColor;
+            result.HeaderBackground = HeadersBackground;
             result.CaptionColor = HeadersForeColor;
             result.ViewBackColor = ViewsBackColor;
             result.HeaderHeight = HeadersHeight;

@@ -113,11 +113,13 @@ namespace MainModule
 
         public static DialogResult Show(string caption, string paramName, string paramValue, bool hidden = false)
         {
-            InputDialog dialog = new InputDialog(caption, paramName, paramValue);
-            dialog.textBoxParameter.UseSystemPasswordChar = hidden;
-            // Cleared first: closing from the title bar runs no handler and must leave no old answer.
-            FValue = null;
-            return dialog.ShowDialog();
+            using (InputDialog dialog = new InputDialog(caption, paramName, paramValue))
+            {
+                dialog.textBoxParameter.UseSystemPasswordChar = hidden;
+                // Cleared first: closing from the title bar runs no handler and must leave no old answer.
+                FValue = null;
+                return dialog.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -436,7 +436,7 @@ namespace HtmlViewControl {
 			get { return HtmlElement.Value.ToString(); }
 			set {
 				HtmlElement.Value = value;
-				if(HtmlElement.Value != value)
+				if(!Equals(HtmlElement.Value, value))
 					HtmlElement.ReplaceContent(value, true);
 			}
 		}

@@ -29,8 +29,10 @@ namespace System.Custom.Drawing
         internal static extern IntPtr GetDC(IntPtr hdc);
         [DllImport("gdi32.dll", SetLastError = true, ExactSpelling = true)]
         internal static extern int SaveDC(IntPtr hdc);
+        [DllImport("gdi32.dll", SetLastError = true, ExactSpelling = true)]
+        internal static extern bool RestoreDC(IntPtr hdc, int state);
         [DllImport("user32.dll", SetLastError = true, ExactSpelling = true)]
-        internal static extern int ReleaseDC(IntPtr hdc, int state);
+        internal static extern int ReleaseDC(IntPtr hwnd, IntPtr hdc);
         [DllImport("gdi32.dll", SetLastError = true, ExactSpelling = true)]
         internal static extern IntPtr CreateCompatibleDC(IntPtr hDC);
         [DllImport("gdi32.dll", ExactSpelling = true)]
@@ -92,8 +94,8 @@ namespace System.Custom.Drawing
             bitmapInfo.bmiHeader.biSize = Marshal.SizeOf(typeof(BITMAPINFOHEADER));
             bitmapInfo.bmiHeader.biBitCount = 32;
             bitmapInfo.bmiHeader.biCompression = BI_RGB;
-            // SaveDC returns zero on failure. In that case nothing is copied and only the Graphics
-            // HDC is released.
+            // SaveDC returns zero on failure. In that case nothing is copied, and only the memory DC
+            // is deleted and the Graphics HDC released.
             if (SaveDC(memdc) != 0)
             {
                 MemBmp = CreateDIBSection(memdc, ref bitmapInfo, DIB_RGB_COLORS, 0, IntPtr.Zero, 0);
@@ -106,9 +108,9 @@ namespace System.Custom.Drawing
                 // still selected into a DC.
                 SelectObject(memdc, hBmpOld);
                 DeleteObject(MemBmp);
-                ReleaseDC(memdc, -1);
-                DeleteDC(memdc);
+                RestoreDC(memdc, -1);
             }
+            DeleteDC(memdc);
             gph.ReleaseHdc();
         }
 
@@ -212,10 +214,11 @@ namespace System.Custom.Drawing
                     SelectObject(memdc, hFontOld);
                     DeleteObject(MemBmp);
                     DeleteObject(hFont);
-                    ReleaseDC(memdc, -1);
-                    DeleteDC(memdc);
+                    RestoreDC(memdc, -1);
                 }
             }
+            DeleteDC(memdc);
+            ReleaseDC(form.Handle, hdc);
         }
     }
 }

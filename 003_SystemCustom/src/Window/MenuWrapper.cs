@@ -49,7 +49,7 @@ namespace System.Custom.Window {
     Point FMenuPos = new Point(0, 0);
     ContextMenu FMenuWin32;
     ContextMenuStrip FMenuStrip;
-    ToolStripRenderMode FRenderMode;
+    ToolStripRenderMode FRenderMode = ToolStripRenderMode.ManagerRenderMode;
     Collection<MenuElement> FElements = new Collection<MenuElement>();
     Collection<Component> FSourceControls = new Collection<Component>();
     CancelEventHandler FMenuOpening;
@@ -120,7 +120,7 @@ namespace System.Custom.Window {
     }
     /// <summary>
     /// Elements and sources are replayed after the rebuild. SetSourceControl can set
-    /// UseVisualStyles again, but the flag still holds the old value during the rebuild, so a
+    /// UseVisualStyles again; the flag already holds the new value during the rebuild, so only a
     /// source of the other kind starts a nested rebuild.
     /// </summary>
     void RegenerateMenu(bool styles) {
@@ -160,7 +160,7 @@ namespace System.Custom.Window {
       } else if (control is Menu) {
         UseVisualStyles = false;
         (control as Menu).MenuItems.Clear();
-        foreach (MenuItem item in FMenuWin32.MenuItems) {
+        foreach (MenuItem item in new System.Collections.ArrayList(FMenuWin32.MenuItems)) {
           (control as Menu).MenuItems.Add(item);
         }
       }
@@ -175,10 +175,10 @@ namespace System.Custom.Window {
       get { return FUseVisualStyles; }
       set {
         if (FUseVisualStyles == value) return;
-        // The flag is set after the rebuild so that the early return above is not hit again from
-        // SetSourceControl.
-        RegenerateMenu(value);
+        // The flag is set before the rebuild so that SetSourceControl asking for the same value
+        // hits the early return above.
         FUseVisualStyles = value;
+        RegenerateMenu(value);
       }
     }
     public Image BackgroundImage {
@@ -214,6 +214,8 @@ namespace System.Custom.Window {
         CreateContextMenuStrip();
       else
         CreateContextMenu();
+      foreach (Component source in FSourceControls)
+        SetSourceControl(source);
     }
     public void AddSeparator() {
       Add(new MenuElement());
@@ -285,7 +287,7 @@ namespace System.Custom.Window {
             // The HBITMAP is made only for the Win32 menu, and Image must be a Bitmap or the cast
             // yields null and throws.
             var ptr = (element.Image as Bitmap).GetHbitmap();
-            Win32.SetMenuItemBitmaps(item.Handle, (uint)item.Index, Win32.MF_BYPOSITION, ptr, ptr);
+            Win32.SetMenuItemBitmaps(FMenuWin32.Handle, (uint)item.Index, Win32.MF_BYPOSITION, ptr, ptr);
           }
         }
       } else if (FMenuStrip != null) {
@@ -320,12 +322,12 @@ namespace System.Custom.Window {
       Insert(index, new MenuElement(text, isChecked, null, data, click));
     }
     /// <summary>
-    /// Handlers are paired with items by position; items beyond the handler array get no click
-    /// handler.
+    /// The menu is cleared first, or made when there is none. Handlers are paired with items by
+    /// position; items beyond the handler array get no click handler.
     /// </summary>
     public void AssignSource(Component source, EventHandler[] handlers) {
       var en = handlers.GetEnumerator();
-      FElements.Clear();
+      Clear();
       if (source is ContextMenu) {
         foreach (MenuItem item in (source as ContextMenu).MenuItems) {
           var handler = en.MoveNext() ? en.Current as EventHandler : null;
