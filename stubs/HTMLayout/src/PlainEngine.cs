@@ -1,4 +1,4 @@
-// Stand-in for the native HTMLayout rendering engine, which 006_HTMLayout declares (EngineClass,
+// Stand-in for the native HTMLayout rendering engine, which HTMLayout declares (EngineClass,
 // ElementClass, ElementsClass: COM classes) and AxHTMLayout hosts through AxHost; neither works
 // under Mono. This is a plain managed renderer in their place: it keeps the XHTML given to LoadHtml
 // as a System.Xml document, answers the CSS selector subset the callers use (tag, #id, .class,
