@@ -1,4 +1,4 @@
-// Managed replacement of the native XMPP COM component that 008_CydeRix declares: the picture the
+// Managed replacement of the native XMPP COM component that CydeRix declares: the picture the
 // vCard photo travels as (in place of OLE's IPictureDisp object) with the converter the transport
 // (010) calls, and the proxy handshakes the component's Proxy* settings ask for.
 namespace CydeRix

@@ -1,4 +1,4 @@
-// Managed replacement of the native XMPP COM component that 008_CydeRix declares: the objects the
+// Managed replacement of the native XMPP COM component that CydeRix declares: the objects the
 // component hands out (contacts, vCards, chat rooms, services, identities, messages, search
 // fields), replacing its [ComImport] coclasses. Interface members the replacement does not
 // support throw NotSupportedException.

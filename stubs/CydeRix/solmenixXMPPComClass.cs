@@ -1,5 +1,5 @@
 // Managed replacement of the native XMPP COM component (coclass solmenixXMPPComClass) that
-// 008_CydeRix declares; it is compiled into the CydeRix assembly in place of the [ComImport]
+// CydeRix declares; it is compiled into the CydeRix assembly in place of the [ComImport]
 // coclasses. A small XMPP client over TCP with System.Xml (RFC 6120/6121 stream, STARTTLS, SASL
 // PLAIN, bind, roster, presence, messages; XEP-0085 chat states, XEP-0054 vCards, XEP-0030 disco,
 // XEP-0045 rooms, XEP-0055 search), written from the calls of the XMPP transport (010) only.
