@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // AccountProperties (005): Save writes the edited profile into the account, sends it to the service
+    // AccountProperties (MainModule): Save writes the edited profile into the account, sends it to the service
     // (SaveAccountData Info) and keeps the privacy rule and the NA timeout in the account's settings; needs DISPLAY.
     public class AccountPropertiesTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The chat (005): ChatSession, ChatControl, the media window and the communicator's routing, over a
+    // The chat (MainModule): ChatSession, ChatControl, the media window and the communicator's routing, over a
     // driver that keeps what it is given to send; needs DISPLAY.
     public class ChatTests
     {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    // CoreTypes (002): event log, contact history, account and contact XML, statuses, error paths; needs DISPLAY.
+    // CoreTypes: event log, contact history, account and contact XML, statuses, error paths; needs DISPLAY.
     public class CoreTypesTests
     {
         // The program registers its images with ResourceWrapper; here each image is a bitmap as wide as its name.

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The dialogs and windows of 005 (issue 12): event log, input, removing, settings, people search; needs DISPLAY.
+    // The dialogs and windows of MainModule: event log, input, removing, settings, people search; needs DISPLAY.
     public class DialogsTests
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "dialogs-" + Guid.NewGuid());

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The main window's handlers (005) as the designer joins them, over a driver that records what it
+    // The main window's handlers (MainModule) as the designer joins them, over a driver that records what it
     // is asked; needs DISPLAY.
     public class MainWindowTests : IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The program's start (005): the communicator, its data folder, the transport it loads and the
+    // The program's start (MainModule): the communicator, its data folder, the transport it loads and the
     // main window it hands the drivers' events to; needs DISPLAY.
     public class StartTests
     {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The XMPP transport (010) as the program drives it: the real InternetCommunicator (005) loads it by
+    // The XMPP transport (XmppServiceTransport) as the program drives it: the real InternetCommunicator (MainModule) loads it by
     // its name, and its accounts log on to the prosody that .ci/run starts (127.0.0.1:5222, users
     // registered here with prosodyctl); needs DISPLAY.
     public class XmppTransportTests

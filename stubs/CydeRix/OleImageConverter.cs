@@ -1,6 +1,6 @@
 // Managed replacement of the native XMPP COM component that CydeRix declares: the picture the
 // vCard photo travels as (in place of OLE's IPictureDisp object) with the converter the transport
-// (010) calls, and the proxy handshakes the component's Proxy* settings ask for.
+// calls, and the proxy handshakes the component's Proxy* settings ask for.
 namespace CydeRix
 {
     using System;

@@ -2,7 +2,7 @@
 // CydeRix declares; it is compiled into the CydeRix assembly in place of the [ComImport]
 // coclasses. A small XMPP client over TCP with System.Xml (RFC 6120/6121 stream, STARTTLS, SASL
 // PLAIN, bind, roster, presence, messages; XEP-0085 chat states, XEP-0054 vCards, XEP-0030 disco,
-// XEP-0045 rooms, XEP-0055 search), written from the calls of the XMPP transport (010) only.
+// XEP-0045 rooms, XEP-0055 search), written from the calls of the XMPP transport (XmppServiceTransport) only.
 // Like the STA COM object it replaces, it raises its events on the thread that created it (that
 // thread's SynchronizationContext, or directly when there is none); Connect returns at once.
 namespace CydeRix
