@@ -653,7 +653,7 @@ namespace CoreTypes.Internet
 
         #endregion
 
-        #region Windows of later issues
+        #region Windows
 
         /// <summary> Nothing edits the styles: this shows the log style in use. </summary>
         public void ShowCssEditWindow() { ShowMessage(SelectedLogStyle, false); }
