@@ -202,8 +202,7 @@ namespace MainModule
 
         private void ShowEventLog()
         {
-            string log = LoadEventLog(false);
-            FHtmlView.LoadHtml(log, "");
+            FHtmlView.LoadHtml(LoadEventLog(false), "");
             FHtmlView.HtmlBody.ScrollToEnd(false);
             statusBarLabel.Text = Resources.S_Entries_in_log.Replace("<count>", FEventCount.ToString());
             FCommunicator.OptimizeMemorySize();
@@ -252,10 +251,9 @@ namespace MainModule
         {
             string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
                 AppInfo.Name + "SystemLog.html");
-            string log = LoadEventLog(true);
             // Any earlier file of the same name on the desktop is overwritten. The text is written
             // as UTF-16.
-            File.WriteAllText(fileName, log, Encoding.Unicode);
+            File.WriteAllText(fileName, LoadEventLog(true), Encoding.Unicode);
             FCommunicator.ShowMessage(Resources.S_Saved_to_the_desktop, true);
             return;
         }
