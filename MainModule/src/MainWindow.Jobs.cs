@@ -21,7 +21,7 @@ namespace MainModule
         {
             // The drop-down buttons draw their own arrow: down, or up while their menu is open
             var button = (ToolStripDropDownItem)sender;
-            var image = button.DropDown.Visible ? FDropDownArrowImage2 : FDropDownArrowImage1;
+            var image = button.DropDown.Visible ? FArrowUpImage : FArrowDownImage;
             e.Graphics.DrawImage(image, button.Width - image.Width, button.Height - image.Height, image.Width, image.Height);
         }
 
@@ -514,9 +514,9 @@ namespace MainModule
             FPadding = new Padding(3);
             FNormalSize = Size;
             FSignedOnNotifications = new Collection<PresenceNotification>();
-            FDropDownArrowImage1 = Properties.Resources.DropDownArrow2;
-            FDropDownArrowImage2 = (Image)FDropDownArrowImage1.Clone();
-            FDropDownArrowImage2.RotateFlip(RotateFlipType.Rotate180FlipNone);
+            FArrowDownImage = Properties.Resources.DropDownArrow2;
+            FArrowUpImage = (Image)FArrowDownImage.Clone();
+            FArrowUpImage.RotateFlip(RotateFlipType.Rotate180FlipNone);
             foreach (var button in new[] { buttonProfile, buttonPresence, buttonContactList, buttonServiceMenu })
                 button.ShowDropDownArrow = false;
             FDockTimerControlInterval = 250;

@@ -197,8 +197,8 @@ namespace MainModule
         /// </summary>
         Collection<PresenceNotification> FSignedOnNotifications;
 
-        Image FDropDownArrowImage1;
-        Image FDropDownArrowImage2;
+        Image FArrowDownImage;
+        Image FArrowUpImage;
         #endregion
 
         #region Methods
