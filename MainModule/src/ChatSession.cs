@@ -52,26 +52,26 @@ namespace MainModule
 		{
 			get
 			{
-				var odesc = "";
+				var kind = "";
 				var recs = RecipientsNames;
 				// An empty recipient list still yields a caption, e.g. "Topic - No Recipients - "
 				// plus the chat kind.
 				if(recs.Length == 0)
 					recs = "No Recipients";
-				var s = String.IsNullOrEmpty(FSubject) ? "" : FSubject + " - ";
+				var subject = String.IsNullOrEmpty(FSubject) ? "" : FSubject + " - ";
 				switch(FSubtype)
 				{
 				case SessionSubtype.Personal:
-					odesc = " - " + MainModule.Properties.Resources.S_Personal_chat;
+					kind = " - " + MainModule.Properties.Resources.S_Personal_chat;
 					break;
 				case SessionSubtype.Conference:
-					odesc = " - " + MainModule.Properties.Resources.S_Chat_conference;
+					kind = " - " + MainModule.Properties.Resources.S_Chat_conference;
 					break;
 				case SessionSubtype.Multicast:
-					odesc = " - " + MainModule.Properties.Resources.S_Multicast_message_session;
+					kind = " - " + MainModule.Properties.Resources.S_Multicast_message_session;
 					break;
 				}
-				return s + recs + odesc;
+				return subject + recs + kind;
 			}
 		}
 
@@ -94,20 +94,20 @@ namespace MainModule
 	{
 		private string[] parts;
 
-		internal MessageTemplateParts(string t)
+		internal MessageTemplateParts(string template)
 		{
-			Parse(t);
+			Parse(template);
 		}
 
-		internal void Parse(string t)
+		internal void Parse(string template)
 		{
 			if(parts == null)
 				parts = new string[3];
 			// Caption is the text between [CAPTION] and [CONTENT]; each part is trimmed of
 			// surrounding whitespace.
-			parts[0] = t.SubstrAfter("[CAPTION]").SubstrBefore("[CONTENT]").Trim();
-			parts[1] = t.SubstrAfter("[CONTENT]").SubstrBefore("[CLOSE]").Trim();
-			parts[2] = t.SubstrAfter("[CLOSE]").Trim();
+			parts[0] = template.SubstrAfter("[CAPTION]").SubstrBefore("[CONTENT]").Trim();
+			parts[1] = template.SubstrAfter("[CONTENT]").SubstrBefore("[CLOSE]").Trim();
+			parts[2] = template.SubstrAfter("[CLOSE]").Trim();
 		}
 
 		internal string Caption
