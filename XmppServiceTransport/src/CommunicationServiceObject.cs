@@ -1211,7 +1211,7 @@ namespace XmppServiceTransport
                else
                {
                   var svc = FXmppServices
-                     .FirstOrDefault(oasis => oasis.Session == xmppSession && oasis.Identity.Category == IdentityCategoryEnum.CatConference);
+                     .FirstOrDefault(entry => entry.Session == xmppSession && entry.Identity.Category == IdentityCategoryEnum.CatConference);
                   xmppSession.ChatRooms.Add(session.Gsid, svc == null ? null : svc.Service);
                   xmppSession.ChatRooms.Join(session.Gsid, session.Account.Nickname, session.JoinKey, svc == null ? null : svc.Service);
                   OnSaveMediaSessionState(this, new SaveMediaSessionEventArgs(session, actions, nwo, CoreTypes.OperationState.Connecting));
