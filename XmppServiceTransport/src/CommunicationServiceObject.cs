@@ -255,9 +255,9 @@ namespace XmppServiceTransport
             return null;
          try
          {
-            var kn = (XmppServiceFields)Enum.Parse(typeof(XmppServiceFields),
+            var field = (XmppServiceFields)Enum.Parse(typeof(XmppServiceFields),
                fieldName.ToLower());
-            switch (kn)
+            switch (field)
             {
             case XmppServiceFields.search:
                return "Query";
