@@ -471,13 +471,13 @@ namespace XmppServiceTransport
          var groups = new Collection<string>();
          // The first pass only collects distinct group names, so every Group element precedes the
          // Contact elements. A contact's group field may list several groups separated by '|'.
-         foreach (XMPPContact s in session.Contacts)
+         foreach (XMPPContact xmppContact in session.Contacts)
          {
             // The account's own JID can appear in its roster and is not listed as a contact.
-            if (_JID(s.JID) == _JID(session.Login)) continue;
-            if (TextSvc.IsReadable(s.Group))
+            if (_JID(xmppContact.JID) == _JID(session.Login)) continue;
+            if (TextSvc.IsReadable(xmppContact.Group))
             {
-               foreach (var g in s.Group.Split('|'))
+               foreach (var g in xmppContact.Group.Split('|'))
                {
                   if (!groups.Contains(g))
                   {
@@ -489,19 +489,19 @@ namespace XmppServiceTransport
                }
             }
          }
-         foreach (XMPPContact s in session.Contacts)
+         foreach (XMPPContact xmppContact in session.Contacts)
          {
-            var jid = _JID(s.JID);
+            var jid = _JID(xmppContact.JID);
             if (jid == _JID(session.Login)) continue;
             var contact = nwo.Account.GetContact(nwo.Account.LoginPrefix + ":" + jid);
             // When the server nick equals the plain name, the locally stored custom name takes
             // precedence.
-            if (contact != null && s.Nick == s.Name)
-               s.Nick = contact.CustomName;
+            if (contact != null && xmppContact.Nick == xmppContact.Name)
+               xmppContact.Nick = contact.CustomName;
             var c = doc.CreateElement("Contact");
             c.SetAttribute("Login", jid);
-            c.SetAttribute("CustomName", s.Nick);
-            c.SetAttribute("Groups", s.Group);
+            c.SetAttribute("CustomName", xmppContact.Nick);
+            c.SetAttribute("Groups", xmppContact.Group);
             doc.DocumentElement.AppendChild(c);
          }
          // Each rebuild bumps the version by one, e.g. stored version 7 produces 8.
@@ -517,9 +517,9 @@ namespace XmppServiceTransport
          OnSyncContactsState(this, new NetworkOperationEventArgs(nwo, OperationState.Succeeded));
          // Presences that came before the roster was handed on found no contact: the contacts on
          // line are told again
-         foreach (XMPPContact s in session.Contacts)
-            if (s.Status != StatusEnum.Offline && s.Status != StatusEnum.Requested)
-               session_ContactStatusChange(session, s, null, s.Status, StatusEnum.Offline);
+         foreach (XMPPContact xmppContact in session.Contacts)
+            if (xmppContact.Status != StatusEnum.Offline && xmppContact.Status != StatusEnum.Requested)
+               session_ContactStatusChange(session, xmppContact, null, xmppContact.Status, StatusEnum.Offline);
 
          RemoveOperation(nwo);
       }
