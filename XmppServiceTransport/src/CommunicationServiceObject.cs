@@ -238,7 +238,7 @@ namespace XmppServiceTransport
          session.Password = account.Password;
          if (xmppConfig.Host == "")
             xmppConfig.Host = null;
-         session.Authentication = (AuthenticationsEnum)xmppConfig.Authentication;
+         session.Authentication = xmppConfig.Authentication;
          // A login without "@" is sent as-is, except for GTalk accounts, which get "@gmail.com"
          // appended.
          session.Login = account.Login.Contains('@')
@@ -1523,16 +1523,16 @@ namespace XmppServiceTransport
                      nwo.Params["EnableMessageSentEvent"] = false;
                   // Up to three resends happen after 4 s each. On the fourth error, or if no
                   // operation is tracked, delivery failure is reported.
-                  if (nwo == null || (++(nwo as NetworkOperation).AttemptCount) > 3)
+                  if (nwo == null || (++nwo.AttemptCount) > 3)
                   {
                      var eventMessage = new ServiceMessage(ServiceActions.TransferFailed,
                         account.ServiceConfig.Service, 0,
                         new User("system@" + xmppContact.ServerName),
-                        account, (int)message.ErrorCode, message.ErrorText);
+                        account, message.ErrorCode, message.ErrorText);
                      eventMessage.TsLocal = DateTime.UtcNow;
                      if (message.ErrorCode > 0)
                         OnAcknowledgeReceived(this, new MessagingOperationEventArgs(srcMessage, eventMessage, nwo, CoreTypes.OperationState.Closing,
-                              GetOperationFault((int)message.ErrorCode, error, "")));
+                              GetOperationFault(message.ErrorCode, error, "")));
                      else
                         OnAcknowledgeReceived(this, new MessagingOperationEventArgs(srcMessage, eventMessage, nwo, CoreTypes.OperationState.Closing,
                            GetOperationFault(ErrorReasonCode.NoStandardFields, error, "")));
@@ -1596,7 +1596,7 @@ namespace XmppServiceTransport
       {
          var account = GetAccountBySession(session);
          var eventArgs = new MessagingOperationEventArgs(new PresenceNotification(TypeMap.MarshalStatus(newStatus),
-            xmppContact.StatusText != ((StatusEnum)xmppContact.Status).ToString() ? xmppContact.StatusText : "",
+            xmppContact.StatusText != xmppContact.Status.ToString() ? xmppContact.StatusText : "",
             new User(_JID(xmppContact.JID)), new User(_JID(session.Login)), account.ServiceConfig.Service));
          OnPresenceNotified(this, eventArgs);
       }
