@@ -238,7 +238,7 @@ namespace XmppServiceTransport
          session.Password = account.Password;
          if (xmppConfig.Host == "")
             xmppConfig.Host = null;
-         session.Authentication = (AuthenticationsEnum)xmppConfig.Authentication;
+         session.Authentication = xmppConfig.Authentication;
          // A login without "@" is sent as-is, except for GTalk accounts, which get "@gmail.com"
          // appended.
          session.Login = account.Login.Contains('@')
@@ -255,9 +255,9 @@ namespace XmppServiceTransport
             return null;
          try
          {
-            var kn = (XmppServiceFields)Enum.Parse(typeof(XmppServiceFields),
+            var field = (XmppServiceFields)Enum.Parse(typeof(XmppServiceFields),
                fieldName.ToLower());
-            switch (kn)
+            switch (field)
             {
             case XmppServiceFields.search:
                return "Query";
@@ -471,13 +471,13 @@ namespace XmppServiceTransport
          var groups = new Collection<string>();
          // The first pass only collects distinct group names, so every Group element precedes the
          // Contact elements. A contact's group field may list several groups separated by '|'.
-         foreach (XMPPContact s in session.Contacts)
+         foreach (XMPPContact xmppContact in session.Contacts)
          {
             // The account's own JID can appear in its roster and is not listed as a contact.
-            if (_JID(s.JID) == _JID(session.Login)) continue;
-            if (TextSvc.IsReadable(s.Group))
+            if (_JID(xmppContact.JID) == _JID(session.Login)) continue;
+            if (TextSvc.IsReadable(xmppContact.Group))
             {
-               foreach (var g in s.Group.Split('|'))
+               foreach (var g in xmppContact.Group.Split('|'))
                {
                   if (!groups.Contains(g))
                   {
@@ -489,19 +489,19 @@ namespace XmppServiceTransport
                }
             }
          }
-         foreach (XMPPContact s in session.Contacts)
+         foreach (XMPPContact xmppContact in session.Contacts)
          {
-            var jid = _JID(s.JID);
+            var jid = _JID(xmppContact.JID);
             if (jid == _JID(session.Login)) continue;
             var contact = nwo.Account.GetContact(nwo.Account.LoginPrefix + ":" + jid);
             // When the server nick equals the plain name, the locally stored custom name takes
             // precedence.
-            if (contact != null && s.Nick == s.Name)
-               s.Nick = contact.CustomName;
+            if (contact != null && xmppContact.Nick == xmppContact.Name)
+               xmppContact.Nick = contact.CustomName;
             var c = doc.CreateElement("Contact");
             c.SetAttribute("Login", jid);
-            c.SetAttribute("CustomName", s.Nick);
-            c.SetAttribute("Groups", s.Group);
+            c.SetAttribute("CustomName", xmppContact.Nick);
+            c.SetAttribute("Groups", xmppContact.Group);
             doc.DocumentElement.AppendChild(c);
          }
          // Each rebuild bumps the version by one, e.g. stored version 7 produces 8.
@@ -517,9 +517,9 @@ namespace XmppServiceTransport
          OnSyncContactsState(this, new NetworkOperationEventArgs(nwo, OperationState.Succeeded));
          // Presences that came before the roster was handed on found no contact: the contacts on
          // line are told again
-         foreach (XMPPContact s in session.Contacts)
-            if (s.Status != StatusEnum.Offline && s.Status != StatusEnum.Requested)
-               session_ContactStatusChange(session, s, null, s.Status, StatusEnum.Offline);
+         foreach (XMPPContact xmppContact in session.Contacts)
+            if (xmppContact.Status != StatusEnum.Offline && xmppContact.Status != StatusEnum.Requested)
+               session_ContactStatusChange(session, xmppContact, null, xmppContact.Status, StatusEnum.Offline);
 
          RemoveOperation(nwo);
       }
@@ -1211,7 +1211,7 @@ namespace XmppServiceTransport
                else
                {
                   var svc = FXmppServices
-                     .FirstOrDefault(oasis => oasis.Session == xmppSession && oasis.Identity.Category == IdentityCategoryEnum.CatConference);
+                     .FirstOrDefault(entry => entry.Session == xmppSession && entry.Identity.Category == IdentityCategoryEnum.CatConference);
                   xmppSession.ChatRooms.Add(session.Gsid, svc == null ? null : svc.Service);
                   xmppSession.ChatRooms.Join(session.Gsid, session.Account.Nickname, session.JoinKey, svc == null ? null : svc.Service);
                   OnSaveMediaSessionState(this, new SaveMediaSessionEventArgs(session, actions, nwo, CoreTypes.OperationState.Connecting));
@@ -1523,16 +1523,16 @@ namespace XmppServiceTransport
                      nwo.Params["EnableMessageSentEvent"] = false;
                   // Up to three resends happen after 4 s each. On the fourth error, or if no
                   // operation is tracked, delivery failure is reported.
-                  if (nwo == null || (++(nwo as NetworkOperation).AttemptCount) > 3)
+                  if (nwo == null || (++nwo.AttemptCount) > 3)
                   {
                      var eventMessage = new ServiceMessage(ServiceActions.TransferFailed,
                         account.ServiceConfig.Service, 0,
                         new User("system@" + xmppContact.ServerName),
-                        account, (int)message.ErrorCode, message.ErrorText);
+                        account, message.ErrorCode, message.ErrorText);
                      eventMessage.TsLocal = DateTime.UtcNow;
                      if (message.ErrorCode > 0)
                         OnAcknowledgeReceived(this, new MessagingOperationEventArgs(srcMessage, eventMessage, nwo, CoreTypes.OperationState.Closing,
-                              GetOperationFault((int)message.ErrorCode, error, "")));
+                              GetOperationFault(message.ErrorCode, error, "")));
                      else
                         OnAcknowledgeReceived(this, new MessagingOperationEventArgs(srcMessage, eventMessage, nwo, CoreTypes.OperationState.Closing,
                            GetOperationFault(ErrorReasonCode.NoStandardFields, error, "")));
@@ -1596,7 +1596,7 @@ namespace XmppServiceTransport
       {
          var account = GetAccountBySession(session);
          var eventArgs = new MessagingOperationEventArgs(new PresenceNotification(TypeMap.MarshalStatus(newStatus),
-            xmppContact.StatusText != ((StatusEnum)xmppContact.Status).ToString() ? xmppContact.StatusText : "",
+            xmppContact.StatusText != xmppContact.Status.ToString() ? xmppContact.StatusText : "",
             new User(_JID(xmppContact.JID)), new User(_JID(session.Login)), account.ServiceConfig.Service));
          OnPresenceNotified(this, eventArgs);
       }
