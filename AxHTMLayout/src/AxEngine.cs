@@ -231,8 +231,7 @@ namespace AxHTMLayout
             if (ocx == null) {
                 throw new AxHost.InvalidActiveXStateException("GetVerticalScrollPos", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int retVal = ocx.GetVerticalScrollPos();
-            return retVal;
+            return ocx.GetVerticalScrollPos();
 
         }        
 
