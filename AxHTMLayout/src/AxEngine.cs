@@ -321,7 +321,7 @@ namespace AxHTMLayout
             // Invoked from the event multicaster; raising with no subscribers is a no-op.
             if ((onDocumentCompleteEvent != null))
             {
-                onDocumentCompleteEvent(sender, (EventArgs)e);
+                onDocumentCompleteEvent(sender, e);
             }
         }        
 
@@ -330,7 +330,7 @@ namespace AxHTMLayout
 
             if ((onDocumentLoadedEvent != null))
             {
-                onDocumentLoadedEvent(sender, (EventArgs)e);
+                onDocumentLoadedEvent(sender, e);
             }
         }        
 
@@ -340,7 +340,7 @@ namespace AxHTMLayout
             // The event object is passed through unchanged to the subscribers.
             if ((onDataDeliveredEvent != null))
             {
-                onDataDeliveredEvent(sender, (_IEngineEvents_DataDeliveredEvent)e);
+                onDataDeliveredEvent(sender, e);
             }
         }        
 
