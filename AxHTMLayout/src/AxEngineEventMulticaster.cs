@@ -30,9 +30,8 @@ namespace AxHTMLayout
         /// </summary>
         public virtual void DocumentComplete()
         {
-            EventArgs e = new EventArgs();
             //向外转播这个事件
-            parent.RaiseOnDocumentComplete(parent, e);
+            parent.RaiseOnDocumentComplete(parent, new EventArgs());
         }
 
         /// <summary>
@@ -40,9 +39,8 @@ namespace AxHTMLayout
         /// </summary>
         public virtual void DocumentLoaded()
         {
-            EventArgs e = new EventArgs();
             //向外转播这个事件
-            parent.RaiseOnDocumentLoaded(parent, e);
+            parent.RaiseOnDocumentLoaded(parent, new EventArgs());
         }
 
 
