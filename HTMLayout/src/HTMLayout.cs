@@ -23,7 +23,7 @@ namespace HTMLayout
             this.m_onScrollDelegate = null;
         }
 
-        public void onMouse(Element sender, int isOut, int target, int gp, int gp2, int mouseButtons, out bool handled)
+        public void onMouse(Element sender, int eventType, int x, int y, int buttons, int keys, out bool handled)
         {
             // With no handler attached, handled is reported as false.
             handled = false;
@@ -31,19 +31,19 @@ namespace HTMLayout
             {
                 // The delegate's out parameter overwrites the engine's handled flag, so whatever
                 // the handler assigns is what the engine sees.
-                this.m_onMouseDelegate(sender, isOut, target, gp, gp2, mouseButtons, out handled);
+                this.m_onMouseDelegate(sender, eventType, x, y, buttons, keys, out handled);
                 return;
             }
         }
 
-        public void onKey(Element sender, int pressed, int key, int controlKeyState, out bool handled)
+        public void onKey(Element sender, int eventType, int key, int controlKeyState, out bool handled)
         {
             handled = false;
             if (this.m_onKeyDelegate != null)
             {
                 // The out parameter replaces the engine's flag, so the handler's value always
                 // decides handled.
-                this.m_onKeyDelegate(sender, pressed, key, controlKeyState, out handled);
+                this.m_onKeyDelegate(sender, eventType, key, controlKeyState, out handled);
                 return;
             }
         }
@@ -77,22 +77,22 @@ namespace HTMLayout
             }
         }
 
-        public void onControlEvent(Element sender, int element, int action, out bool handled)
+        public void onControlEvent(Element sender, int eventType, int action, out bool handled)
         {
             handled = false;
             if (this.m_onControlEventDelegate != null)
             {
-                this.m_onControlEventDelegate(sender, element, action, out handled);
+                this.m_onControlEventDelegate(sender, eventType, action, out handled);
                 return;
             }
         }
 
-        public void onScroll(Element sender, int target, int pos, bool vertical, out bool handled)
+        public void onScroll(Element sender, int eventType, int pos, bool vertical, out bool handled)
         {
             handled = false;
             if (this.m_onScrollDelegate != null)
             {
-                this.m_onScrollDelegate(sender, target, pos, vertical, out handled);
+                this.m_onScrollDelegate(sender, eventType, pos, vertical, out handled);
                 return;
             }
         }
@@ -148,13 +148,13 @@ namespace HTMLayout
         /// The data parameter refers to the first byte of a buffer of dataLength bytes, not to a
         /// single byte.
         /// </summary>
-        public void DataDelivered(string uri, int onBehalfOfElementId, int dataTypeId, ref byte data, int dataLength)
+        public void DataDelivered(string uri, int dataType, int status, ref byte data, int dataLength)
         {
             if (this.m_DataDeliveredDelegate != null)
             {
                 // The reference is forwarded as is, so the handler reads the engine's buffer
                 // rather than a copy made here.
-                this.m_DataDeliveredDelegate(uri, onBehalfOfElementId, dataTypeId, ref data, dataLength);
+                this.m_DataDeliveredDelegate(uri, dataType, status, ref data, dataLength);
                 return;
             }
         }
