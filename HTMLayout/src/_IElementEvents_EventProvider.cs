@@ -29,7 +29,7 @@ namespace HTMLayout
             // A failing HRESULT from the container is thrown as an exception. That leaves
             // m_ConnectionPoint null, so the next add calls Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pCP);
-            m_ConnectionPoint = (IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
 

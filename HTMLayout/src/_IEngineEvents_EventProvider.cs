@@ -26,7 +26,7 @@ namespace HTMLayout
             // matching it is used.
             Guid guid = new Guid(new byte[] { 27, 202, 204, 169, 27, 78, 224, 74, 128, 4, 221, 129, 132, 186, 143, 218 });
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pCP);
-            m_ConnectionPoint = (IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
 
