@@ -231,8 +231,7 @@ namespace AxHTMLayout
             if (ocx == null) {
                 throw new AxHost.InvalidActiveXStateException("GetVerticalScrollPos", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int retVal = ocx.GetVerticalScrollPos();
-            return retVal;
+            return ocx.GetVerticalScrollPos();
 
         }        
 
@@ -322,7 +321,7 @@ namespace AxHTMLayout
             // Invoked from the event multicaster; raising with no subscribers is a no-op.
             if ((onDocumentCompleteEvent != null))
             {
-                onDocumentCompleteEvent(sender, (EventArgs)e);
+                onDocumentCompleteEvent(sender, e);
             }
         }        
 
@@ -331,7 +330,7 @@ namespace AxHTMLayout
 
             if ((onDocumentLoadedEvent != null))
             {
-                onDocumentLoadedEvent(sender, (EventArgs)e);
+                onDocumentLoadedEvent(sender, e);
             }
         }        
 
@@ -341,7 +340,7 @@ namespace AxHTMLayout
             // The event object is passed through unchanged to the subscribers.
             if ((onDataDeliveredEvent != null))
             {
-                onDataDeliveredEvent(sender, (_IEngineEvents_DataDeliveredEvent)e);
+                onDataDeliveredEvent(sender, e);
             }
         }        
 
