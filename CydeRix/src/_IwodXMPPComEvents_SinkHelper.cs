@@ -85,19 +85,19 @@ namespace CydeRix
             }
         }
 
-        public void Disconnected(int a, string b)
+        public void Disconnected(int ErrorCode, string ErrorText)
         {
             if (this.m_DisconnectedDelegate != null)
             {
-                this.m_DisconnectedDelegate(a, b);
+                this.m_DisconnectedDelegate(ErrorCode, ErrorText);
             }
         }
 
-        public void StateChange(StatesEnum a)
+        public void StateChange(StatesEnum OldState)
         {
             if (this.m_StateChangeDelegate != null)
             {
-                this.m_StateChangeDelegate(a);
+                this.m_StateChangeDelegate(OldState);
             }
         }
 
@@ -106,11 +106,11 @@ namespace CydeRix
         /// value flows back to the component through the ref parameter. With no handler attached,
         /// the string is returned unchanged.
         /// </summary>
-        public void PreTranslateCommand(ref string a)
+        public void PreTranslateCommand(ref string Command)
         {
             if (this.m_PreTranslateCommandDelegate != null)
             {
-                this.m_PreTranslateCommandDelegate(ref a);
+                this.m_PreTranslateCommandDelegate(ref Command);
             }
         }
 
@@ -118,11 +118,11 @@ namespace CydeRix
         /// Same as PreTranslateCommand: a handler may rewrite the reply text, and the change is
         /// passed back by reference.
         /// </summary>
-        public void PreTranslateReply(ref string a)
+        public void PreTranslateReply(ref string Reply)
         {
             if (this.m_PreTranslateReplyDelegate != null)
             {
-                this.m_PreTranslateReplyDelegate(ref a);
+                this.m_PreTranslateReplyDelegate(ref Reply);
             }
         }
 
@@ -131,27 +131,27 @@ namespace CydeRix
         /// component as the decision on the request. With no handler, the value the component
         /// passed in stays unchanged.
         /// </summary>
-        public void ContactAuthRequest(XMPPContact a, ref XMPPActionsEnum b)
+        public void ContactAuthRequest(XMPPContact Contact, ref XMPPActionsEnum Action)
         {
             if (this.m_ContactAuthRequestDelegate != null)
             {
-                this.m_ContactAuthRequestDelegate(a, ref b);
+                this.m_ContactAuthRequestDelegate(Contact, ref Action);
             }
         }
 
-        public void ContactStatusChange(XMPPContact a, XMPPChatRoom b, StatusEnum c, StatusEnum d)
+        public void ContactStatusChange(XMPPContact Contact, XMPPChatRoom ChatRoom, StatusEnum NewStatus, StatusEnum OldStatus)
         {
             if (this.m_ContactStatusChangeDelegate != null)
             {
-                this.m_ContactStatusChangeDelegate(a, b, c, d);
+                this.m_ContactStatusChangeDelegate(Contact, ChatRoom, NewStatus, OldStatus);
             }
         }
 
-        public void IncomingMessage(XMPPContact a, XMPPChatRoom b, XMPPMessage c)
+        public void IncomingMessage(XMPPContact Contact, XMPPChatRoom ChatRoom, XMPPMessage Message)
         {
             if (this.m_IncomingMessageDelegate != null)
             {
-                this.m_IncomingMessageDelegate(a, b, c);
+                this.m_IncomingMessageDelegate(Contact, ChatRoom, Message);
             }
         }
 
@@ -159,27 +159,27 @@ namespace CydeRix
         /// Certificate decision flows back through the ref action parameter. If no handler is
         /// attached, the component keeps whatever action it supplied.
         /// </summary>
-        public void HostCertificate(ICertificate a, int b, string c, ref XMPPActionsEnum d)
+        public void HostCertificate(ICertificate Cert, int ErrorCode, string ErrorText, ref XMPPActionsEnum Action)
         {
             if (this.m_HostCertificateDelegate != null)
             {
-                this.m_HostCertificateDelegate(a, b, c, ref d);
+                this.m_HostCertificateDelegate(Cert, ErrorCode, ErrorText, ref Action);
             }
         }
 
-        public void ServiceStatusChange(XMPPService a)
+        public void ServiceStatusChange(XMPPService Service)
         {
             if (this.m_ServiceStatusChangeDelegate != null)
             {
-                this.m_ServiceStatusChangeDelegate(a);
+                this.m_ServiceStatusChangeDelegate(Service);
             }
         }
 
-        public void ServiceRegister(XMPPService a, bool b, string c)
+        public void ServiceRegister(XMPPService Service, bool success, string Instructions)
         {
             if (this.m_ServiceRegisterDelegate != null)
             {
-                this.m_ServiceRegisterDelegate(a, b, c);
+                this.m_ServiceRegisterDelegate(Service, success, Instructions);
             }
         }
 
@@ -187,11 +187,11 @@ namespace CydeRix
         /// The third argument is an untyped object, so a handler has to inspect it according to the
         /// notification kind.
         /// </summary>
-        public void IncomingNotification(XMPPContact a, ContactNotifyEnum b, object c)
+        public void IncomingNotification(XMPPContact Contact, ContactNotifyEnum NotifyID, object Data)
         {
             if (this.m_IncomingNotificationDelegate != null)
             {
-                this.m_IncomingNotificationDelegate(a, b, c);
+                this.m_IncomingNotificationDelegate(Contact, NotifyID, Data);
             }
         }
 
@@ -203,35 +203,35 @@ namespace CydeRix
             }
         }
 
-        public void VCardDetails(XMPPContact a, bool b)
+        public void VCardDetails(XMPPContact Contact, bool Partial)
         {
             if (this.m_VCardDetailsDelegate != null)
             {
-                this.m_VCardDetailsDelegate(a, b);
+                this.m_VCardDetailsDelegate(Contact, Partial);
             }
         }
 
-        public void Pong(XMPPContact a, int b, string c)
+        public void Pong(XMPPContact Contact, int ErrorCode, string ErrorText)
         {
             if (this.m_PongDelegate != null)
             {
-                this.m_PongDelegate(a, b, c);
+                this.m_PongDelegate(Contact, ErrorCode, ErrorText);
             }
         }
 
-        public void ChatRoomListDone(XMPPService a)
+        public void ChatRoomListDone(XMPPService Service)
         {
             if (this.m_ChatRoomListDoneDelegate != null)
             {
-                this.m_ChatRoomListDoneDelegate(a);
+                this.m_ChatRoomListDoneDelegate(Service);
             }
         }
 
-        public void Error(XMPPContact a, XMPPChatRoom b, XMPPService c, int d, string e)
+        public void Error(XMPPContact Contact, XMPPChatRoom ChatRoom, XMPPService Service, int ErrorCode, string ErrorText)
         {
             if (this.m_ErrorDelegate != null)
             {
-                this.m_ErrorDelegate(a, b, c, d, e);
+                this.m_ErrorDelegate(Contact, ChatRoom, Service, ErrorCode, ErrorText);
             }
         }
 
@@ -239,27 +239,27 @@ namespace CydeRix
         /// Whether a transfer proceeds is decided by the value the handler writes into the ref
         /// action. With no handler, the incoming value is returned untouched.
         /// </summary>
-        public void FileTransferStart(XMPPContact a, XMPPFile b, ref XMPPActionsEnum c)
+        public void FileTransferStart(XMPPContact Contact, XMPPFile File, ref XMPPActionsEnum Action)
         {
             if (this.m_FileTransferStartDelegate != null)
             {
-                this.m_FileTransferStartDelegate(a, b, ref c);
+                this.m_FileTransferStartDelegate(Contact, File, ref Action);
             }
         }
 
-        public void FileTransferProgress(XMPPContact a, XMPPFile b, int c)
+        public void FileTransferProgress(XMPPContact Contact, XMPPFile File, int Position)
         {
             if (this.m_FileTransferProgressDelegate != null)
             {
-                this.m_FileTransferProgressDelegate(a, b, c);
+                this.m_FileTransferProgressDelegate(Contact, File, Position);
             }
         }
 
-        public void FileTransferEnd(XMPPContact a, XMPPFile b, int c, string d)
+        public void FileTransferEnd(XMPPContact Contact, XMPPFile File, int ErrorCode, string ErrorText)
         {
             if (this.m_FileTransferEndDelegate != null)
             {
-                this.m_FileTransferEndDelegate(a, b, c, d);
+                this.m_FileTransferEndDelegate(Contact, File, ErrorCode, ErrorText);
             }
         }
 
@@ -267,35 +267,35 @@ namespace CydeRix
         /// Receives IQ stanzas the component did not process itself; the arguments are forwarded
         /// unchanged.
         /// </summary>
-        public void UnhandledIQ(string a, IqTypes b, string c, XMPPTag d)
+        public void UnhandledIQ(string JID, IqTypes IqType, string ID, XMPPTag Tag)
         {
             if (this.m_UnhandledIQDelegate != null)
             {
-                this.m_UnhandledIQDelegate(a, b, c, d);
+                this.m_UnhandledIQDelegate(JID, IqType, ID, Tag);
             }
         }
 
-        public void PrivateData(string a, string b)
+        public void PrivateData(string Name, string Value)
         {
             if (this.m_PrivateDataDelegate != null)
             {
-                this.m_PrivateDataDelegate(a, b);
+                this.m_PrivateDataDelegate(Name, Value);
             }
         }
 
-        public void ChatRoomData(XMPPChatRoom a)
+        public void ChatRoomData(XMPPChatRoom Room)
         {
             if (this.m_ChatRoomDataDelegate != null)
             {
-                this.m_ChatRoomDataDelegate(a);
+                this.m_ChatRoomDataDelegate(Room);
             }
         }
 
-        public void ContactSearchDone(XMPPService a, XMPPVars b)
+        public void ContactSearchDone(XMPPService Service, XMPPVars Items)
         {
             if (this.m_ContactSearchDoneDelegate != null)
             {
-                this.m_ContactSearchDoneDelegate(a, b);
+                this.m_ContactSearchDoneDelegate(Service, Items);
             }
         }
     }
