@@ -697,7 +697,7 @@ namespace CydeRix
             // must match the interface the sink helper is built for.
             Guid riid = new Guid(new byte[] { 0xf5, 0xb8, 0x66, 0x74, 0xed, 0x80, 0x89, 0x41, 0x8b, 0x6c, 0xb9, 0xa3, 0x2c, 0xc4, 0x67, 0x9f });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-            this.m_ConnectionPoint = (IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             // A new list is made each time the channel opens. The list from an earlier open period
             // was emptied and dropped before the point was released.
             this.m_aEventSinkHelpers = new ArrayList();
