@@ -470,7 +470,7 @@ namespace CydeRix
                 return;
             }
             var room = ((XMPPChatRoomsClass)ChatRooms).get_Room(Bare(from)) as XMPPChatRoomClass;
-            var contact = room != null ? room.Occupant(from) : (XMPPContactClass)((XMPPContactsClass)Contacts).Find(from);
+            var contact = room != null ? room.Occupant(from) : ((XMPPContactsClass)Contacts).Find(from);
             if (stanza.Name == NsClient + "presence")
                 OnPresence(stanza, type, room, contact ?? new XMPPContactClass(this, Bare(from)), contact != null);
             else if (stanza.Name == NsClient + "message")
