@@ -294,21 +294,21 @@ namespace CydeRix
 
         private string Get(string path)
         {
-            var p = path.Split(' ');
-            var element = Find(p, false);
-            if (element != null && p.Length > 1)
-                element = element.Element(Ns + p[p.Length - 1]);
+            var parts = path.Split(' ');
+            var element = Find(parts, false);
+            if (element != null && parts.Length > 1)
+                element = element.Element(Ns + parts[parts.Length - 1]);
             return element == null ? "" : element.Value;
         }
 
         private void Set(string path, string value)
         {
-            var p = path.Split(' ');
-            if (string.IsNullOrEmpty(value) && Find(p, false) == null)
+            var parts = path.Split(' ');
+            if (string.IsNullOrEmpty(value) && Find(parts, false) == null)
                 return;
-            var element = Find(p, true);
-            if (p.Length > 1)
-                element.SetElementValue(Ns + p[p.Length - 1], value ?? "");
+            var element = Find(parts, true);
+            if (parts.Length > 1)
+                element.SetElementValue(Ns + parts[parts.Length - 1], value ?? "");
             else
                 element.Value = value ?? "";
         }
