@@ -907,11 +907,11 @@ namespace CustomControls {
 		DataItem AddItem(DataItem item, DataItem parent, DropResults dropResult) {
 			#region Item.UiElement creation
 			if (item.UiElement == null) {
-				TreeNode rv = (TreeNode)(item.UiElement = new TreeNode(item.Text)
+				item.UiElement = new TreeNode(item.Text)
 				{
 					Tag = item,
 					Name = item.Name
-				});
+				};
 			}
 			#endregion
 			TreeNode nodeToDrop = (TreeNode)item.UiElement;
