@@ -1188,21 +1188,21 @@ namespace CustomControls {
             if (xml == null || !xml.HasElements) return false;
             DataItem parent = null;
             DataItem newItem = null;
-            IEnumerable<XElement> levelOne = xml.Descendants();
+            IEnumerable<XElement> descendants = xml.Descendants();
             ItemViewXmlAssignEventArgs e = new ItemViewXmlAssignEventArgs();
             Dictionary<XElement, DataItem> createdItems = new Dictionary<XElement, DataItem>(100);
             try {
                 try {
                     BeginUpdate();
                     Clear();
-                    foreach (XElement curLevel in levelOne) {
-                        createdItems.TryGetValue(curLevel.Parent, out parent);
+                    foreach (XElement element in descendants) {
+                        createdItems.TryGetValue(element.Parent, out parent);
 
                         e.Name = null;
                         e.Text = null;
                         e.Data = null;
                         e.ImageName = "";
-                        e.XElement = curLevel;
+                        e.XElement = element;
                         e.Caption = null;
                         e.Hidden = false;
                         e.IsGroup = false;
@@ -1210,7 +1210,7 @@ namespace CustomControls {
                         e.ExtImageName = "";
                         e.Context = context;
                         e.ParentItem = parent;
-                        if (curLevel.Name == "Group")
+                        if (element.Name == "Group")
                             e.IsGroup = true;
                         XmlAssign(this, e);
                         if (e.SkipItem) continue;
@@ -1220,9 +1220,9 @@ namespace CustomControls {
                         if (String.IsNullOrEmpty(e.CaptionAttrId)) e.CaptionAttrId = "Caption";
 
                         if (String.IsNullOrEmpty(e.Name))
-                            e.Name = (string)curLevel.Attribute(e.NameAttrId);
+                            e.Name = (string)element.Attribute(e.NameAttrId);
                         if (String.IsNullOrEmpty(e.Caption))
-                            e.Caption = (string)curLevel.Attribute(e.CaptionAttrId);
+                            e.Caption = (string)element.Attribute(e.CaptionAttrId);
                         if (String.IsNullOrEmpty(e.Caption))
                             e.Caption = e.Name;
                         if (String.IsNullOrEmpty(e.Name)) throw new Exception("Item in the view must have an identifier.");
@@ -1233,7 +1233,7 @@ namespace CustomControls {
                         if (newItem == null) continue;
                         newItem.Hidden = e.Hidden;
                         newItem.ExtImageName = e.ExtImageName;
-                        createdItems.Add(curLevel, newItem);
+                        createdItems.Add(element, newItem);
                     }
                     createdItems.Clear();
                 } finally {
