@@ -536,10 +536,10 @@ namespace CustomControls
         /// </summary>
         public int Compare(object x, object y)
         {
-            DataItem t1 = ((TreeNode)x).Tag as DataItem;
-            DataItem t2 = ((TreeNode)y).Tag as DataItem;
-            ItemView view = t1.View;
-            return view.FireItemsCompareEvent(t1, t2);
+            DataItem item1 = ((TreeNode)x).Tag as DataItem;
+            DataItem item2 = ((TreeNode)y).Tag as DataItem;
+            ItemView view = item1.View;
+            return view.FireItemsCompareEvent(item1, item2);
         }
     }
 
