@@ -730,8 +730,8 @@ namespace CustomControls {
 				TreeView trgTree = (TreeView)sender;
 				trgNode = trgTree.GetNodeAt(x, y);
 			} else {
-				ListView trgTree = (ListView)sender;
-				trgItem = trgTree.GetItemAt(x, y);
+				ListView trgList = (ListView)sender;
+				trgItem = trgList.GetItemAt(x, y);
 			}
 			if (trgNode != null)
 				return trgNode;
