@@ -1448,7 +1448,7 @@ namespace CustomControls {
                 // from the live cursor position at paint time.
                 bool hotTracked = GetHitTestRegion(bounds, e.Node.Level, FViewControl.PointToClient(Cursor.Position)) != HitTestRegion.None;
                 Font drawFont = item.IsGroup ? FItemFontB : (hotTracked && FItemsHotTrack) && FUnderlineHotTracked ? FItemFontU : item.Hidden ? FItemFontI : FItemFont;
-                Brush drawNodeFont = selected ? SystemBrushes.HighlightText :
+                Brush drawNodeBrush = selected ? SystemBrushes.HighlightText :
                     hotTracked && ((FItemsHotTrack && !item.IsGroup) || (FGroupsHotTrack && item.IsGroup)) ? FHotNodeBrush :
                     item.Hidden ? FHiddenNodeBrush : FNodeBrush;
                 Brush drawFileBrush = !selected ? (!hotTracked ? FTagBrush : FHotTagBrush) :
@@ -1505,7 +1505,7 @@ namespace CustomControls {
                 #endregion
 
                 #region Text Drawing
-                    e.Graphics.DrawString(item.Text, drawFont, drawNodeFont, new Rectangle(textX, textY, itemTextWidth, nodeHeight), FNodeStringFormat);
+                    e.Graphics.DrawString(item.Text, drawFont, drawNodeBrush, new Rectangle(textX, textY, itemTextWidth, nodeHeight), FNodeStringFormat);
 
                 if (extraTextWidth > 0 && !String.IsNullOrEmpty(item.Comment))
                     e.Graphics.DrawString(item.Comment, FItemExtraTextFont, drawFileBrush, new Rectangle(extraTextX, textY, extraTextWidth, nodeHeight), FNodeStringFormat);
