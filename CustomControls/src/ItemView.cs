@@ -730,8 +730,8 @@ namespace CustomControls {
 				TreeView trgTree = (TreeView)sender;
 				trgNode = trgTree.GetNodeAt(x, y);
 			} else {
-				ListView trgTree = (ListView)sender;
-				trgItem = trgTree.GetItemAt(x, y);
+				ListView trgList = (ListView)sender;
+				trgItem = trgList.GetItemAt(x, y);
 			}
 			if (trgNode != null)
 				return trgNode;
@@ -907,11 +907,11 @@ namespace CustomControls {
 		DataItem AddItem(DataItem item, DataItem parent, DropResults dropResult) {
 			#region Item.UiElement creation
 			if (item.UiElement == null) {
-				TreeNode rv = (TreeNode)(item.UiElement = new TreeNode(item.Text)
+				item.UiElement = new TreeNode(item.Text)
 				{
 					Tag = item,
 					Name = item.Name
-				});
+				};
 			}
 			#endregion
 			TreeNode nodeToDrop = (TreeNode)item.UiElement;
@@ -1188,21 +1188,21 @@ namespace CustomControls {
             if (xml == null || !xml.HasElements) return false;
             DataItem parent = null;
             DataItem newItem = null;
-            IEnumerable<XElement> levelOne = xml.Descendants();
+            IEnumerable<XElement> descendants = xml.Descendants();
             ItemViewXmlAssignEventArgs e = new ItemViewXmlAssignEventArgs();
             Dictionary<XElement, DataItem> createdItems = new Dictionary<XElement, DataItem>(100);
             try {
                 try {
                     BeginUpdate();
                     Clear();
-                    foreach (XElement curLevel in levelOne) {
-                        createdItems.TryGetValue(curLevel.Parent, out parent);
+                    foreach (XElement element in descendants) {
+                        createdItems.TryGetValue(element.Parent, out parent);
 
                         e.Name = null;
                         e.Text = null;
                         e.Data = null;
                         e.ImageName = "";
-                        e.XElement = curLevel;
+                        e.XElement = element;
                         e.Caption = null;
                         e.Hidden = false;
                         e.IsGroup = false;
@@ -1210,7 +1210,7 @@ namespace CustomControls {
                         e.ExtImageName = "";
                         e.Context = context;
                         e.ParentItem = parent;
-                        if (curLevel.Name == "Group")
+                        if (element.Name == "Group")
                             e.IsGroup = true;
                         XmlAssign(this, e);
                         if (e.SkipItem) continue;
@@ -1220,9 +1220,9 @@ namespace CustomControls {
                         if (String.IsNullOrEmpty(e.CaptionAttrId)) e.CaptionAttrId = "Caption";
 
                         if (String.IsNullOrEmpty(e.Name))
-                            e.Name = (string)curLevel.Attribute(e.NameAttrId);
+                            e.Name = (string)element.Attribute(e.NameAttrId);
                         if (String.IsNullOrEmpty(e.Caption))
-                            e.Caption = (string)curLevel.Attribute(e.CaptionAttrId);
+                            e.Caption = (string)element.Attribute(e.CaptionAttrId);
                         if (String.IsNullOrEmpty(e.Caption))
                             e.Caption = e.Name;
                         if (String.IsNullOrEmpty(e.Name)) throw new Exception("Item in the view must have an identifier.");
@@ -1233,7 +1233,7 @@ namespace CustomControls {
                         if (newItem == null) continue;
                         newItem.Hidden = e.Hidden;
                         newItem.ExtImageName = e.ExtImageName;
-                        createdItems.Add(curLevel, newItem);
+                        createdItems.Add(element, newItem);
                     }
                     createdItems.Clear();
                 } finally {
@@ -1448,7 +1448,7 @@ namespace CustomControls {
                 // from the live cursor position at paint time.
                 bool hotTracked = GetHitTestRegion(bounds, e.Node.Level, FViewControl.PointToClient(Cursor.Position)) != HitTestRegion.None;
                 Font drawFont = item.IsGroup ? FItemFontB : (hotTracked && FItemsHotTrack) && FUnderlineHotTracked ? FItemFontU : item.Hidden ? FItemFontI : FItemFont;
-                Brush drawNodeFont = selected ? SystemBrushes.HighlightText :
+                Brush drawNodeBrush = selected ? SystemBrushes.HighlightText :
                     hotTracked && ((FItemsHotTrack && !item.IsGroup) || (FGroupsHotTrack && item.IsGroup)) ? FHotNodeBrush :
                     item.Hidden ? FHiddenNodeBrush : FNodeBrush;
                 Brush drawFileBrush = !selected ? (!hotTracked ? FTagBrush : FHotTagBrush) :
@@ -1505,7 +1505,7 @@ namespace CustomControls {
                 #endregion
 
                 #region Text Drawing
-                    e.Graphics.DrawString(item.Text, drawFont, drawNodeFont, new Rectangle(textX, textY, itemTextWidth, nodeHeight), FNodeStringFormat);
+                    e.Graphics.DrawString(item.Text, drawFont, drawNodeBrush, new Rectangle(textX, textY, itemTextWidth, nodeHeight), FNodeStringFormat);
 
                 if (extraTextWidth > 0 && !String.IsNullOrEmpty(item.Comment))
                     e.Graphics.DrawString(item.Comment, FItemExtraTextFont, drawFileBrush, new Rectangle(extraTextX, textY, extraTextWidth, nodeHeight), FNodeStringFormat);
