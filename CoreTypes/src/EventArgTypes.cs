@@ -283,7 +283,7 @@ namespace CoreTypes {
     /// <summary>
     /// No operation is attached, so State reports None and Account is null.
     /// </summary>
-    public MediaSessionUpdateEventArgs(IMediaSession session, SaveMediaSessionActions actions, object target): base((NetworkOperation)null, OperationState.None, (ServiceOperationException)null) {
+    public MediaSessionUpdateEventArgs(IMediaSession session, SaveMediaSessionActions actions, object target): base(null, OperationState.None, null) {
       Target = target;
       Session = session;
       Actions = actions;
