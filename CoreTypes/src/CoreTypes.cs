@@ -398,11 +398,11 @@ namespace CoreTypes
             if (id == null)
                 return null;
 
-            Contact msg = null;
+            Contact contact = null;
             if (Dictionary != null)
-                Dictionary.TryGetValue(id, out msg);
+                Dictionary.TryGetValue(id, out contact);
 
-            return msg;
+            return contact;
         }
 
         protected override string GetKeyForItem(Contact item)
@@ -425,11 +425,11 @@ namespace CoreTypes
             if (id == null)
                 return null;
 
-            ColorTheme msg = null;
+            ColorTheme theme = null;
             if (Dictionary != null)
-                Dictionary.TryGetValue(id, out msg);
+                Dictionary.TryGetValue(id, out theme);
 
-            return msg;
+            return theme;
         }
 
         protected override string GetKeyForItem(ColorTheme item)
