@@ -720,9 +720,9 @@ namespace CoreTypes
             // Only files whose owner part ends with this account's token, just before ").[", are
             // selected.
             string token = User.GetUserFilenameToken(account) + ").[";
-            foreach (string ss in files)
-                if (Path.GetFileName(ss).ToLower().Contains(token.ToLower()))
-                    result.Add(ss);
+            foreach (string path in files)
+                if (Path.GetFileName(path).ToLower().Contains(token.ToLower()))
+                    result.Add(path);
 
             return result;
         }
