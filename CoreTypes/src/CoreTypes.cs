@@ -912,8 +912,8 @@ namespace CoreTypes
             int index = 0;
             string filename, prefix, suffix;
 
-            string uid_a = User.GetUserFilenameToken(contact).ToLower();
-            string uid_b = User.GetUserFilenameToken(contact.Owner).ToLower();
+            string contactToken = User.GetUserFilenameToken(contact).ToLower();
+            string ownerToken = User.GetUserFilenameToken(contact.Owner).ToLower();
 
             foreach (string path in files)
             {
@@ -928,8 +928,8 @@ namespace CoreTypes
                 // Only files with a numeric index between ".[" and "]" count. If two files parse
                 // to the same index, the one enumerated last wins.
                 if (int.TryParse(filename.SubstrAfterLast(".[").SubstrBeforeLast("]"), out index)
-                    && prefix.Contains(uid_a)
-                    && suffix.Contains(uid_b))
+                    && prefix.Contains(contactToken)
+                    && suffix.Contains(ownerToken))
                 {
                     // The filter uses the UTC calendar date of the last write, so a page written
                     // at 23:30 local time can fall on the next or previous UTC day.
