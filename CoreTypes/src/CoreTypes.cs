@@ -933,9 +933,7 @@ namespace CoreTypes
                 {
                     // The filter uses the UTC calendar date of the last write, so a page written
                     // at 23:30 local time can fall on the next or previous UTC day.
-                    DateTime writedate = File.GetLastWriteTime(path);
-                    DateTime writedateutc = writedate.ToUniversalTime();
-                    DateTime datetime = writedateutc.Date;
+                    DateTime datetime = File.GetLastWriteTime(path).ToUniversalTime().Date;
 
                     if (datetime >= d1.ToUniversalTime() && datetime <= d2.ToUniversalTime())
                         result[index] = filename;
