@@ -388,9 +388,6 @@ namespace CoreTypes
 	}
 	
 	/// <summary>
-	/// Implicit values start at 0, so an unset join filter is Ask.
-	/// </summary>
-	/// <summary>
 	/// The Result of a reply to an invitation.
 	/// </summary>
 	public enum MessagingOperationResult
@@ -399,6 +396,9 @@ namespace CoreTypes
 		Accepted		= 1,
 	}
 
+	/// <summary>
+	/// Implicit values start at 0, so an unset join filter is Ask.
+	/// </summary>
 	public enum SessionJoinFilter
 	{
 		Ask,
