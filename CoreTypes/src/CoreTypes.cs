@@ -398,11 +398,11 @@ namespace CoreTypes
             if (id == null)
                 return null;
 
-            Contact msg = null;
+            Contact contact = null;
             if (Dictionary != null)
-                Dictionary.TryGetValue(id, out msg);
+                Dictionary.TryGetValue(id, out contact);
 
-            return msg;
+            return contact;
         }
 
         protected override string GetKeyForItem(Contact item)
@@ -425,11 +425,11 @@ namespace CoreTypes
             if (id == null)
                 return null;
 
-            ColorTheme msg = null;
+            ColorTheme theme = null;
             if (Dictionary != null)
-                Dictionary.TryGetValue(id, out msg);
+                Dictionary.TryGetValue(id, out theme);
 
-            return msg;
+            return theme;
         }
 
         protected override string GetKeyForItem(ColorTheme item)
@@ -720,9 +720,9 @@ namespace CoreTypes
             // Only files whose owner part ends with this account's token, just before ").[", are
             // selected.
             string token = User.GetUserFilenameToken(account) + ").[";
-            foreach (string ss in files)
-                if (Path.GetFileName(ss).ToLower().Contains(token.ToLower()))
-                    result.Add(ss);
+            foreach (string path in files)
+                if (Path.GetFileName(path).ToLower().Contains(token.ToLower()))
+                    result.Add(path);
 
             return result;
         }
@@ -912,8 +912,8 @@ namespace CoreTypes
             int index = 0;
             string filename, prefix, suffix;
 
-            string uid_a = User.GetUserFilenameToken(contact).ToLower();
-            string uid_b = User.GetUserFilenameToken(contact.Owner).ToLower();
+            string contactToken = User.GetUserFilenameToken(contact).ToLower();
+            string ownerToken = User.GetUserFilenameToken(contact.Owner).ToLower();
 
             foreach (string path in files)
             {
@@ -928,14 +928,12 @@ namespace CoreTypes
                 // Only files with a numeric index between ".[" and "]" count. If two files parse
                 // to the same index, the one enumerated last wins.
                 if (int.TryParse(filename.SubstrAfterLast(".[").SubstrBeforeLast("]"), out index)
-                    && prefix.Contains(uid_a)
-                    && suffix.Contains(uid_b))
+                    && prefix.Contains(contactToken)
+                    && suffix.Contains(ownerToken))
                 {
                     // The filter uses the UTC calendar date of the last write, so a page written
                     // at 23:30 local time can fall on the next or previous UTC day.
-                    DateTime writedate = File.GetLastWriteTime(path);
-                    DateTime writedateutc = writedate.ToUniversalTime();
-                    DateTime datetime = writedateutc.Date;
+                    DateTime datetime = File.GetLastWriteTime(path).ToUniversalTime().Date;
 
                     if (datetime >= d1.ToUniversalTime() && datetime <= d2.ToUniversalTime())
                         result[index] = filename;
